@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class MeshOffInHeirarchy : MonoBehaviour {
+
+	/// <summary>
+	/// Counts active transforms including the root, so the root keeps its renderer and every later
+	/// active child is hidden.
+	/// </summary>
+	int i;  
+
+	// Use this for initialization
+	void Start () {
+		foreach (Transform child in gameObject.GetComponentsInChildren<Transform>())
+		{
+			if (child.gameObject.activeSelf) 
+			{
+				i++;
+				if(i > 1)
+				{
+					// Each active child past the root needs a MeshRenderer or this throws.
+					child.gameObject.GetComponent<MeshRenderer>().enabled = false;
+				}
+
+			}
+
+		}
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class RockLarge : MonoBehaviour {
+
+	public Camera mainCamera;
+	public GameObject particle;
+	public GameObject rock_Large;
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+		// Each frame the camera turns toward the rock's localPosition, used as a world point.
+		mainCamera.transform.LookAt (rock_Large.transform.localPosition);
+	}
+}

@@ -1,0 +1,67 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class TouchpadTweaking : MonoBehaviour {
+
+	public Touchpad touchpad;
+	public Text touchpadText;
+
+	const string TouchpadPreference = "TouchpadValue";
+
+	public float touchpadAddendValue = 0.5f;
+
+	// Use this for initialization
+	void Start () 
+	{
+		DisplayTouchpadValue ();
+
+		float tempValue = GetTouchpadValue ();
+		SetTouchpadValue (tempValue);
+
+		print ("Touchpad Final : " + tempValue);
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+
+	}
+
+	/// <summary>
+	/// Speed isn't clamped; 1 − 0.5 − 0.5 gives 0, so drags then produce no movement.
+	/// </summary>
+	public void IncreaseTouchpadValue()
+	{
+		touchpad.speed += touchpadAddendValue;
+		SetTouchpadValue (touchpad.speed);
+		DisplayTouchpadValue ();
+	}
+
+	public void DecreaseTouchpadValue()
+	{
+		touchpad.speed -= touchpadAddendValue;
+		SetTouchpadValue (touchpad.speed);
+		DisplayTouchpadValue ();
+	}
+
+	void SetTouchpadValue(float value)
+	{
+		PlayerPrefs.SetFloat (TouchpadPreference, value);
+		touchpad.speed = value;
+	}
+
+	float GetTouchpadValue()
+	{
+		return PlayerPrefs.GetFloat (TouchpadPreference, 1f);
+	}
+
+	/// <summary>
+	/// Shows the stored value, so it must run after SetTouchpadValue.
+	/// </summary>
+	void DisplayTouchpadValue()
+	{
+		float tempValue = GetTouchpadValue ();
+		touchpadText.text = tempValue.ToString ();
+	}
+
+}
