@@ -414,7 +414,7 @@ public class FirstScreenManager : MonoBehaviour
 	/// </summary>
 	public void OnRewarded()
 	{
-		if (JCBridge.rewardVideoStatus == JCBridge.RewardVideoStatus.REWARD) 
+		if (JCBridge.rewardVideoStatus == JCBridge.RewardVideoStatus.Rewarded) 
 		{
 			// Doubled payout: 300 pending becomes 600 credited.
 			ScoreManager.instance.creditEarnings (earnedAmt * 2);

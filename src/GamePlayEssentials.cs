@@ -5,8 +5,8 @@ public class GamePlayEssentials : MonoBehaviour
 
 	void Awake () 
 	{
-		// Loads the shared GameplayEssentials scene on top of the current one, so it must be in
+		// Loads the shared Gameplay_Essentials scene on top of the current one, so it must be in
 		// the build settings.
-		Application.LoadLevelAdditive ("GameplayEssentials");
+		Application.LoadLevelAdditive (ConstantVariables.Gameplay_Essentials_Scene_Name);
 	}
 }

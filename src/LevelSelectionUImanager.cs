@@ -450,7 +450,7 @@ public class LevelSelectionUImanager : MonoBehaviour
     /// </summary>
     public void OnRewarded()
     {
-        if (JCBridge.rewardVideoStatus == JCBridge.RewardVideoStatus.Success)
+        if (JCBridge.rewardVideoStatus == JCBridge.RewardVideoStatus.Rewarded)
         {
             switch (rewardedVideoCallerID)
             {
