@@ -24,6 +24,14 @@ public static class Characters
 
 	public static int Count => Data.Length;
 
+	/// <summary>The PlayerList object with every character, under a parent (scene 0 keeps it across loads).</summary>
+	public static PlayerList BuildPlayerList(Transform parent)
+	{
+		PlayerList list = Kit.Obj<PlayerList>("PlayerList", parent);
+		list.players = Prefabs();
+		return list;
+	}
+
 	/// <summary>The character prefabs, player 1 first.</summary>
 	public static List<PlayerData> Prefabs()
 	{
