@@ -377,7 +377,7 @@ namespace UnityEngine
 		public float depth;
 		public Color backgroundColor = Color.black;
 		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
-		public static Camera main => Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.gameObject.tag == "MainCamera");
+		public static Camera main => Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.gameObject.tag == "MainCamera");
 		public static Camera[] allCameras => Object.FindObjectsOfType<Camera>();
 		public Vector3 WorldToScreenPoint(Vector3 p)
 		{
