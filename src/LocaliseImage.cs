@@ -10,8 +10,7 @@ public class LocaliseImage : MonoBehaviour {
 
     // Use this for initialization
     void Start() {
-        // LocalImage indexes Local_Image_Sprites, which LocalizationManager never fills in the
-        // code shown, so the lookup needs that array set.
+        // LocalImage returns the sprite made from the chosen language's texture for this key.
         if (GetComponent<Image>() != null && LocalizationManager.instance.LocalImage(key) != null)
             GetComponent<Image>().sprite = LocalizationManager.instance.LocalImage(key);
     }

@@ -150,6 +150,13 @@ public class LocalizationManager : MonoBehaviour {
         }
 
         Local_RawImage_Textures = LocalImageHolder.allTextures.ToArray();
+        Local_Image_Sprites = new Sprite[Local_RawImage_Textures.Length];
+        for (int i = 0; i < Local_RawImage_Textures.Length; i++)
+        {
+            Texture2D texture = Local_RawImage_Textures[i] as Texture2D;
+            if (texture != null)
+                Local_Image_Sprites[i] = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
+        }
        
     }
 
@@ -181,7 +188,7 @@ public class LocalizationManager : MonoBehaviour {
 
     // return Local Image for the passed image-key
     public Sprite LocalImage(Image_keys key) {
-        // Throws if Local_Image_Sprites was never assigned or key is beyond its length.
+        // Throws if key is beyond the holder's textures.
         int i = (int)key;
         if (Local_Image_Sprites[i] != null)
             return Local_Image_Sprites[i];

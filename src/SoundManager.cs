@@ -387,15 +387,17 @@ public class SoundManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Changes only the effects volume; bgAudio keeps its level.
+	/// Changes the volume of both effects sources, soundFx and bgAudio.
 	/// </summary>
 	public void ToggleSound() {
 		if (IsSoundOff()) {
 			PlayerPrefs.SetInt(SOUND_PREF_KEY, SOUND_ON);
 			SoundVolume = 1f;
+			BgAudioVolume = 1f;
 		} else {
 			PlayerPrefs.SetInt(SOUND_PREF_KEY, SOUND_OFF);
 			SoundVolume = 0f;
+			BgAudioVolume = 0f;
 		}
 	}
 
