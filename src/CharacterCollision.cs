@@ -31,8 +31,7 @@ public class CharacterCollision : MonoBehaviour {
         if (other.gameObject.tag == "dead" || other.gameObject.tag == "ground")
         {
 			isCharacterHit = true;
+			LattuCollision.isLattuHit = true;
 		}
-		// Sets the other flag on any trigger stay, whatever its tag.
-		LattuCollision.isLattuHit = true;
     }
 }

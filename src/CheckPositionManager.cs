@@ -154,7 +154,7 @@ public class CheckPositionManager : MonoBehaviour
 
 	//Method returns the Serial Number(like 1st, 2nd, 3rd...)
 
-	string GetSerialNumberString (int sno)
+	public string GetSerialNumberString (int sno)
 	{
 		// Covers only 1 to 33 specially; 11, 12 and 13 fall through to "th" as expected.
 		string returnString = "th";

@@ -60,6 +60,7 @@ public class FirstScreenManager : MonoBehaviour
 	#endregion OfflineEarnings
 
 	int earnedAmt;
+	bool videoRequested;
 
 
 	[Space]
@@ -106,6 +107,7 @@ public class FirstScreenManager : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
+		GoogleMobileAd.OnRewardedVideoAdClosed += OnRewarded;
 		slider.SetActive (false);
 		 
 		StartCoroutine (delayHelp());
@@ -311,8 +313,8 @@ public class FirstScreenManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Both branches activate every screen and use the active sprite, so the chosen index currently
-	/// makes no visible difference.
+	/// Shows the chosen screen with the active button sprite; the others are hidden and take the
+	/// inactive sprite.
 	/// </summary>
 	private void menuScreenActive(int screenNumber)
 	{
@@ -325,8 +327,8 @@ public class FirstScreenManager : MonoBehaviour
 			}
 			else 
 			{
-				menuScreens [g].gameObject.SetActive (true);
-				menuScreens [g].transform.parent.GetComponent<Image> ().sprite = activeMenuButtons [g];
+				menuScreens [g].gameObject.SetActive (false);
+				menuScreens [g].transform.parent.GetComponent<Image> ().sprite = inActiveMenuButtons [g];
 			}
 		}
 	}
@@ -406,14 +408,18 @@ public class FirstScreenManager : MonoBehaviour
 
 	public void collectDoubleOfflineEarnings()
 	{
+		videoRequested = true;
 		JCBridge.LaunchRewardVideoAd ();
 	}
 	/// <summary>
-	/// Anything other than a REWARD status discards the offline earnings entirely, not just the
-	/// doubling.
+	/// Answers only a video asked for here, once. Anything other than a REWARD status discards the
+	/// offline earnings entirely, not just the doubling.
 	/// </summary>
 	public void OnRewarded()
 	{
+		if (!videoRequested)
+			return;
+		videoRequested = false;
 		if (JCBridge.rewardVideoStatus == JCBridge.RewardVideoStatus.Rewarded) 
 		{
 			// Doubled payout: 300 pending becomes 600 credited.
@@ -437,14 +443,18 @@ public class FirstScreenManager : MonoBehaviour
 		offlinePopUp.SetActive (false);
 	}
 
+	void OnDestroy()
+	{
+		GoogleMobileAd.OnRewardedVideoAdClosed -= OnRewarded;
+	}
+
 	public void playerSelectClicked()
 	{
 		SoundManager.PlaySfx ("button");
 		SceneManager.LoadScene(1);
 	}
 	/// <summary>
-	/// Refreshes speed and earnings labels on start; boost labels are only refreshed through
-	/// UpdateBoostPower.
+	/// Refreshes the speed, boost and earnings labels on start.
 	/// </summary>
 	void UpdateMenuScreenButtons()
 	{		
@@ -452,6 +462,7 @@ public class FirstScreenManager : MonoBehaviour
 			topSpeedValue.text   = topSpeed.currentValue.ToString() + " mph";
 			SpeedCost.text   = "$" + topSpeed.cost.ToString();
 
+			UpdateBoostPower ();
 
 
 			earningIncrementLevel.text   = earningAmount.level.ToString ();

@@ -19,10 +19,10 @@ public class LevelBarScript : MonoBehaviour
     private float hitsToCompleteLevel = 1;
 
     public static int CurrentLevel {
-        set { instance.currentLevelNum.text = value.ToString();}
+        set { instance.SetPrefixForLevelNumbers(value, instance.currentLevelNum);}
     }
     public static int SetNextLevel {
-        set {  instance.nexttLevelNum.text = value.ToString(); }
+        set {  instance.SetPrefixForLevelNumbers(value, instance.nexttLevelNum); }
     }
     public static float SetHitsToCompleteLevel {
         set { instance.hitsToCompleteLevel = value; }

@@ -38,6 +38,7 @@ public class LevelManager : MonoBehaviour {
 		levelCompleteFlag = false;
 		noOfLevels = SceneManager.sceneCountInBuildSettings - 4;                    // not including flashscreen, appbranding, menu && playing scene
 		int savedLoopCount = PlayerPrefs.GetInt ("loopCount", 0);
+		loopCount = savedLoopCount;
 		// Build index minus 3 gives the level within the current loop, and each finished loop adds
 		// noOfLevels. With 30 levels, build index 4 and loopCount 1, this is 1 + 30 = 31.
 		playingLevelNum = Application.loadedLevel - 3 + (noOfLevels * savedLoopCount);

@@ -12,8 +12,7 @@ public class PlayerFacialExpressions : MonoBehaviour {
     }
     void Start()
     {
-        // Always appends "th.", whatever the number is.
-        playerPosText.GetComponent<TextMesh>().text = CheckPositionManager.instance.playerPosNo + "th.";
+        playerPosText.GetComponent<TextMesh>().text = CheckPositionManager.instance.playerPosNo + CheckPositionManager.instance.GetSerialNumberString(CheckPositionManager.instance.playerPosNo) + ".";
     }
     
     void Update()

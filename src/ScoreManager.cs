@@ -166,8 +166,7 @@ public class ScoreManager : MonoBehaviour
 		totalEarnings += creditAmount;
 		PlayerPrefs.SetInt ("money", totalEarnings);
 
-		// Adds the new total balance, not the credited amount.
-		GameStatistics.Earn_Money_X_Times += totalEarnings;
+		GameStatistics.Earn_Money_X_Times += creditAmount;
 		if (FirstScreenManager.instance != null) {
 			FirstScreenManager.instance.UpdateTotalMoney ();
 		}

@@ -107,6 +107,8 @@ public class UIManager : MonoBehaviour
 
     private bool collecting;
 
+    private bool videoRequested;
+
     public int HitsToIncrementMul
     {
         get
@@ -133,6 +135,7 @@ public class UIManager : MonoBehaviour
 
     private void Start()
     {
+        GoogleMobileAd.OnRewardedVideoAdClosed += OnRewarded;
         UpdateScoreText();
         Transform[] array = videoButtons;
         foreach (Transform transform in array)
@@ -563,20 +566,22 @@ public class UIManager : MonoBehaviour
     public void collectDoubleAndRestart()
     {
         isContinue = false;
+        videoRequested = true;
         JCBridge.LaunchRewardVideoAd();
     }
 
     public void collectDoubleAndContinue()
     {
         isContinue = true;
+        videoRequested = true;
         JCBridge.LaunchRewardVideoAd();
     }
 
     public void OnRewarded()
     {
-        // Credits double only when the video reports Rewarded; the collecting guard stops a second
-        // callback from paying again.
-        if (JCBridge.rewardVideoStatus == JCBridge.RewardVideoStatus.Rewarded && !collecting)
+        // Credits double only when this screen asked for the video and it reports Rewarded; the
+        // collecting guard stops a second callback from paying again.
+        if (JCBridge.rewardVideoStatus == JCBridge.RewardVideoStatus.Rewarded && !collecting && videoRequested)
         {
             collecting = true;
             Time.timeScale = 1f;
@@ -639,6 +644,7 @@ public class UIManager : MonoBehaviour
 
     private void OnDestroy()
     {
+        GoogleMobileAd.OnRewardedVideoAdClosed -= OnRewarded;
         if (playerNameField == null)
         {
             return;

@@ -77,7 +77,9 @@ namespace UnityEngine.UI
 		public Sprite overrideSprite;
 		public Type type;
 		public FillMethod fillMethod;
-		public float fillAmount = 1f;
+		float fill = 1f;
+		/// <summary>Clamped to 0..1, as the engine's image does.</summary>
+		public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01(value); } }
 		public bool preserveAspect;
 		public void SetNativeSize() { }
 	}
