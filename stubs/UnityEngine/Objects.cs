@@ -132,6 +132,8 @@ namespace UnityEngine
 				rt.Attach(this);
 				return rt;
 			}
+			// A UI graphic needs a RectTransform, which the engine adds with it.
+			if (typeof(UI.Graphic).IsAssignableFrom(type)) AddComponent(typeof(RectTransform));
 			var c = (Component)Activator.CreateInstance(type);
 			c.Attach(this);
 			components.Add(c);
