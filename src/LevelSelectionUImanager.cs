@@ -470,6 +470,8 @@ public class LevelSelectionUImanager : MonoBehaviour
                 case 3: rejectOfflineEarnings(); break;
             }
         }
+        // The handler stays subscribed in every scene: a later video asked for elsewhere pays nothing here.
+        rewardedVideoCallerID = 0;
     }
 
     /// <summary>

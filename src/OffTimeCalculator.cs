@@ -34,10 +34,7 @@ public class OffTimeCalculator : MonoBehaviour {
 			DateTime lastDateTime = new DateTime (savedYears, savedMonths, savedDays, savedHours, savedMinutes, savedSeconds);
 			DateTime currentDateTime = new DateTime ();
 			currentDateTime = DateTime.Now;
-			// Only day, hour and minute are compared, so crossing a month or year boundary gives a
-			// wrong or negative count. Example: 23:50 on the 5th to 00:10 on the 6th gives 10 - 50
-			// + (-23)*60 + 1440 = 20.
-			offlineMinutes = currentDateTime.Minute - savedMinutes + (currentDateTime.Hour - savedHours) * 60 + (currentDateTime.Day - savedDays) * 24 * 60;
+			offlineMinutes = (int)(currentDateTime - lastDateTime).TotalMinutes;
 
 			// Negative when the clock is earlier than the saved time, 0 when equal or nothing is
 			// saved.

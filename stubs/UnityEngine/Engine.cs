@@ -534,7 +534,7 @@ namespace UnityEngine
 		{
 			if (mode == LoadSceneMode.Single)
 			{
-				foreach (GameObject go in objects.Where(o => o.scene != DontDestroyScene && o.transform.parent == null).ToList())
+				foreach (GameObject go in objects.Where(o => o.scene != DontDestroyScene && !o.isPrefab && o.transform.parent == null).ToList())
 					if (!go.destroyed) DestroyNow(go);
 				destroyQueue.RemoveAll(d => d.Key.destroyed);
 				loadedScenes.Clear();
@@ -548,6 +548,7 @@ namespace UnityEngine
 			try { sceneRegistry[buildIndex].Value(); }
 			finally { building--; }
 			WakeAll(objects.Skip(first).Where(o => !o.destroyed).ToList());
+			RunDestroys();   // what the new scene destroyed in Awake (a duplicate singleton) is gone before any Start
 			SceneManager.RaiseLoaded(scene, mode);
 			if (mode == LoadSceneMode.Single && !firstLoad)
 				foreach (MonoBehaviour mb in behaviours.ToList())
