@@ -46,7 +46,7 @@ public class DisplaySelectedPlayer : MonoBehaviour
     void Start()
     {
         // Starts at index 2 because player 1 is the default character and is never counted as new.
-        for (int i = 2; i < PlayerList.instance.players.Count; i++)
+        for (int i = 2; i <= PlayerList.instance.players.Count; i++)
         {
             // Stats 0 to 2 mean unlocked but not yet played with; -1 (locked) and 3 or more are
             // not counted.

@@ -125,6 +125,12 @@ public class LaunchNotification : MonoBehaviour {
 
 	public void ShowDialogue(string dis)
 	{
+		// Slides the panel in with the text, then RetunBack slides it out.
+		notificationDisText.text=dis;
+		notificationRectTransform.gameObject.SetActive(true);
+		if(notificationCamera!=null)
+			notificationCamera.gameObject.SetActive(true);
+		iTween.MoveTo(notificationRectTransform.gameObject,iTween.Hash("position",acutalPos,"time",alertLauchDur,"easeType", iTween.EaseType.linear,"islocal",true,"oncomplete","RetunBack","oncompleteTarget",gameObject));
 	}
 
 
@@ -225,6 +231,7 @@ public class LaunchNotification : MonoBehaviour {
 				plrUnlockAlert.transform.localPosition=unlockSpawnPoint.localPosition;
 				plrUnlockAlert.transform.localScale=unlockSpawnPoint.localScale;
 				displayCount++;
+				PlayerPresfManager.Prefs_SetPlayerStats(index,(int)PlayerStatsEnum.PlayerStats.displayedUnlockedAlert);
 				SetLayerRecursively(plrUnlockAlert);
 				alertRefImg.texture= playerData.characterTexture;
 
@@ -399,10 +406,11 @@ public class LaunchNotification : MonoBehaviour {
 
 
 	/// <summary>
-	/// Only walks the child objects; no layer is assigned here.
+	/// Puts the object and all its children on the "Notification" layer.
 	/// </summary>
 	void SetLayerRecursively(GameObject obj)
 	{
+		obj.layer=LayerMask.NameToLayer("Notification");
 		foreach( Transform child in obj.transform ) {
 			SetLayerRecursively(child.gameObject);
 		}

@@ -58,8 +58,8 @@ public class NotificationHandler : MonoBehaviour {
 		// Slot 0 is skipped in both loops here. Stats are stored at player index + 1.
 		if(PlayerList.instance!=null)
 		{
-			// Runs once per second from InvokeRepeating. It reads each player's counter into
-			// current_X_Value but never calls CheckPlayerStats, so nothing is unlocked from here.
+			// Runs once per second from InvokeRepeating: reads each player's counter into
+			// current_X_Value and checks it against the player's unlock value.
 			for(int i=1;i<PlayerList.instance.players.Count;i++)
 			{
 				//check stoped from other scene
@@ -101,6 +101,7 @@ public class NotificationHandler : MonoBehaviour {
 						current_X_Value=PlayerPresfManager.playersStatsValue[i+1]<=0?PlayerPresfManager.Prefs_ConsecutiveDay:PlayerList.instance.players[i].valueToUnlock;
 						break;
 					}
+					CheckPlayerStats(i);
 				}
 
 			}

@@ -28,6 +28,12 @@ public class ScoreManager : MonoBehaviour
     void Awake()
     {
         instance = this;
+        DailyRewardHandler.OnRewardRecieved += creditEarnings;
+    }
+
+    void OnDestroy()
+    {
+        DailyRewardHandler.OnRewardRecieved -= creditEarnings;
     }
 
     void Start()

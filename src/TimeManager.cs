@@ -77,19 +77,17 @@ public class TimeManager : MonoBehaviour
             targetDateTime = prev_DateTime.AddDays(targetDays);
             remainingTime = targetDateTime - System.DateTime.Now;
 
-            // Compares day of month only, so a gap that lands on the same day number of another
-            // month also counts as the next day.
-            if (System.DateTime.Now.Day == prev_DateTime.AddDays(PlayerPresfManager.consecutiveDay).Day)
+            if (System.DateTime.Now.Date == prev_DateTime.AddDays(PlayerPresfManager.consecutiveDay).Date)
             {
                 PlayerPresfManager.consecutiveDay++;
                 PlayerPresfManager.Prefs_ConsecutiveDay = PlayerPresfManager.consecutiveDay;
                 OnconsecutiveDay(PlayerPresfManager.consecutiveDay);
             }
-            else if (System.DateTime.Now.Day >= prev_DateTime.AddDays(PlayerPresfManager.Prefs_ConsecutiveDay + 1).Day) // only target is achieved if previous is + new day 
+            else if (System.DateTime.Now.Date >= prev_DateTime.AddDays(PlayerPresfManager.Prefs_ConsecutiveDay + 1).Date) // only target is achieved if previous is + new day 
             {
-                // A later day number than the stored date resets the streak to 1 and stores now as
-                // the new start date.
-                if (System.DateTime.Now.Day - prev_DateTime.Day > 0)
+                // A later date than the stored date resets the streak to 1 and stores now as the
+                // new start date.
+                if (System.DateTime.Now.Date > prev_DateTime.Date)
                 {
                     // if missing day is, zero then it is from prev day else its not from prev day
                     PlayerPresfManager.Prefs_ConsecutiveDay = 1;
