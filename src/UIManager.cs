@@ -153,8 +153,8 @@ public class UIManager : MonoBehaviour
         x3Flag = false;
         x5Flag = false;
         x7Flag = false;
-        // achievementCount is still 0 here because it is loaded on the next line, so this only
-        // tests loopCount. The 80 or 100 default applies only when no MilesCount is saved.
+        achievementCount = PlayerPrefs.GetInt("AchievementCount", 0);
+        // The 80 or 100 default applies only when no MilesCount is saved.
         if (LevelManager.instance.loopCount > 0 && achievementCount == 0)
         {
             milesCount = PlayerPrefs.GetInt("MilesCount", 80);
@@ -163,7 +163,6 @@ public class UIManager : MonoBehaviour
         {
             milesCount = PlayerPrefs.GetInt("MilesCount", 100);
         }
-        achievementCount = PlayerPrefs.GetInt("AchievementCount", 0);
         BossDamageBarObj.gameObject.SetActive(value: false);
         for (int j = 0; j < crownObjs.Length; j++)
         {
@@ -397,6 +396,7 @@ public class UIManager : MonoBehaviour
         runningScore.text = "$" + ScoreManager.instance.finalScore;
         CheckVideoStats();
         UpdateLevelCompleteTexts();
+        CheckCrownStats();
     }
 
     /// <summary>
