@@ -108,7 +108,7 @@ public static partial class LevelScene
 		View.FlashPoint = FlashPoint;
 	}
 
-	/// <summary>The camera rig: follow camera with the multiplier blast as the camera's first child.</summary>
+	/// <summary>The camera rig: follow camera with the multiplier blast as the camera's first child; the notification camera.</summary>
 	static void BuildCamera()
 	{
 		GameObject rig = Kit.Obj("CameraRig");
@@ -118,6 +118,8 @@ public static partial class LevelScene
 		Cam.cam.tag = "MainCamera";
 		Kit.Obj("MultiplierBlast", Cam.cam.transform, typeof(ParticleSystem));
 		Cam.buyEffectPrefab = Kit.Prefab(Kit.Obj("BuyEffect", null, typeof(ParticleSystem)));
+		// The camera LaunchNotification takes for its unlock notifications (found by its layer).
+		Kit.Obj("NotificationCamera", null, typeof(Camera)).layer = LayerMask.NameToLayer("Notification");
 	}
 
 	/// <summary>The two canvases and the UIManager that swaps them.</summary>
@@ -212,6 +214,10 @@ public static partial class LevelScene
 		u.FlyingTimeText.gameObject.AddComponent<Outline>();
 		u.multiplierFillBar = Kit.Image("MultiplierBar", GameplayUI);
 		u.pauseButton = Kit.Button("Pause", GameplayUI, u.pauseGame).gameObject;
+		u.milesText = Kit.Text("Miles", GameplayUI);
+		u.DragonImgObj = Kit.Image("Dragon", GameplayUI).gameObject;
+		u.DragonImgObj.SetActive(false);
+		u.DragonInstructionText = new[] { Kit.Text("DragonInstruction", GameplayUI), Kit.Text("DragonCrown", GameplayUI) };
 		References.touchpad = Kit.UI("Touchpad", GameplayUI, typeof(Image)).AddComponent<Touchpad>();
 
 		LevelBarScript bar = Kit.Obj<LevelBarScript>("LevelBar", GameplayUI);

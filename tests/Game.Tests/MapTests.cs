@@ -44,7 +44,9 @@ public class MapTests
 
 		GameHost.Wait(4.5f);
 		Assert.Equal("Level1", SceneManager.GetActiveScene().name);
-		Assert.Equal(1, PlayerPrefs.GetInt("home"));
+		// "home" 1 opens the level in its home view, which takes the flag back to 0.
+		Assert.True(UIManager.instance.mainScreenCanvas.activeSelf);
+		Assert.Equal(0, PlayerPrefs.GetInt("home"));
 		Assert.Empty(Engine.Errors);
 	}
 

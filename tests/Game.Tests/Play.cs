@@ -32,7 +32,7 @@ public static class Play
 	}
 
 	// The runtime runs a type initializer only once, so the values it gave are recorded when the
-	// test assembly loads and put back for each test: arrays copied, other objects made anew.
+	// test assembly loads and put back for each test: arrays and lists copied, other objects made anew.
 	static readonly Dictionary<FieldInfo, object> firstLoad = new Dictionary<FieldInfo, object>();
 
 	[ModuleInitializer]
@@ -56,6 +56,7 @@ public static class Play
 	static object Copy(object v)
 	{
 		if (v is Array a) return a.Clone();
+		if (v is System.Collections.IList list) return Activator.CreateInstance(v.GetType(), list);
 		if (v == null || v is string || v is Delegate || v.GetType().GetConstructor(Type.EmptyTypes) == null) return v;
 		return Activator.CreateInstance(v.GetType());
 	}
