@@ -64,7 +64,7 @@ public static partial class LevelScene
 		Kit.Obj<LevelManager>("LevelManager");
 	}
 
-	/// <summary>The points the views use, the ground, the coins and one barrier ("dead") on the race's track.</summary>
+	/// <summary>The points the views use, and on the race's track the ground, the coins, a barrier ("dead") and a gap ("fallingDown").</summary>
 	static void BuildTrack()
 	{
 		StartPoint = Kit.Obj("StartPoint", null, new Vector3(0, 1, 0)).transform;
@@ -231,12 +231,12 @@ public static partial class LevelScene
 		u.bonusPrefab = Kit.Prefab(bonus).GetComponent<Text>();
 		u.BossDamageBarObj = Kit.Image("BossDamageBar", GameCanvas).gameObject;
 
-		u.pauseScreen = Screen("PauseScreen");
+		u.pauseScreen = HiddenScreen("PauseScreen");
 		Kit.Button("Continue", u.pauseScreen.transform, u.continueAfterPause);
 		Kit.Button("Home", u.pauseScreen.transform, u.homeButtonPressed);
 		Kit.Button("Restart", u.pauseScreen.transform, u.restartButtonClicked);
 
-		u.gameOverScreen = Screen("GameOverScreen");
+		u.gameOverScreen = HiddenScreen("GameOverScreen");
 		Transform over = u.gameOverScreen.transform;
 		u.finalScore = Kit.Text("GameOverScore", over);
 		u.finalScoreDouble = Kit.Text("GameOverScore2x", over);
@@ -244,7 +244,7 @@ public static partial class LevelScene
 		u.collectButtonGC = Kit.Button("GameOverCollect", over, u.collectMoneyAndReturn).transform;
 		Kit.Button("GameOverCollect2x", over, u.collectDoubleAndRestart);
 
-		u.levelCompleteScreen = Screen("LevelCompleteScreen");
+		u.levelCompleteScreen = HiddenScreen("LevelCompleteScreen");
 		Transform done = u.levelCompleteScreen.transform;
 		u.runningScore = Kit.Text("LevelScore", done);
 		u.lcEarnedMoney = Kit.Text("LevelEarned", done);
@@ -254,7 +254,7 @@ public static partial class LevelScene
 		Kit.Button("LevelCollect2x", done, u.collectDoubleAndContinue);
 	}
 
-	static GameObject Screen(string name)
+	static GameObject HiddenScreen(string name)
 	{
 		GameObject screen = Kit.UI(name, GameCanvas, typeof(Image));
 		screen.SetActive(false);
