@@ -75,6 +75,12 @@ public static class Kit
 		return Engine.MakePrefab(go);
 	}
 
+	/// <summary>Sets a serialized private field, as the scene's inspector does.</summary>
+	public static void SetField(object target, string field, object value)
+	{
+		target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(target, value);
+	}
+
 	public static Texture2D Tex(string name) { return new Texture2D { name = name }; }
 	public static Sprite Sprite(string name) { return new Sprite { name = name, texture = Tex(name) }; }
 	public static AudioClip Clip(string name) { return new AudioClip { name = name }; }

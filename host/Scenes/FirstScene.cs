@@ -139,7 +139,7 @@ public static partial class FirstScene
 		scooter.vehicle = scooter.transform;
 		scooter.speed = 15;
 		scooter.rightTurn = true;
-		SetField(scooter, "onLevelSelection", true);
+		Kit.SetField(scooter, "onLevelSelection", true);
 		return map;
 	}
 
@@ -157,11 +157,5 @@ public static partial class FirstScene
 			Kit.Prefab(holder.gameObject);
 			loc.SupportedLangImgHolders.Add(new LocalizationManager.Language_Image_Holders { Language = lang, ImageHolder = holder });
 		}
-	}
-
-	/// <summary>Sets a serialized private field, as the scene's inspector does.</summary>
-	static void SetField(object target, string field, object value)
-	{
-		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
 	}
 }

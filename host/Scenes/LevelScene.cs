@@ -285,8 +285,8 @@ public static partial class LevelScene
 		GameObject frontWheel = Trigger(Kit.Obj("FrontWheel", r, new Vector3(0, -0.5f, 1), typeof(SphereCollider), typeof(WheelCollision)), "Untagged");
 		Trigger(Kit.Obj("RearWheel", r, new Vector3(0, -0.5f, -1), typeof(SphereCollider), typeof(WheelCollision)), "Untagged");
 		PlayerFallEffect fall = front.AddComponent<PlayerFallEffect>();
-		SetField(fall, "playerMainCollider", main);
-		SetField(fall, "FrontWheelCollider", frontWheel);
+		Kit.SetField(fall, "playerMainCollider", main);
+		Kit.SetField(fall, "FrontWheelCollider", frontWheel);
 		mc.smokeParticle = Kit.Obj("Smoke", r, typeof(ParticleSystem));
 		mc.bikeAnimator = Kit.Obj<Animator>("BikeAnimator", r);
 		mc.startPoint = StartPoint;
@@ -368,11 +368,5 @@ public static partial class LevelScene
 		go.tag = tag;
 		go.GetComponent<Collider>().isTrigger = true;
 		return go;
-	}
-
-	/// <summary>Sets a serialized private field, as the scene's inspector does.</summary>
-	static void SetField(object target, string field, object value)
-	{
-		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
 	}
 }
