@@ -50,14 +50,14 @@ public class LevelStatusManager : MonoBehaviour {
         // Stored even for a locked level, which then does not load.
         selectedLevelIndex = levelIndex;
          if (levelUnlockStatus[levelIndex] != 0) {
-            // Index 4 loads Drift_Mission_5.
-            SceneManager.LoadScene(ConstantVariables.MissionScene_NamePrefix + (levelIndex + 1));
+            // Index 4 loads Level5.
+            SceneManager.LoadScene("Level" + (levelIndex + 1));
         }
 	}
 
     public static void SetLevelAfterHelpScenes() {
         if (levelUnlockStatus[selectedLevelIndex] != 0) {
-            SceneManager.LoadScene(ConstantVariables.MissionScene_NamePrefix + (selectedLevelIndex + 1));
+            SceneManager.LoadScene("Level" + (selectedLevelIndex + 1));
         }
     }
 

@@ -383,7 +383,7 @@ public class LevelsMap : MonoBehaviour
         int sceneNum = (selectedLevel - 1) % totalAvailableScenes + 1;
         PlayerPrefs.SetInt("home", 1);
         if(!testing)
-            SceneManager.LoadScene("Level" + levelToPlay);
+            SceneManager.LoadScene("Level" + sceneNum);
     }
 
 

@@ -41,10 +41,13 @@ public static partial class LevelScene
 		BuildCanvases();
 		BuildRivals();
 		BuildRider();
+		BuildMoneyCoin();
 		BuildMenu();
 		BuildGameplayUI();
 		BuildManagers();
 		if (level == GameHost.BossLevel) BuildBoss();
+		BuildScenery();
+		BuildPickers();
 		Kit.Obj<GamePlayEssentials>("GamePlayEssentials");
 		PutRiderOnGround();
 	}
@@ -307,7 +310,7 @@ public static partial class LevelScene
 		chosen.bikeParent = bikeParent;
 		chosen.playerPrefabs = new GameObject[Characters.Count];
 		for (int i = 0; i < Characters.Count; i++)
-			chosen.playerPrefabs[i] = Kit.Prefab(BikePrefab("Bike_" + Characters.Data[i].name));
+			chosen.playerPrefabs[i] = Kit.Prefab(RiderVisuals(BikePrefab("Bike_" + Characters.Data[i].name), i));
 
 		Cam.csf.bike = r;
 		Cam.csf.target = r;

@@ -82,8 +82,20 @@ public class iTween : MonoBehaviour
 		if (args != null)
 			foreach (DictionaryEntry entry in args) table[entry.Key] = entry.Value;
 		foreach (iTween old in target.GetComponents<iTween>())
-			if (old.type == type) old.TweenHalt();
+		{
+			if (old.type != type) continue;
+			if (!old.stopped && old.method == method && Same(old.args, table)) return;   // the same tween asked for again (each frame from an Update) goes on
+			old.TweenHalt();
+		}
 		target.AddComponent<iTween>().TweenSetup(type, method, table);
+	}
+
+	static bool Same(Hashtable a, Hashtable b)
+	{
+		if (a == null || a.Count != b.Count) return false;
+		foreach (DictionaryEntry entry in b)
+			if (!a.ContainsKey(entry.Key) || !Equals(a[entry.Key], entry.Value)) return false;
+		return true;
 	}
 
 	// ---- one tween ----

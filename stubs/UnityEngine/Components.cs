@@ -245,6 +245,7 @@ namespace UnityEngine
 
 	public class AnimationClip : Object { public float length = 1f; public WrapMode wrapMode; }
 	public enum AnimationBlendMode { Blend, Additive }
+	[Serializable]
 	public class AnimationState
 	{
 		public string name;
@@ -259,7 +260,7 @@ namespace UnityEngine
 	/// <summary>Legacy animation: remembers its clips and which one plays.</summary>
 	public class Animation : Behaviour, IEnumerable
 	{
-		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+		List<AnimationState> states = new List<AnimationState>();   // a list, so that Instantiate copies the clips
 		public AnimationClip clip;
 		public bool playAutomatically = true;
 		public WrapMode wrapMode;
@@ -267,7 +268,7 @@ namespace UnityEngine
 		public bool isPlaying => playing != null;
 		public AnimationState this[string n]
 		{
-			get { if (!states.TryGetValue(n, out AnimationState s)) states[n] = s = new AnimationState { name = n }; return s; }
+			get { AnimationState s = states.Find(x => x.name == n); if (s == null) states.Add(s = new AnimationState { name = n }); return s; }
 		}
 		public void AddClip(AnimationClip c, string n) { this[n].clip = c; }
 		public bool Play() { playing = clip != null ? clip.name : "default"; return true; }
@@ -278,7 +279,7 @@ namespace UnityEngine
 		public void Stop() { playing = null; }
 		public void Stop(string n) { if (playing == n) playing = null; }
 		public bool IsPlaying(string n) => playing == n;
-		public IEnumerator GetEnumerator() => states.Values.ToList().GetEnumerator();
+		public IEnumerator GetEnumerator() => states.ToList().GetEnumerator();
 	}
 
 	public class RuntimeAnimatorController : Object { }
