@@ -379,7 +379,7 @@ public class LevelsMap : MonoBehaviour
         // The extra 0.25 s lets the tween finish before the scene changes.
         yield return new WaitForSeconds(duration + 0.25f);
 
-        int totalAvailableScenes = 20;
+        int totalAvailableScenes = SceneManager.sceneCountInBuildSettings - 4;
         int sceneNum = (selectedLevel - 1) % totalAvailableScenes + 1;
         PlayerPrefs.SetInt("home", 1);
         if(!testing)
