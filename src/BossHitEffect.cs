@@ -142,13 +142,12 @@ public class BossHitEffect : MonoBehaviour
         mainEnemy.SetActive(false);
         enemyRag.transform.parent = enemyParent;
         enemyRag.SetActive(true);
-        // A freshly added rigidbody gets no push this call; only an existing one is launched.
+        // The ragdoll is launched, with a rigidbody added first if it has none.
         if (enemyRag.GetComponent<Rigidbody>() == null)
         {
             enemyRag.AddComponent<Rigidbody>();
         }
-        else
-            enemyRag.GetComponent<Rigidbody>().AddForce(new Vector3(0f, 40f, 140f) * 2f, ForceMode.VelocityChange);
+        enemyRag.GetComponent<Rigidbody>().AddForce(new Vector3(0f, 40f, 140f) * 2f, ForceMode.VelocityChange);
         // The ragdoll is destroyed one second later.
         Destroy(enemyRag, 1f);
     }

@@ -40,9 +40,7 @@ public class BossRotateCoroutine : MonoBehaviour
 
             yield return null;
 
-            // This compares game time since load, not since the turn began, so phase II starts
-            // after 3 s of play or on the first frame of a later-spawned object.
-            if (Time.time > 3f && !SecondFlag)
+            if (Time.time > startTime + 3f && !SecondFlag)
             { 
                 SecondFlag = true;
                 StartCoroutine(BossTurnAnimPhaseII());

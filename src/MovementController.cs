@@ -774,7 +774,7 @@ public class MovementController : MonoBehaviour {
 			playerRig.velocity = Vector3.Lerp (playerRig.velocity, toPos, (5f) * Time.deltaTime);         //lerping the playerRig to simulate an impact to the boss collider
 			yield return null;
 			// bossTurnFlag makes the boss turn start once only.
-			if (Time.time > 1.5f && bossTurnFlag == false) {         //checking flag if the Boss has turned the cycle 90 degrees after the collision 
+			if (Time.time > startTime + 1.5f && bossTurnFlag == false) {         //checking flag if the Boss has turned the cycle 90 degrees after the collision 
 				bossTurnFlag = true;
 				StartCoroutine (BossTurnAnim ());  //Just to start the particle system emitting and coins going to appear
 			}
