@@ -76,7 +76,7 @@ public class DolphinJumpAnim : MonoBehaviour
     {
         yield return new WaitForSeconds(jumpDelay);
         startPoint = dolphin.transform.position;
-        // Anticlockwise uses landingPoint as already set, which is zero unless set elsewhere.
+        landingPoint = startPoint + new Vector3(-124, startPoint.y, jumpDist);
         highPoint = new Vector3(startPoint.x, startPoint.y + jumpHeight, (startPoint.z + ((landingPoint.z - startPoint.z) * 0.5f)));
         jumpNow = true;
     }

@@ -59,21 +59,20 @@ public class MoveCubeTriggerNew : MonoBehaviour {
             }
 
             // With newArrangement set the ranges are local offsets added to the current local
-            // position, not absolute targets.
+            // position, not absolute targets; an unset axis adds nothing.
             if (newArrangement )
             {
+                Vector3 offset = new Vector3(xRange != -999 ? xRange : 0, yRange != -999 ? yRange : 0, zRange != -999 ? zRange : 0);
                 // pingPong loops the move back and forth for as long as the tween runs.
                 if (usePingPong)
                 {
                    
-                    // An unset axis still adds -999 here, because the sentinel check only applies
-                    // to the absolute path.
-                    iTween.MoveTo(droppingCube.gameObject, iTween.Hash("position", new Vector3(droppingCube.localPosition.x + xRange, droppingCube.localPosition.y + yRange, droppingCube.localPosition.z + zRange), "easeType", effectType, "time", fallingTime, "isLocal", true, "loopType", iTween.LoopType.pingPong));
+                    iTween.MoveTo(droppingCube.gameObject, iTween.Hash("position", droppingCube.localPosition + offset, "easeType", effectType, "time", fallingTime, "isLocal", true, "loopType", iTween.LoopType.pingPong));
 
                 }
                 else
                 {                   
-                    iTween.MoveTo(droppingCube.gameObject, iTween.Hash("position", new Vector3(droppingCube.localPosition.x + xRange, droppingCube.localPosition.y + yRange, droppingCube.localPosition.z + zRange), "easeType", effectType, "time", fallingTime, "isLocal", true));
+                    iTween.MoveTo(droppingCube.gameObject, iTween.Hash("position", droppingCube.localPosition + offset, "easeType", effectType, "time", fallingTime, "isLocal", true));
                 }
             }
             else

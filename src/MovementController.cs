@@ -694,16 +694,15 @@ public class MovementController : MonoBehaviour {
 
 		if (other.gameObject.tag == "prop3" && !prop3Flag)   //For the prop3 tag
 		{
-			// prop3Flag blocks a second prop3 hit for 0.05 s. It is only released when a body was
-			// added here.
+			// prop3Flag blocks a second prop3 hit for 0.05 s.
 			prop3Flag = true;
 			if (other.gameObject.GetComponent<Rigidbody>()==null) {
 				Rigidbody tempRig = other.gameObject.AddComponent<Rigidbody> ();            //To avoid collisions
 				tempRig.AddForce (new Vector3 (Random.Range (-20f, 20f), 2, Random.Range (70f, 100f)), ForceMode.Impulse);
 				// Turning the trigger into a solid collider lets the launched prop hit the world.
 				other.GetComponent<BoxCollider> ().isTrigger = false;
-                StartCoroutine(ResetProp3Flag(0.05f));
             }
+			StartCoroutine(ResetProp3Flag(0.05f));
 		}
 
 		if (other.gameObject.tag == "propTrigger") {                                // another time possible collisions we try to avoid.

@@ -23,9 +23,7 @@ public class SetSpawner : MonoBehaviour
 
         for (int i = 0; i < noOfRoadsRequired; i++)
         {
-            // Random.Range with int bounds leaves out the upper bound, so the last entry in roads
-            // is never picked.
-            GameObject g = roads[Random.Range(0, roads.Length - 1)].gameObject;
+            GameObject g = roads[Random.Range(0, roads.Length)].gameObject;
             // Each copy goes 487 units past the previous one; with curZ at -487 the first copy
             // lands at z 0.
             GameObject j = Instantiate(g, oldSpawnPoint + new Vector3(0f, 0f, spawnDist), Quaternion.identity, RoadParent) as GameObject;

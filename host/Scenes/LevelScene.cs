@@ -44,6 +44,7 @@ public static partial class LevelScene
 		BuildMenu();
 		BuildGameplayUI();
 		BuildManagers();
+		BuildObstacles();
 		if (level == GameHost.BossLevel) BuildBoss();
 		Kit.Obj<GamePlayEssentials>("GamePlayEssentials");
 		PutRiderOnGround();
