@@ -43,6 +43,7 @@ public static partial class LevelScene
 		BuildRider();
 		BuildMenu();
 		BuildGameplayUI();
+		BuildSettings();
 		BuildManagers();
 		if (level == GameHost.BossLevel) BuildBoss();
 		Kit.Obj<GamePlayEssentials>("GamePlayEssentials");

@@ -50,6 +50,8 @@ namespace UnityEngine
 			SceneManager.ClearEvents();
 			Time.Reset();
 			Physics.gravity = new Vector3(0, -9.81f, 0);
+			SocialPlatforms.Local.Clear();
+			Application.OpenedURLs.Clear();
 		}
 
 		/// <summary>Registers a scene under the next build index with the code that builds it.</summary>

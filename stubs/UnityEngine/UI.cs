@@ -243,9 +243,12 @@ namespace UnityEngine.SocialPlatforms
 		internal static readonly Dictionary<string, double> Progress = new Dictionary<string, double>();
 		internal static readonly LocalUser User = new LocalUser();
 
+		/// <summary>A fresh platform: no one signed in, no scores, no progress (Engine.Reset).</summary>
+		internal static void Clear() { Scores.Clear(); Progress.Clear(); User.signedIn = false; }
+
 		internal class LocalUser : ILocalUser
 		{
-			bool signedIn;
+			internal bool signedIn;
 			public string userName => "LocalUser";
 			public string id => "0";
 			public bool isFriend => false;

@@ -7,7 +7,7 @@ using Xunit;
 public class RaceTests
 {
 	/// <summary>Rides on, taking each coin as the rider reaches it, until the race is over.</summary>
-	static void RideToTheEnd()
+	internal static void RideToTheEnd()
 	{
 		int next = 1;
 		Levels.WaitFor(() =>
