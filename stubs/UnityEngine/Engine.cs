@@ -40,7 +40,7 @@ namespace UnityEngine
 
 		// ---- host hooks ----
 
-		/// <summary>Clears every object, scene, timer and the time, and registers no scenes (tests start from here).</summary>
+		/// <summary>Clears every object, scene, timer and the time, the local social platform and the opened addresses, and registers no scenes (tests start from here).</summary>
 		public static void Reset()
 		{
 			objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear();

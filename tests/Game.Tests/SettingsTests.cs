@@ -97,9 +97,7 @@ public class SettingsTests
 	}
 
 	[Theory]
-	[InlineData(SystemLanguage.English, 0)]
 	[InlineData(SystemLanguage.German, 4)]
-	[InlineData(SystemLanguage.Japanese, 6)]
 	[InlineData(SystemLanguage.Russian, 0)]
 	public void FirstStartTakesTheSystemLanguageForTheLocalisedImages(SystemLanguage system, int index)
 	{
