@@ -199,8 +199,8 @@ public static partial class LevelScene
 		var shown = go.AddComponent<DisplaySelectedPlayer>();
 		shown.playerList = list;
 		shown.spawnPoint = Kit.Obj("ModelPoint", go.transform).transform;
-		shown.text_displayNewCharacter = Kit.Text("NewCharacters", Kit.Image("NewCharactersBadge", go.transform).transform);
-		go.AddComponent<DisplayPlayerNumber>().text_displayNewCharacter = shown.text_displayNewCharacter;
+		shown.text_displayNewCharacter = Kit.Text("NewPlayers", Kit.Image("NewPlayersBadge", go.transform).transform);
+		go.AddComponent<DisplayPlayerNumber>().text_displayNewCharacter = Kit.Text("NewCharacters", Kit.Image("NewCharactersBadge", go.transform).transform);
 	}
 
 	/// <summary>The race's HUD (level bar, score, multiplier, pause, touchpad) and its pause, game-over and level-complete screens.</summary>

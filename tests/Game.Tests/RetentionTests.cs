@@ -123,4 +123,13 @@ public class RetentionTests
 		Assert.Equal(600, PlayerPrefs.GetInt("Earn_Money_X_Times"));
 		Assert.Empty(Engine.Errors);
 	}
+
+	[Fact]
+	public void PlayerButtonShowsTheSelectedCharacterAndCountsTheNewOnes()
+	{
+		Levels.Open(1, ("selectedPlayer", 3), ("PlayerStats_2", 0), ("PlayerStats_3", 2), ("PlayerStats_4", 3), ("PlayerStats_12", 1));
+		Assert.Equal(("3", "3"), (TextOf("NewCharacters"), TextOf("NewPlayers")));
+		Assert.Same(PlayerList.instance.players[2].characterTexture, GameHost.Find("PlayerSelect").GetComponent<RawImage>().texture);
+		Assert.Empty(Engine.Errors);
+	}
 }
