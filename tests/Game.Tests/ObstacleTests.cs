@@ -246,7 +246,7 @@ public class ObstacleTests
 		Levels.Race(2);
 		Touch("Coin1");
 		Assert.True(GameHost.Touch(hole, kind));
-		Assert.True(GameManager.instance.gameOverFlag || ragdoll);
+		Assert.True(GameManager.instance.gameOverFlag);
 		Assert.Equal(ragdoll, MovementController.instance.dummy.activeSelf);
 		Levels.WaitFor(() => UIManager.instance.gameOverScreen.activeSelf, 3f);
 		Assert.Equal((1, 2), (PlayerPrefs.GetInt("isLevelFailed"), PlayerPrefs.GetInt("levelFailedBonus")));
