@@ -1,6 +1,7 @@
 // The host's build of scene 0's retention parts: the notification canvas that survives loads (the
 // day notice, the unlock alert, the streak and the unlock checks, the characters' PlayerList) and
 // the daily reward panel.
+using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -29,6 +30,7 @@ public static partial class FirstScene
 		ln.alertRefImg = Kit.RawImage("UnlockImage", panel);
 		ln.unlockSpawnPoint = Kit.Obj("UnlockSpawnPoint", panel).transform;
 		Kit.Button("CloseUnlockAlert", panel, ln.DeactiveUnlockAlert);
+		Kit.Obj<MapBackgroundAnimation>("MapBackground");
 	}
 
 	/// <summary>The reward panel: a backdrop with the heading, the tile row and the flying coins text; the day tile is a prefab.</summary>
@@ -51,5 +53,20 @@ public static partial class FirstScene
 		Kit.Text("DoneText", day.done.transform);
 		day.claim = (RectTransform)Kit.Button("Claim", tile.transform).transform;
 		handler.reward = Kit.Prefab(tile).transform;
+	}
+}
+
+/// <summary>
+/// Stands in for the map background's animation clip and the event at its end: on each visit to
+/// the map, once the clip has played, the surviving LaunchNotification gets OnBgAnimationCompleted.
+/// </summary>
+public class MapBackgroundAnimation : MonoBehaviour
+{
+	public float length = 2f;
+
+	IEnumerator Start()
+	{
+		yield return new WaitForSeconds(length);
+		LaunchNotification.instance.SendMessage("OnBgAnimationCompleted");
 	}
 }
