@@ -40,7 +40,15 @@ public static class GameHost
 
 	public static void Wait(float seconds) { Engine.Run(seconds); }
 
-	public static GameObject Find(string name) => GameObject.Find(name);
+	/// <summary>The active object of that name; "Parent/Child" names a child of an active object.</summary>
+	public static GameObject Find(string name)
+	{
+		int slash = name.IndexOf('/');
+		if (slash < 0) return GameObject.Find(name);
+		GameObject root = GameObject.Find(name.Substring(0, slash));
+		Transform child = root != null ? root.transform.Find(name.Substring(slash + 1)) : null;
+		return child != null && child.gameObject.activeInHierarchy ? child.gameObject : null;
+	}
 
 	/// <summary>Taps the active object of that name: its Button, Toggle, OnMouseDown or pointer handlers; then one frame runs.</summary>
 	public static bool Tap(string name)

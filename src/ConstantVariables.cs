@@ -22,7 +22,7 @@ public class ConstantVariables : MonoBehaviour {
     public const float audioSoundFXVolume_Constant = 1F;
 
     public const string LevelScene_Name = "Levels";
-    public const string MainScene_Name = "MainScreen";
+    public const string MainScene_Name = "FirstScene";
     public const string EndlessScene_Name = "Drift_Endless_2";
     /// <summary>
     /// A 1-based level number is appended, so level index 0 loads Drift_Mission_1.

@@ -97,7 +97,7 @@ public class PlayerSelectionManager : MonoBehaviour
 
     public void GoToMainMenu()
     {
-        SceneManager.LoadScene("MainScreen");
+        SceneManager.LoadScene("FirstScene");
     }
 
     //Change content position to selected play number 

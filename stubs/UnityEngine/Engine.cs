@@ -534,7 +534,7 @@ namespace UnityEngine
 		{
 			if (mode == LoadSceneMode.Single)
 			{
-				foreach (GameObject go in objects.Where(o => o.scene != DontDestroyScene && o.transform.parent == null).ToList())
+				foreach (GameObject go in objects.Where(o => o.scene != DontDestroyScene && !o.isPrefab && o.transform.parent == null).ToList())
 					if (!go.destroyed) DestroyNow(go);
 				destroyQueue.RemoveAll(d => d.Key.destroyed);
 				loadedScenes.Clear();

@@ -218,9 +218,10 @@ namespace UnityEngine.Events
 	public delegate void UnityAction<T0>(T0 arg0);
 	public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
+	[Serializable]
 	public class UnityEvent
 	{
-		readonly List<UnityAction> listeners = new List<UnityAction>();
+		List<UnityAction> listeners = new List<UnityAction>();
 		public void AddListener(UnityAction call) { listeners.Add(call); }
 		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
 		public void RemoveAllListeners() { listeners.Clear(); }
@@ -228,9 +229,10 @@ namespace UnityEngine.Events
 		public void Invoke() { foreach (UnityAction a in listeners.ToList()) a(); }
 	}
 
+	[Serializable]
 	public class UnityEvent<T0>
 	{
-		readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+		List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
 		public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
 		public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
 		public void RemoveAllListeners() { listeners.Clear(); }

@@ -1,8 +1,10 @@
 // Test helper: a fresh game for each test (fresh PlayerPrefs store, the engine cleared, the game's
 // static state back to its first-load values), driven the way the host drives it.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -29,14 +31,32 @@ public static class Play
 		GameHost.Start();
 	}
 
+	// The runtime runs a type initializer only once, so the values it gave are recorded when the
+	// test assembly loads and put back for each test: arrays copied, other objects made anew.
+	static readonly Dictionary<FieldInfo, object> firstLoad = new Dictionary<FieldInfo, object>();
+
+	[ModuleInitializer]
+	internal static void RecordFirstLoad()
+	{
+		foreach (Assembly assembly in new[] { typeof(GameManager).Assembly, typeof(JCBridge).Assembly })
+			foreach (Type t in assembly.GetTypes().Where(t => !t.IsGenericTypeDefinition))
+			{
+				RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+					if (!f.IsLiteral && !f.IsInitOnly) firstLoad[f] = Copy(f.GetValue(null));
+			}
+	}
+
 	static void ResetStatics(Assembly assembly)
 	{
-		foreach (Type t in assembly.GetTypes().Where(t => !t.IsGenericTypeDefinition))
-		{
-			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-				if (!f.IsLiteral && !f.IsInitOnly)
-					f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-			try { t.TypeInitializer?.Invoke(null, null); } catch (TargetInvocationException) { }
-		}
+		foreach (var pair in firstLoad.Where(p => p.Key.DeclaringType.Assembly == assembly))
+			pair.Key.SetValue(null, Copy(pair.Value));
+	}
+
+	static object Copy(object v)
+	{
+		if (v is Array a) return a.Clone();
+		if (v == null || v is string || v is Delegate || v.GetType().GetConstructor(Type.EmptyTypes) == null) return v;
+		return Activator.CreateInstance(v.GetType());
 	}
 }
