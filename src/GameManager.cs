@@ -60,6 +60,7 @@ public class GameManager : MonoBehaviour {
 		UIManager.instance.HitsToIncrementMul = hitsToIncrementMul;
 
 		GameAnalytics.NewProgressionEvent(GAProgressionStatus.Start, "Start_Level_"+ LevelManager.instance.playingLevelNum);
+		PlayerSelectionManager.CheckPlayingWithNewCharacter();
 	}
 
 	// Update is called once per frame
