@@ -548,6 +548,7 @@ namespace UnityEngine
 			try { sceneRegistry[buildIndex].Value(); }
 			finally { building--; }
 			WakeAll(objects.Skip(first).Where(o => !o.destroyed).ToList());
+			RunDestroys();   // what the new scene destroyed in Awake (a duplicate singleton) is gone before any Start
 			SceneManager.RaiseLoaded(scene, mode);
 			if (mode == LoadSceneMode.Single && !firstLoad)
 				foreach (MonoBehaviour mb in behaviours.ToList())
