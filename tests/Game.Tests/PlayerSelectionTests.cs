@@ -8,14 +8,17 @@ using Xunit;
 
 public class PlayerSelectionTests
 {
-	/// <summary>A fresh game with these coins (and one character bought) that opens the player selection (PlayerList kept as scene 0 keeps it).</summary>
+	/// <summary>A later start with these coins (and one character bought) that opens the player selection from the map.</summary>
 	static void Open(int money = 0, int unlocked = 0)
 	{
 		Play.Fresh();
+		PlayerPrefs.SetInt("firstTimeCompleted", 1);
 		PlayerPrefs.SetInt("money", money);
 		if (unlocked > 0) PlayerPrefs.SetInt("PlayerStats_" + unlocked, 3);
-		Engine.Build(() => { var l = Characters.BuildPlayerList(null); Object.DontDestroyOnLoad(l.gameObject); return l; });
-		Engine.LoadNow(1, LoadSceneMode.Single, true);
+		GameHost.Start();
+		Engine.Step();
+		SceneManager.LoadScene(1);
+		Engine.Step();
 		Engine.Step();
 	}
 
@@ -119,10 +122,17 @@ public class PlayerSelectionTests
 	}
 
 	[Fact]
-	public void TheHomeButtonLoadsTheMap()
+	public void BothBackButtonsLoadTheMapAndBackSkipsTheSplash()
 	{
 		Open();
 		GameHost.Tap("HomeButton");
 		Assert.Equal("FirstScene", SceneManager.GetActiveScene().name);
+
+		Open();
+		GameHost.Tap("BackButton");
+		GameHost.Wait(0.1f);
+		Assert.Equal("FirstScene", SceneManager.GetActiveScene().name);
+		Assert.False(LevelSelectionUImanager.instance.splashScreen.gameObject.activeSelf);
+		Assert.Empty(Engine.Errors);
 	}
 }
