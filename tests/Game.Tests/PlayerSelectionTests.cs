@@ -135,4 +135,25 @@ public class PlayerSelectionTests
 		Assert.False(LevelSelectionUImanager.instance.splashScreen.gameObject.activeSelf);
 		Assert.Empty(Engine.Errors);
 	}
+
+	[Fact]
+	public void TheNextRaceRidesTheSelectedCharacterAndMarksANewOnePlayed()
+	{
+		Open();
+		GameHost.Tap("UnlockAllButton");
+		PurchaseManager.instance.MarkPaid(22);
+		GameHost.Wait(0.1f);
+		GameHost.Tap("Player_5/SelectButton");
+		Assert.Equal(5, PlayerPrefs.GetInt("selectedPlayer"));
+		Assert.Equal(2, PlayerPrefs.GetInt("PlayerStats_5"));
+
+		GameHost.Tap("BackButton");
+		Levels.WaitFor(() => SceneManager.GetActiveScene().name == "Level1");
+		Engine.Step();
+		Assert.Equal(new[] { "Bike_Mia(Clone)" }, GameHost.Find("Character").transform.Cast<Transform>().Select(t => t.name).Where(n => n.StartsWith("Bike_")));
+		Assert.Equal(2, PlayerPrefs.GetInt("PlayerStats_5"));
+		GameHost.Tap("Play");
+		Assert.Equal(3, PlayerPrefs.GetInt("PlayerStats_5"));
+		Assert.Empty(Engine.Errors);
+	}
 }
