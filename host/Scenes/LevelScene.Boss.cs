@@ -22,7 +22,7 @@ public static partial class LevelScene
 		// shows the focus shot, whose boss figure turns to the rider and back.
 		GameObject camTransition = Kit.Obj("CamTransition", Track, new Vector3(0, 1, CamTransitionZ), typeof(BoxCollider), typeof(GrayScaleTrigger));
 		Trigger(camTransition, "CamTransition");
-		Cam.gameObject.AddComponent<Camera>();
+		Cam.gameObject.AddComponent<Camera>();	// GrayScaleTrigger reads the camera on CamController's own object
 		Cam.cam.GetComponent<Grayscale>().enabled = false;
 		Cam.cam.GetComponent<VignetteAndChromaticAberration>().enabled = false;
 		Transform focus = Kit.Obj("GrayScaleCamera", null, new Vector3(0, 1, BossZ)).transform;
