@@ -21,7 +21,12 @@ namespace UnityEngine
 		public float mass = 1f;
 		public float drag;
 		public float angularDrag = 0.05f;
-		public bool isKinematic;
+		bool kinematic;
+		public bool isKinematic
+		{
+			get { return kinematic; }
+			set { bool was = kinematic; kinematic = value; if (value && !was && gameObject != null) Engine.BodyTurnedKinematic(this); }
+		}
 		public bool useGravity = true;
 		public bool detectCollisions = true;
 		public bool freezeRotation;

@@ -23,6 +23,7 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<string, Action>> sceneRegistry = new List<KeyValuePair<string, Action>>();
 		static readonly List<Scene> loadedScenes = new List<Scene>();
 		static readonly Dictionary<(Type, string), MethodInfo> methodCache = new Dictionary<(Type, string), MethodInfo>();
+		static readonly HashSet<(GameObject, GameObject)> contacts = new HashSet<(GameObject, GameObject)>();
 		static readonly Queue<KeyValuePair<int, LoadSceneMode>> pendingLoads = new Queue<KeyValuePair<int, LoadSceneMode>>();
 		static int building, sceneHandle = 1, frame;
 		static Scene buildScene;
@@ -44,7 +45,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear();
-			sceneRegistry.Clear(); loadedScenes.Clear(); pendingLoads.Clear(); Errors.Clear();
+			sceneRegistry.Clear(); loadedScenes.Clear(); pendingLoads.Clear(); Errors.Clear(); contacts.Clear();
 			building = 0; frame = 0;
 			ActiveScene = new Scene(0, "Untitled", -1);
 			SceneManager.ClearEvents();
@@ -126,12 +127,25 @@ namespace UnityEngine
 			Collider ca = a.GetComponent<Collider>(), cb = b.GetComponent<Collider>();
 			bool trigger = (ca != null && ca.isTrigger) || (cb != null && cb.isTrigger);
 			string msg = (trigger ? "OnTrigger" : "OnCollision") + kind;
+			if (!trigger && kind == TouchKind.Exit) contacts.Remove((a, b));
+			else if (!trigger) contacts.Add((a, b));
 			foreach (var pair in new[] { (a, ca, b, cb), (b, cb, a, ca) })
 			{
 				object arg = trigger ? (object)pair.Item4 : new Collision(pair.Item3, pair.Item4);
 				if (trigger && pair.Item4 == null) continue;
 				foreach (GameObject receiver in Receivers(pair.Item1, pair.Item2))
 					Send(receiver, msg, arg);
+			}
+		}
+
+		/// <summary>A body turned kinematic leaves its contacts with what has no body of its own, as the engine's physics does.</summary>
+		internal static void BodyTurnedKinematic(Rigidbody body)
+		{
+			foreach (var (a, b) in contacts.ToList())
+			{
+				GameObject mine = a.transform.IsChildOf(body.transform) ? a : b.transform.IsChildOf(body.transform) ? b : null;
+				GameObject other = mine == a ? b : a;
+				if (mine != null && other.GetComponentInParent<Rigidbody>() == null) Touch(a, b, TouchKind.Exit);
 			}
 		}
 
