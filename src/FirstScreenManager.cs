@@ -264,6 +264,11 @@ public class FirstScreenManager : MonoBehaviour
 			PlayerPrefs.SetString ("PlayerName", UIManager.instance.playerNameField.text);
 		}
 		CheckPositionManager.instance.playerName = PlayerPrefs.GetString ("PlayerName");
+		// Cut for the rank board as in CheckPositionManager.Start.
+		if (CheckPositionManager.instance.playerName.Length > 8)
+		{
+			CheckPositionManager.instance.playerName = CheckPositionManager.instance.playerName.Substring (0, 6) + "...";
+		}
 		// The player's name goes in the slot right after the opponents, so namesAsPerPositions
 		// needs at least opponents.Length + 1 entries.
 		RankPalletsManager.instance.namesAsPerPositions [CheckPositionManager.instance.opponents.Length] = CheckPositionManager.instance.playerName;

@@ -26,9 +26,8 @@ public class OpponentInitializer : MonoBehaviour
             Mainoppobj.transform.localRotation = Quaternion.Euler(0f, 93.616f, 0);
             Mainoppobj.transform.localScale = new Vector3(x: 0.00509f, y: 0.00509f, z: 0.00509f);
 
-            // The slot's parent must hold MissedOppDashEffect, and the prefab must have
-            // BikeRefHolder.
-            MissedOppDashEffect enemyEffectController = opp.transform.parent.GetComponent<MissedOppDashEffect>();
+            // The slot must hold MissedOppDashEffect, and the prefab must have BikeRefHolder.
+            MissedOppDashEffect enemyEffectController = opp.GetComponent<MissedOppDashEffect>();
             BikeRefHolder bikeRefHolder = Mainoppobj.GetComponent<BikeRefHolder>();
             RollOn enemyRollOn = enemyEffectController.oppRollon;
             enemyEffectController.enemyAnim = bikeRefHolder.PlayerMainBody.GetComponent<Animation>();

@@ -82,9 +82,6 @@ public class RankPalletsManager : MonoBehaviour
             nameLabels[0].text = getNameAt(0);
             nameLabels[1].text = getNameAt(1);
 
-            nameLabels[2].text = getNameAt(2);
-            // Row 2 has just been set to position 2, so this compares with oppLength-2 and a swap
-            // starts whenever those names differ.
             if (nameLabels[2].text != getNameAt(CheckPositionManager.oppLength - 2))
             {
                 StartCoroutine(setNameLabel(2, getNameAt(CheckPositionManager.oppLength - 2)));
@@ -131,7 +128,6 @@ public class RankPalletsManager : MonoBehaviour
             nameLabels[0].text = getNameAt(0);
             nameLabels[1].text = getNameAt(1);
 
-            nameLabels[2].text = getNameAt(2);
             if (nameLabels[2].text != getNameAt(CheckPositionManager.playerRank - 2))
             {
                 StartCoroutine(setNameLabel(2, getNameAt(CheckPositionManager.playerRank - 2)));

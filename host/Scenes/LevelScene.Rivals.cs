@@ -1,11 +1,18 @@
-// The level scenes' rivals: CheckPositionManager with four rival slots and the five-row rank board.
-// The slots stand past the finish, where the race never reaches them.
+// The level scenes' rivals: CheckPositionManager with four rival slots along the track, the bikes
+// OpponentInitializer puts on them, the triggers that start, slow down and hide them, and the
+// five-row rank board.
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
 public static partial class LevelScene
 {
 	public const int RivalCount = 4;
+	/// <summary>
+	/// Where the rivals stand on the track, "Rival1" (the one in last place) first: on the second half,
+	/// more than a second's ride apart, as a ram's rank and energy updates are locked for that long.
+	/// </summary>
+	public static readonly Vector3[] RivalAt = { new Vector3(-4, 1, 850), new Vector3(4, 1, 1100), new Vector3(-4, 1, 1240), new Vector3(4, 1, 1380) };
 	public static CheckPositionManager Positions;
 	public static RankPalletsManager RankBoard;
 
@@ -13,8 +20,13 @@ public static partial class LevelScene
 	{
 		Positions = Kit.Obj<CheckPositionManager>("CheckPositionManager");
 		Positions.opponents = new Transform[RivalCount];
+		var bikes = Kit.Obj<OpponentInitializer>("OpponentInitializer");
+		bikes.enemyPrefabs = new List<GameObject>();
+		for (int i = 0; i < Characters.Count; i++)
+			bikes.enemyPrefabs.Add(Kit.Prefab(BikePrefab("Rival_" + Characters.Data[i].name)));
+		GameObject hitParticle = Kit.Prefab(Kit.Obj("HitParticle", null, typeof(ParticleSystem)));
 		for (int i = 0; i < RivalCount; i++)
-			Positions.opponents[i] = RivalSlot("Rival" + (i + 1), new Vector3(-9 + 6 * i, 1, Distance + 200 + 20 * i));
+			Positions.opponents[i] = RivalSlot(i + 1, RivalAt[i], hitParticle);
 
 		GameObject board = Kit.UI("RankBoard", GameCanvas);
 		RankBoard = board.AddComponent<RankPalletsManager>();
@@ -31,31 +43,48 @@ public static partial class LevelScene
 		UI.RankPalletsObj = board;
 	}
 
-	/// <summary>A rival slot: its body, the RollOn trigger the rider rams, and its name and place plates.</summary>
-	static Transform RivalSlot(string name, Vector3 position)
+	/// <summary>
+	/// Rival n: the slot that moves, the RollOn the rider rams ("RollOnN"), its name and place plates,
+	/// its start trigger on the track ("StartN"), and the far, near and "DieTime" triggers it carries
+	/// ("FarN", "NearN", "DieTimeN"). The first rival's far trigger brings the tutorial slow motion.
+	/// </summary>
+	static Transform RivalSlot(int n, Vector3 position, GameObject hitParticle)
 	{
-		GameObject slot = Kit.Obj(name, null, position, typeof(Rigidbody));
+		GameObject slot = Kit.Obj("Rival" + n, null, position, typeof(Rigidbody));
 		slot.GetComponent<Rigidbody>().isKinematic = true;
 		OpponentMovement move = slot.AddComponent<OpponentMovement>();
 		MissedOppDashEffect missed = slot.AddComponent<MissedOppDashEffect>();
-		GameObject body = Kit.Obj("Body", slot.transform, typeof(Animation));
-		missed.enemyAnim = body.GetComponent<Animation>();
-		missed.enemyParticles = Kit.Obj("Particles", slot.transform, typeof(ParticleSystem));
 
-		GameObject roll = Kit.Obj("RollOn", slot.transform, typeof(SphereCollider));
-		roll.tag = "Opponent";
-		roll.GetComponent<Collider>().isTrigger = true;
+		GameObject roll = Trigger(Kit.Obj("RollOn" + n, slot.transform, typeof(SphereCollider)), "Opponent");
 		missed.oppRollon = roll.AddComponent<RollOn>();
-		missed.oppRollon.mainEnemy = body;
-		missed.oppRollon.enemyRag = Kit.Obj("Ragdoll", slot.transform, typeof(Rigidbody));
 		missed.oppRollon.sparkParticle = Kit.Obj("Spark", slot.transform, typeof(ParticleSystem)).transform;
 		missed.oppRollon.enemyParent = slot.transform;
-		missed.oppRollon.enemyHitParticlePrefab = new GameObject[0];
+		missed.oppRollon.enemyHitParticlePrefab = new[] { hitParticle };
 
 		move.oppAssignedNameObj = Kit.Obj<TextMesh>("OppName", slot.transform).gameObject;
 		move.oppAssignedNameObj.tag = "OppName";
-		move.oppAssignedNoObj = Kit.Obj<TextMesh>("OppPosition", slot.transform).gameObject;
+		move.oppAssignedNoObj = Kit.Obj<TextMesh>("OppPositionNo", slot.transform).gameObject;
 		move.oppAssignedNoObj.tag = "OppPositionNo";
+
+		RivalTrigger<MovementIfTriggered>("Start" + n, Track, position - new Vector3(0, 0, 60), "StartMovement").oppMovScript = move;
+		RivalTrigger<MovementIfTriggered>("DieTime" + n, slot.transform, new Vector3(0, 0, 10), "DieTime").oppMovScript = move;
+		OppHorizontalMovement far = RivalTrigger<OppHorizontalMovement>("Far" + n, slot.transform, new Vector3(0, 0, -40), "OppFarCollider");
+		OppHorizontalMovement near = RivalTrigger<OppHorizontalMovement>("Near" + n, slot.transform, new Vector3(0, 0, -15), "OppNearCollider");
+		far.oppMovScript = near.oppMovScript = move;
+		if (n == 1)
+		{
+			TimeScaleTriggerScript slow = far.gameObject.AddComponent<TimeScaleTriggerScript>();
+			slow.oppMovScript = move;
+			slow.HitBadge = Kit.Obj("HitBadge", slot.transform, new Vector3(0, 4, 0)).transform;
+			// The TriggerScript that every far trigger reaches for.
+			near.gameObject.AddComponent<TriggerScript>();
+		}
 		return slot.transform;
+	}
+
+	static T RivalTrigger<T>(string name, Transform parent, Vector3 position, string tag) where T : Component
+	{
+		GameObject go = Trigger(Kit.Obj(name, parent, position, typeof(BoxCollider)), tag);
+		return go.AddComponent<T>();
 	}
 }

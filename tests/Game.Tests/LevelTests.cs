@@ -123,7 +123,7 @@ public class LevelTests
 		GameHost.Find("NameField").GetComponent<InputField>().text = "Alexander";
 		Assert.True(GameHost.Tap("Play"));
 		Assert.Equal("Alexander", PlayerPrefs.GetString("PlayerName"));
-		Assert.Equal("Alexander", RankPalletsManager.instance.namesAsPerPositions[LevelScene.RivalCount]);
+		Assert.Equal("Alexan...", RankPalletsManager.instance.namesAsPerPositions[LevelScene.RivalCount]);
 
 		Levels.Reopen();
 		Assert.Equal("Alexander", PlayerFacialExpressions.instance.playerNameText.text);

@@ -6,12 +6,13 @@ using Xunit;
 
 public class RaceTests
 {
-	/// <summary>Rides on, taking each coin as the rider reaches it, until the race is over.</summary>
+	/// <summary>Rides on, taking each coin and ramming each rival as the rider reaches it, until the race is over.</summary>
 	static void RideToTheEnd()
 	{
 		int next = 1;
 		Levels.WaitFor(() =>
 		{
+			Rivals.RamReached();
 			if (next <= LevelScene.CoinCount && Levels.Rider.position.z > next * LevelScene.CoinGap - 20)
 				Assert.True(GameHost.Touch("Coin" + next++));
 			return UIManager.instance.levelCompleteScreen.activeSelf || UIManager.instance.gameOverScreen.activeSelf;
@@ -77,7 +78,7 @@ public class RaceTests
 		GameHost.Wait(0.1f);
 		Assert.InRange(EnergyBar, 0.95f, 1f);
 
-		Levels.WaitFor(() => EnergyLevel.energyTimeOut, 11f);
+		Levels.WaitFor(() => { Rivals.RamReached(); return EnergyLevel.energyTimeOut; }, 11f);
 		Assert.True(GameManager.instance.gameOverFlag);
 		Assert.Equal(1, PlayerPrefs.GetInt("isLevelFailed"));
 		Levels.WaitFor(() => UIManager.instance.gameOverScreen.activeSelf, 4f);
