@@ -102,13 +102,13 @@ namespace UnityEngine.UI
 
 	public class Button : Selectable
 	{
-		public class ButtonClickedEvent : UnityEvent { }
+		[Serializable] public class ButtonClickedEvent : UnityEvent { }
 		public ButtonClickedEvent onClick = new ButtonClickedEvent();
 	}
 
 	public class Toggle : Selectable
 	{
-		public class ToggleEvent : UnityEvent<bool> { }
+		[Serializable] public class ToggleEvent : UnityEvent<bool> { }
 		public ToggleEvent onValueChanged = new ToggleEvent();
 		public ToggleGroup group;
 		public Graphic graphic;
@@ -138,8 +138,8 @@ namespace UnityEngine.UI
 
 	public class InputField : Selectable
 	{
-		public class SubmitEvent : UnityEvent<string> { }
-		public class OnChangeEvent : UnityEvent<string> { }
+		[Serializable] public class SubmitEvent : UnityEvent<string> { }
+		[Serializable] public class OnChangeEvent : UnityEvent<string> { }
 		public SubmitEvent onEndEdit = new SubmitEvent();
 		public OnChangeEvent onValueChanged = new OnChangeEvent();
 		public int characterLimit;
@@ -151,7 +151,7 @@ namespace UnityEngine.UI
 
 	public class Slider : Selectable
 	{
-		public class SliderEvent : UnityEvent<float> { }
+		[Serializable] public class SliderEvent : UnityEvent<float> { }
 		public SliderEvent onValueChanged = new SliderEvent();
 		public float minValue, maxValue = 1f;
 		public bool wholeNumbers;
@@ -243,9 +243,12 @@ namespace UnityEngine.SocialPlatforms
 		internal static readonly Dictionary<string, double> Progress = new Dictionary<string, double>();
 		internal static readonly LocalUser User = new LocalUser();
 
+		/// <summary>A fresh platform: no one signed in, no scores, no progress (Engine.Reset).</summary>
+		internal static void Clear() { Scores.Clear(); Progress.Clear(); User.signedIn = false; }
+
 		internal class LocalUser : ILocalUser
 		{
-			bool signedIn;
+			internal bool signedIn;
 			public string userName => "LocalUser";
 			public string id => "0";
 			public bool isFriend => false;
