@@ -45,6 +45,7 @@ public static partial class LevelScene
 		BuildGameplayUI();
 		BuildSettings();
 		BuildManagers();
+		BuildObstacles();
 		if (level == GameHost.BossLevel) BuildBoss();
 		Kit.Obj<GamePlayEssentials>("GamePlayEssentials");
 		PutRiderOnGround();
