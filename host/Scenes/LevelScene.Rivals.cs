@@ -9,10 +9,11 @@ public static partial class LevelScene
 {
 	public const int RivalCount = 4;
 	/// <summary>
-	/// Where the rivals stand on the track, "Rival1" (the one in last place) first: on the second half,
-	/// more than a second's ride apart, as a ram's rank and energy updates are locked for that long.
+	/// Where the rivals stand on the track, "Rival1" (the one in last place) first: two before each of
+	/// the last two coins, more than a second's ride apart, as a ram's rank and energy updates are
+	/// locked for that long.
 	/// </summary>
-	public static readonly Vector3[] RivalAt = { new Vector3(-4, 1, 850), new Vector3(4, 1, 1100), new Vector3(-4, 1, 1240), new Vector3(4, 1, 1380) };
+	public static readonly Vector3[] RivalAt = { new Vector3(-4, 1, 850), new Vector3(4, 1, 960), new Vector3(-4, 1, 1100), new Vector3(4, 1, 1220) };
 	public static CheckPositionManager Positions;
 	public static RankPalletsManager RankBoard;
 

@@ -85,21 +85,21 @@ public class RivalTests
 		Rivals.Reach("RollOn1");
 		Assert.Equal("4th. ", PlayerFacialExpressions.instance.playerPosText.text);
 		Assert.InRange(EnergyBar, 0.4f, 0.5f);
-		GameHost.Wait(1.5f);
-		Assert.InRange(EnergyBar, 0.25f, 0.4f);
+		GameHost.Wait(0.5f);
+		Assert.InRange(EnergyBar, 0.35f, 0.45f);
 		Assert.Contains("HitOpp", SoundManager.instance.soundFx.PlayedClips);
-		Assert.True(Rivals.Slot(1).position.x < -20f);
+		Assert.True(Rivals.Slot(1).position.x < -10f);
 		Assert.Equal(new[] { "01", "02", "3", "4", "5" }, Board("RankPosition"));
 		Assert.Equal(new[] { "You", fourth }, Board("RankName").Skip(3));
-		Levels.WaitFor(() => !Rivals.Slot(1).gameObject.activeSelf, 3f);
-		Assert.True(Rivals.Slot(1).position.x < -100f);
 
-		Rivals.Reach("Coin4");
 		Rivals.Reach("RollOn2");
-		GameHost.Wait(1f);
+		Rivals.Reach("Coin4");
+		GameHost.Wait(0.3f);
 		Assert.Equal("3rd. ", PlayerFacialExpressions.instance.playerPosText.text);
 		Assert.Equal(new[] { "1", "2", "3", "4", "5" }, Board("RankPosition"));
 		Assert.Equal(new[] { "You", third, fourth }, Board("RankName").Skip(2));
+		Levels.WaitFor(() => !Rivals.Slot(1).gameObject.activeSelf, 1f);
+		Assert.True(Rivals.Slot(1).position.x < -100f);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -110,11 +110,7 @@ public class RivalTests
 	{
 		Levels.Race(2);
 		Rivals.Reach("Coin3");
-		if (rammed == 1)
-		{
-			Rivals.Reach("RollOn1");
-			Rivals.Reach("Coin4");
-		}
+		if (rammed == 1) Rivals.Reach("RollOn1");
 		int missed = rammed + 1;
 		Levels.WaitFor(() => Rivals.Slot(missed).GetComponent<MissedOppDashEffect>().missedFlag);
 		Assert.True(MovementController.instance.isDead);
