@@ -44,7 +44,7 @@ public class RivalTests
 		GameHost.Wait(1f);
 
 		string[] names = Enumerable.Range(1, 4).Select(n => Rivals.Plate(n, "OppName")).ToArray();
-		Assert.All(names, name => Assert.Contains(OpponentsNameScript.opponentNames, n => n.ToLower() == name.ToLower() && name[0] == char.ToUpper(n[0]) && name.Substring(1) == n.Substring(1).ToLower()));
+		Assert.All(names, name => Assert.Contains(OpponentsNameScript.opponentNames, n => name == char.ToUpper(n[0]) + n.Substring(1).ToLower()));
 		Assert.Equal(new[] { "4th. ", "3rd. ", "2nd. ", "1st. " }, Enumerable.Range(1, 4).Select(n => Rivals.Plate(n, "OppPositionNo")));
 		Assert.Equal("5th.", PlayerFacialExpressions.instance.playerPosText.text);
 		Assert.Equal(new[] { "01", "02", "3", "4", "5" }, Board("RankPosition"));
@@ -55,7 +55,7 @@ public class RivalTests
 		for (int n = 1; n <= 4; n++)
 		{
 			BikeRefHolder bike = Rivals.Slot(n).GetComponentInChildren<BikeRefHolder>();
-			Assert.NotEqual("Rival_Zoe(Clone)", bike.name);
+			Assert.NotEqual("Rival_" + Characters.Data[2].name + "(Clone)", bike.name);
 			Assert.Same(bike.PlayerMainBody.GetComponent<Animation>(), Rivals.Slot(n).GetComponent<MissedOppDashEffect>().enemyAnim);
 		}
 		Assert.Empty(Engine.Errors);
