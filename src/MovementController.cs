@@ -694,16 +694,15 @@ public class MovementController : MonoBehaviour {
 
 		if (other.gameObject.tag == "prop3" && !prop3Flag)   //For the prop3 tag
 		{
-			// prop3Flag blocks a second prop3 hit for 0.05 s. It is only released when a body was
-			// added here.
+			// prop3Flag blocks a second prop3 hit for 0.05 s.
 			prop3Flag = true;
 			if (other.gameObject.GetComponent<Rigidbody>()==null) {
 				Rigidbody tempRig = other.gameObject.AddComponent<Rigidbody> ();            //To avoid collisions
 				tempRig.AddForce (new Vector3 (Random.Range (-20f, 20f), 2, Random.Range (70f, 100f)), ForceMode.Impulse);
 				// Turning the trigger into a solid collider lets the launched prop hit the world.
 				other.GetComponent<BoxCollider> ().isTrigger = false;
-                StartCoroutine(ResetProp3Flag(0.05f));
             }
+			StartCoroutine(ResetProp3Flag(0.05f));
 		}
 
 		if (other.gameObject.tag == "propTrigger") {                                // another time possible collisions we try to avoid.
@@ -774,7 +773,7 @@ public class MovementController : MonoBehaviour {
 			playerRig.velocity = Vector3.Lerp (playerRig.velocity, toPos, (5f) * Time.deltaTime);         //lerping the playerRig to simulate an impact to the boss collider
 			yield return null;
 			// bossTurnFlag makes the boss turn start once only.
-			if (Time.time > 1.5f && bossTurnFlag == false) {         //checking flag if the Boss has turned the cycle 90 degrees after the collision 
+			if (Time.time > startTime + 1.5f && bossTurnFlag == false) {         //checking flag if the Boss has turned the cycle 90 degrees after the collision 
 				bossTurnFlag = true;
 				StartCoroutine (BossTurnAnim ());  //Just to start the particle system emitting and coins going to appear
 			}
