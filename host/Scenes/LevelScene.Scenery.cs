@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 public static partial class LevelScene
 {
-	public static Transform Scenery;
+	public static Transform Backdrop;
 	static CoinMoneyAdjustor moneyCoin;
 
 	/// <summary>The coin icon the money label pushes aside; built before the menu, whose Start writes "$money" over the bare number.</summary>
@@ -21,12 +21,12 @@ public static partial class LevelScene
 
 	static T Put<T>(string name, Vector3 at, params System.Type[] with) where T : Component
 	{
-		return Kit.Obj(name, Scenery, at, with).AddComponent<T>();
+		return Kit.Obj(name, Backdrop, at, with).AddComponent<T>();
 	}
 
-	static GameObject Zone(string name, string tag, Vector3 at)
+	static GameObject Area(string name, string tag, Vector3 at)
 	{
-		GameObject go = Kit.Obj(name, Scenery, at, typeof(BoxCollider));
+		GameObject go = Kit.Obj(name, Backdrop, at, typeof(BoxCollider));
 		go.GetComponent<Collider>().isTrigger = true;
 		go.tag = tag;
 		return go;
@@ -40,13 +40,13 @@ public static partial class LevelScene
 		return mat;
 	}
 
-	static void BuildScenery()
+	static void BuildBackdrop()
 	{
 		moneyCoin.totalMoneyText = Menu.totalEarnings;
-		Scenery = Kit.Obj("Scenery").transform;
+		Backdrop = Kit.Obj("Backdrop").transform;
 
 		AeroplaneRotate plane = Put<AeroplaneRotate>("Aeroplane", new Vector3(40, 60, 600));
-		plane.point = Kit.Obj("AeroplanePivot", Scenery, new Vector3(0, 60, 600)).transform;
+		plane.point = Kit.Obj("AeroplanePivot", Backdrop, new Vector3(0, 60, 600)).transform;
 		plane.speed = 30;
 		AxisRotationScript mill = Put<AxisRotationScript>("Windmill", new Vector3(-40, 0, 400));
 		mill.clockWiseDirection = mill.rotateInY = true;
@@ -77,13 +77,13 @@ public static partial class LevelScene
 		RockLarge rock = Put<RockLarge>("RockLarge", new Vector3(50, 0, 1200));
 		rock.rock_Large = rock.gameObject;
 		rock.particle = Kit.Obj("RockDust", rock.transform, typeof(ParticleSystem));
-		rock.mainCamera = Kit.Obj<Camera>("RockCamera", Scenery);
+		rock.mainCamera = Kit.Obj<Camera>("RockCamera", Backdrop);
 
 		ReverseCar car = Put<ReverseCar>("ReverseCar", new Vector3(35, 0, 0), typeof(BoxCollider));
 		car.car = car.transform;
 		car.firstAngel = -20; car.SecondAngel = 15; car.thirdAngel = -10;
 		string[] zones = { "Rone", "Rtwo", "Rthree", "Rfour" };
-		for (int i = 0; i < zones.Length; i++) Zone("ReverseZone" + (i + 1), zones[i], new Vector3(35, 0, 100 * (i + 1)));
+		for (int i = 0; i < zones.Length; i++) Area("ReverseZone" + (i + 1), zones[i], new Vector3(35, 0, 100 * (i + 1)));
 
 		SharkLoopAnimation shark = Put<SharkLoopAnimation>("SharkLoop", new Vector3(-50, 0, 1100));
 		shark.dolphin = Kit.Obj("Dolphin", shark.transform).transform;
@@ -102,11 +102,10 @@ public static partial class LevelScene
 
 		foreach (Transform road in GameObject.Find("StartingRoads").GetComponent<StartingRoadsInitializer>().startingRoads)
 		{
-			GameObject spawn = Zone("RoadSpawn", "roadSpawn", Vector3.zero);
+			GameObject spawn = Area("RoadSpawn", "roadSpawn", Vector3.zero);
 			spawn.transform.SetParent(road, false);
 			spawn.AddComponent<StartingRoadsTrigger>();
 		}
-		Zone("SlowMotionEnd", "Untagged", new Vector3(0, 1, 350)).AddComponent<TriggerScript>();
 		BuildRivalTriggers();
 		foreach (Transform slot in Positions.opponents)
 			Kit.Obj("Effect", slot, typeof(BoxCollider)).AddComponent<OpponentEffect>().groundRef = Ground;
@@ -115,18 +114,18 @@ public static partial class LevelScene
 	/// <summary>The track triggers whose settings the rivals read as they pass, and the two that give or take their bodies.</summary>
 	static void BuildRivalTriggers()
 	{
-		OpponentMoveDirection dodge = Zone("RivalDodge", "ObstacleAvoidance", new Vector3(0, 1, 450)).AddComponent<OpponentMoveDirection>();
+		OpponentMoveDirection dodge = Area("RivalDodge", "ObstacleAvoidance", new Vector3(0, 1, 1000)).AddComponent<OpponentMoveDirection>();
 		dodge.GoLeft = true;
 		dodge.MinRange = 3; dodge.MaxRange = 8;
-		ZigZagTrigger zigZag = Zone("RivalZigZag", "ZigZagTrigger", new Vector3(0, 1, 550)).AddComponent<ZigZagTrigger>();
+		ZigZagTrigger zigZag = Area("RivalZigZag", "ZigZagTrigger", new Vector3(0, 1, 1050)).AddComponent<ZigZagTrigger>();
 		zigZag.GoRight = true;
 		zigZag.toPosValue = 6;
-		OppJumpScript jump = Zone("RivalJump", "OppJumpTrigger", new Vector3(0, 1, 650)).AddComponent<OppJumpScript>();
-		jump.toPos = Kit.Obj("RivalJumpLanding", Scenery, new Vector3(0, 1, 730)).transform;
-		Zone("RivalDown", "Untagged", new Vector3(0, 1, 750)).AddComponent<OppMoveDownLerp>().toPos = Kit.Obj("RivalDownTo", Scenery, new Vector3(0, -5, 800)).transform;
-		Zone("RivalUp", "Untagged", new Vector3(0, -5, 850)).AddComponent<OppMoveUpLerp>().toPos = Kit.Obj("RivalUpTo", Scenery, new Vector3(0, 1, 900)).transform;
-		Zone("RivalAddBody", "AddRigidbody", new Vector3(0, 1, 950)).AddComponent<OpponentRigidbody>();
-		Zone("RivalRemoveBody", "RemoveRigidbody", new Vector3(0, 1, 1050)).AddComponent<OpponentRigidbody>();
+		OppJumpScript jump = Area("RivalJump", "OppJumpTrigger", new Vector3(0, 1, 1100)).AddComponent<OppJumpScript>();
+		jump.toPos = Kit.Obj("RivalJumpLanding", Backdrop, new Vector3(0, 1, 1180)).transform;
+		Area("RivalDown", "Untagged", new Vector3(0, 1, 1200)).AddComponent<OppMoveDownLerp>().toPos = Kit.Obj("RivalDownTo", Backdrop, new Vector3(0, -5, 1250)).transform;
+		Area("RivalUp", "Untagged", new Vector3(0, -5, 1260)).AddComponent<OppMoveUpLerp>().toPos = Kit.Obj("RivalUpTo", Backdrop, new Vector3(0, 1, 1300)).transform;
+		Area("RivalAddBody", "AddRigidbody", new Vector3(0, 1, 1320)).AddComponent<OpponentRigidbody>();
+		Area("RivalRemoveBody", "RemoveRigidbody", new Vector3(0, 1, 1400)).AddComponent<OpponentRigidbody>();
 	}
 
 	/// <summary>

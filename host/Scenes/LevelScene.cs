@@ -48,7 +48,7 @@ public static partial class LevelScene
 		BuildManagers();
 		BuildObstacles();
 		if (level == GameHost.BossLevel) BuildBoss();
-		BuildScenery();
+		BuildBackdrop();
 		BuildPickers();
 		Kit.Obj<GamePlayEssentials>("GamePlayEssentials");
 		PutRiderOnGround();

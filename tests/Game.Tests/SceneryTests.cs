@@ -189,18 +189,27 @@ public class SceneryTests
 	}
 
 	[Fact]
-	public void ARivalGainsABodyAtOneTriggerAndLosesItAtTheOther()
+	public void RivalsSteerJumpAndGainOrLoseABodyAtTheTrackTriggers()
 	{
 		Levels.Race(1);
 		Assert.Equal(LevelScene.RivalCount, Debug.Lines.Count(l => l.StartsWith("ColliderSize : ")));
-		GameObject first = LevelScene.Positions.opponents[0].Find("RollOn").gameObject, second = LevelScene.Positions.opponents[1].Find("RollOn").gameObject;
-		Engine.Touch(first, GameHost.Find("RivalAddBody"), TouchKind.Enter);
-		Engine.Touch(second, GameHost.Find("RivalAddBody"), TouchKind.Enter);
-		Assert.Equal(RigidbodyConstraints.FreezeRotation, first.GetComponent<Rigidbody>().constraints);
-		Assert.Null(second.GetComponent<Rigidbody>());
-		Engine.Touch(first, GameHost.Find("RivalRemoveBody"), TouchKind.Enter);
+		Transform first = LevelScene.Positions.opponents[0], second = LevelScene.Positions.opponents[1];
+		GameObject roll1 = first.Find("RollOn1").gameObject, roll2 = second.Find("RollOn2").gameObject;
+		Engine.Touch(roll1, GameHost.Find("RivalZigZag"), TouchKind.Enter);
+		Engine.Touch(roll2, GameHost.Find("RivalJump"), TouchKind.Enter);
+		GameHost.Wait(0.6f);
+		Assert.True(second.position.y > 20f, second.position.ToString());
+		GameHost.Wait(2.5f);
+		Assert.InRange(first.position.x, 5.5f, 6f);
+		Assert.Equal(T("RivalJumpLanding").position.z, second.position.z, 1f);
+
+		Engine.Touch(roll1, GameHost.Find("RivalAddBody"), TouchKind.Enter);
+		Engine.Touch(roll2, GameHost.Find("RivalAddBody"), TouchKind.Enter);
+		Assert.Equal(RigidbodyConstraints.FreezeRotation, roll1.GetComponent<Rigidbody>().constraints);
+		Assert.Null(roll2.GetComponent<Rigidbody>());
+		Engine.Touch(roll1, GameHost.Find("RivalRemoveBody"), TouchKind.Enter);
 		Engine.Step();
-		Assert.Null(first.GetComponent<Rigidbody>());
+		Assert.Null(roll1.GetComponent<Rigidbody>());
 		Assert.Empty(Engine.Errors);
 	}
 }
