@@ -110,16 +110,11 @@ public class RaceTests
 	public void EnergyStopsDrainingOnceTheFinishedBikeLeavesTheGround()
 	{
 		Levels.Race(1);
-		for (int coin = 1; coin <= 3; coin++)
-		{
-			Levels.WaitFor(() => Levels.Rider.position.z > coin * LevelScene.CoinGap - 20);
-			GameHost.Touch("Coin" + coin);
-		}
-		Levels.WaitFor(() => UIManager.instance.levelCompleteScreen.activeSelf, 20f);
-		GameHost.Wait(1f);
-		Assert.Equal(1, PlayerPrefs.GetInt("isLevelComplete"));
-		Assert.Equal(0, PlayerPrefs.GetInt("isLevelFailed"));
-		Assert.False(UIManager.instance.gameOverScreen.activeSelf);
+		RideToTheEnd();
+		float energy = EnergyBar;
+		GameHost.Wait(0.5f);
+		Assert.Equal(energy, EnergyBar);
+		Assert.False(MovementController.instance.isGrounded);
 	}
 
 	[Theory]
