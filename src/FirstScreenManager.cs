@@ -417,7 +417,7 @@ public class FirstScreenManager : MonoBehaviour
 		JCBridge.LaunchRewardVideoAd ();
 	}
 	/// <summary>
-	/// Answers only a video asked for here, once. Anything other than a REWARD status discards the
+	/// Answers only a video asked for here, once. Anything other than a Rewarded status discards the
 	/// offline earnings entirely, not just the doubling.
 	/// </summary>
 	public void OnRewarded()
