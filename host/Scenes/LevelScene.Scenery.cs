@@ -32,12 +32,12 @@ public static partial class LevelScene
 		return go;
 	}
 
-	static Material Painted(GameObject go, string property, object value)
+	/// <summary>Gives the object's renderer a material of its own with one colour or vector set.</summary>
+	static void Painted(GameObject go, string property, object value)
 	{
 		Material mat = Kit.Mat(go.name);
 		if (value is Color c) mat.SetColor(property, c); else mat.SetVector(property, (Vector4)value);
 		go.GetComponent<Renderer>().sharedMaterial = mat;
-		return mat;
 	}
 
 	static void BuildBackdrop()
@@ -114,9 +114,11 @@ public static partial class LevelScene
 	/// <summary>The track triggers whose settings the rivals read as they pass, and the two that give or take their bodies.</summary>
 	static void BuildRivalTriggers()
 	{
+		// OpponentMovement reads these triggers only on a rival tagged "Opponent".
+		foreach (Transform slot in Positions.opponents) slot.tag = "Opponent";
 		OpponentMoveDirection dodge = Area("RivalDodge", "ObstacleAvoidance", new Vector3(0, 1, 1000)).AddComponent<OpponentMoveDirection>();
 		dodge.GoLeft = true;
-		dodge.MinRange = 3; dodge.MaxRange = 8;
+		dodge.MinRange = 3; dodge.MaxRange = 8; dodge.speed = 3;
 		ZigZagTrigger zigZag = Area("RivalZigZag", "ZigZagTrigger", new Vector3(0, 1, 1050)).AddComponent<ZigZagTrigger>();
 		zigZag.GoRight = true;
 		zigZag.toPosValue = 6;

@@ -1,7 +1,8 @@
 // The host's build of the level scenes "Level1".."LevelN" (in place of the engine's scene files):
 // the home view (the menu canvas over a demo ride), the race (the gameplay canvas, the rider and the
 // managers), the track with its ground and coins, and the load of the gameplay essentials. Rivals
-// (LevelScene.Rivals.cs), obstacles and the boss are built in partial files of their own.
+// (LevelScene.Rivals.cs), obstacles, the boss, the backdrop with the rider's visuals
+// (LevelScene.Scenery.cs) and the home view's level pickers are built in partial files of their own.
 // Objects are built in the order their scripts' Start must run.
 using System;
 using System.Reflection;

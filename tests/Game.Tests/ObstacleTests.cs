@@ -125,7 +125,7 @@ public class ObstacleTests
 		Levels.Race(1);
 		Touch("GateTrigger", "HideTrigger", "SplashTrigger", "CrateTrigger", "HorrorZone", "CardZone", "PeekZone", "Seagulls", "DustZone");
 		Engine.Touch(Part("Eagle").gameObject, Part("EagleBranch").gameObject, TouchKind.Enter);
-		Engine.Touch(GameObject.FindGameObjectWithTag("Opponent"), Part("FlyDownZone").gameObject, TouchKind.Enter);
+		Engine.Touch(GameHost.Find("RollOn1"), Part("FlyDownZone").gameObject, TouchKind.Enter);
 		Assert.Equal("Take 001", Part("Gate").GetComponent<Animation>().playing);
 		Assert.Equal("CardAnim", Part("Cards").GetComponent<Animation>().playing);
 		Assert.Contains("Seagull 003", SoundManager.instance.GetComponents<AudioSource>().SelectMany(a => a.PlayedClips));

@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -9,7 +8,7 @@ public class SceneryTests
 {
 	static Transform T(string name) => GameHost.Find(name).transform;
 	static Color Glow() => T("GlowSign").GetComponent<Renderer>().material.GetColor("_MKGlowTexColor");
-	static float Light(string name) => T(name).GetComponent<Light>().intensity;
+	static float Intensity(string name) => T(name).GetComponent<Light>().intensity;
 	static void Near(Vector3 expected, Vector3 actual, float within = 0.01f) => Assert.True(Vector3.Distance(expected, actual) < within, expected + " != " + actual);
 	static float Signed(float angle) => angle > 180f ? angle - 360f : angle;
 	static Texture Slot(int n) => T("MapLevel" + n).GetComponent<RawImage>().texture;
@@ -61,21 +60,20 @@ public class SceneryTests
 	public void GlowWaterBeltAndFireworkLightChangeAsTheirCodeSays()
 	{
 		Levels.Open(1);
-		Color blue = Glow();
 		Material belt = T("Conveyor").GetComponent<MatOffsetManipulator>().targetMat;
 		float offset = belt.mainTextureOffset.x;
 		GameHost.Wait(0.5f);
 		Assert.True(Glow().r > 0.6f && Glow().b < 0.4f, Glow().ToString());
-		Assert.Equal(1f, Light("FireworkLight"), 0.05f);
+		Assert.Equal(1f, Intensity("FireworkLight"), 0.05f);
 		GameHost.Wait(1f);
 		Assert.True(Glow().b > 0.8f, Glow().ToString());
-		Assert.Equal(2f, Light("FireworkLight"));
+		Assert.Equal(2f, Intensity("FireworkLight"));
 		Assert.Equal(offset + 0.09f, belt.mainTextureOffset.x, 0.0005f);
 		Vector4 water = T("Water").GetComponent<Renderer>().material.GetVector("_WaveAndDistance");
 		Assert.True(water.x > 12f);
 		Assert.Equal(water.x - 12f, 3.6f - water.y, 0.0001f);
 		GameHost.Wait(1.6f);
-		Assert.InRange(Light("FireworkLight"), 0.05f, 0.5f);
+		Assert.InRange(Intensity("FireworkLight"), 0.05f, 0.5f);
 
 		Levels.Reopen();
 		Assert.Equal(Vector2.zero, belt.mainTextureOffset);
@@ -193,14 +191,17 @@ public class SceneryTests
 	{
 		Levels.Race(1);
 		Assert.Equal(LevelScene.RivalCount, Debug.Lines.Count(l => l.StartsWith("ColliderSize : ")));
-		Transform first = LevelScene.Positions.opponents[0], second = LevelScene.Positions.opponents[1];
+		Transform first = LevelScene.Positions.opponents[0], second = LevelScene.Positions.opponents[1], fourth = LevelScene.Positions.opponents[3];
 		GameObject roll1 = first.Find("RollOn1").gameObject, roll2 = second.Find("RollOn2").gameObject;
 		Engine.Touch(roll1, GameHost.Find("RivalZigZag"), TouchKind.Enter);
 		Engine.Touch(roll2, GameHost.Find("RivalJump"), TouchKind.Enter);
+		Assert.True(GameHost.Touch("Start4"));   // the fourth rival rides, so that it can swerve
+		Engine.Touch(fourth.Find("RollOn4").gameObject, GameHost.Find("RivalDodge"), TouchKind.Enter);
 		GameHost.Wait(0.6f);
 		Assert.True(second.position.y > 20f, second.position.ToString());
 		GameHost.Wait(2.5f);
 		Assert.InRange(first.position.x, 5.5f, 6f);
+		Assert.InRange(fourth.position.x, -8f, -3f);
 		Assert.Equal(T("RivalJumpLanding").position.z, second.position.z, 1f);
 
 		Engine.Touch(roll1, GameHost.Find("RivalAddBody"), TouchKind.Enter);
