@@ -52,6 +52,8 @@ public static partial class LevelScene
 	static Transform RivalSlot(int n, Vector3 position, GameObject hitParticle)
 	{
 		GameObject slot = Kit.Obj("Rival" + n, null, position, typeof(Rigidbody));
+		// OpponentMovement reads the track's triggers only on a rival tagged "Opponent".
+		slot.tag = "Opponent";
 		slot.GetComponent<Rigidbody>().isKinematic = true;
 		OpponentMovement move = slot.AddComponent<OpponentMovement>();
 		MissedOppDashEffect missed = slot.AddComponent<MissedOppDashEffect>();

@@ -114,8 +114,6 @@ public static partial class LevelScene
 	/// <summary>The track triggers whose settings the rivals read as they pass, and the two that give or take their bodies.</summary>
 	static void BuildRivalTriggers()
 	{
-		// OpponentMovement reads these triggers only on a rival tagged "Opponent".
-		foreach (Transform slot in Positions.opponents) slot.tag = "Opponent";
 		OpponentMoveDirection dodge = Area("RivalDodge", "ObstacleAvoidance", new Vector3(0, 1, 1000)).AddComponent<OpponentMoveDirection>();
 		dodge.GoLeft = true;
 		dodge.MinRange = 3; dodge.MaxRange = 8; dodge.speed = 3;
