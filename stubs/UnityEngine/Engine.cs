@@ -79,10 +79,16 @@ namespace UnityEngine
 			return result;
 		}
 
-		/// <summary>Marks a hierarchy as a prefab: an asset that is never active and never found, only copied.</summary>
+		/// <summary>Marks a hierarchy as a prefab: an asset that is never active and never found, only copied;
+		/// like an asset it belongs to no scene and lives as long as something refers to it.</summary>
 		public static GameObject MakePrefab(GameObject go)
 		{
-			foreach (Transform t in go.transform.SelfAndDescendants()) t.gameObject.isPrefab = true;
+			foreach (Transform t in go.transform.SelfAndDescendants())
+			{
+				t.gameObject.isPrefab = true;
+				objects.Remove(t.gameObject);
+				foreach (MonoBehaviour mb in t.gameObject.GetComponents<MonoBehaviour>()) behaviours.Remove(mb);
+			}
 			return go;
 		}
 
@@ -167,7 +173,7 @@ namespace UnityEngine
 			PlayerPrefs.Save();
 		}
 
-		public static IEnumerable<GameObject> LiveObjects() => objects.Where(o => !o.destroyed && !o.isPrefab).ToList();
+		public static IEnumerable<GameObject> LiveObjects() => objects.Where(o => !o.destroyed).ToList();
 
 		// ---- lifecycle ----
 
@@ -175,7 +181,7 @@ namespace UnityEngine
 
 		internal static void ComponentAdded(Component c)
 		{
-			if (!(c is MonoBehaviour mb)) return;
+			if (!(c is MonoBehaviour mb) || mb.owner.isPrefab) return;
 			behaviours.Add(mb);
 			if (building == 0 && mb.owner.activeInHierarchy) Wake(mb);
 		}
@@ -550,7 +556,7 @@ namespace UnityEngine
 		{
 			if (mode == LoadSceneMode.Single)
 			{
-				foreach (GameObject go in objects.Where(o => o.scene != DontDestroyScene && !o.isPrefab && o.transform.parent == null).ToList())
+				foreach (GameObject go in objects.Where(o => o.scene != DontDestroyScene && o.transform.parent == null).ToList())
 					if (!go.destroyed) DestroyNow(go);
 				destroyQueue.RemoveAll(d => d.Key.destroyed);
 				loadedScenes.Clear();
