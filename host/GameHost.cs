@@ -120,7 +120,7 @@ public static class GameHost
 	static void Send(GameObject go, string message, object arg)
 	{
 		if (go == null || !go.activeInHierarchy) return;
-		foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>()) Engine.Call(mb, message, arg);
+		Engine.Send(go, message, arg);
 	}
 
 	/// <summary>The active scene, the money, the level and the active texts.</summary>

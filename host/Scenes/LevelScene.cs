@@ -5,7 +5,6 @@
 // (LevelScene.Scenery.cs) and the home view's level pickers are built in partial files of their own.
 // Objects are built in the order their scripts' Start must run.
 using System;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

@@ -285,7 +285,8 @@ namespace UnityEngine
 			Debug.LogError(e.GetType().Name + ": " + e.Message + " (in " + (context?.name ?? "?") + ")\n" + e.StackTrace);
 		}
 
-		internal static bool Send(GameObject go, string name, object value)
+		/// <summary>Calls a message by name on every script of an object; returns false when none has it.</summary>
+		public static bool Send(GameObject go, string name, object value)
 		{
 			bool any = false;
 			foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
