@@ -91,6 +91,7 @@ public class GameManager : MonoBehaviour {
 			return;
 		}
 		gameOverFlag = true;
+		GameStatistics.Die_X_Times++;
 		ScoreManager.instance.finalizeScore ();
 		SoundManager.instance.fadeOutSound = true;
 		PlayerPrefs.SetInt ("runningScore" , 0);

@@ -542,6 +542,7 @@ public class MovementController : MonoBehaviour {
 		// launch only once.
 		if (collision.gameObject.tag == "boost" && boosting == false) {           //if the player collides with the boost then an isBoosted Velocity is applied.
 			boosting = true;
+			GameStatistics.Jump_X_times++;
 			SoundManager.PlaySfx ("Jump");
 			playerRig.velocity = new Vector3(playerRig.velocity.x, 180f, 180f);
 			playerBoostJump = true;
@@ -1014,6 +1015,7 @@ public class MovementController : MonoBehaviour {
 		}
 		hitForce = playerRig.velocity;		// Getting the velocity that has to be used while creating a ragdoll.
 		recorded = true;
+		GameStatistics.Hit_Obstacles_X_Times++;
 	}
 
 

@@ -206,6 +206,7 @@ public class RollOn : MonoBehaviour
             print("PlaySfx");
             SoundManager.PlaySfx("HitOpp");
         }
+        GameStatistics.Hit_Opponents_X_Times++;
 
         hitEffect();
 

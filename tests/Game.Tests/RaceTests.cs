@@ -96,6 +96,7 @@ public class RaceTests
 		Assert.Equal("$22", Levels.Text("LevelEarned2x"));
 		Assert.Equal(new[] { 2, 2, 1, 11, 11 }, new[] { "currentLevel", "playingLevel", "isLevelComplete", "levelCompleteBonus", "bestScore" }.Select(k => PlayerPrefs.GetInt(k)));
 		Assert.Contains("Complete:Completed_Level_1", GameAnalytics.Events);
+		Assert.Equal(1, GameStatistics.Five_Levels_Passed);
 
 		Levels.WaitFor(() => LevelSelectionUImanager.instance.isFaded, 2f);
 		Assert.Equal("$11", LevelSelectionUImanager.instance.earnedAmountText.text);
@@ -130,6 +131,8 @@ public class RaceTests
 		Assert.Equal("$2", Levels.Text("GameOverScore"));
 		Assert.Equal((1, 2), (PlayerPrefs.GetInt("isLevelFailed"), PlayerPrefs.GetInt("levelFailedBonus")));
 		Assert.Contains("Fail:Failed_Level_2", GameAnalytics.Events);
+		// One death, and one obstacle hit for the barrier however many frames the crash lasts.
+		Assert.Equal((1, obstacle == "Barrier" ? 1 : 0), (GameStatistics.Die_X_Times, GameStatistics.Hit_Obstacles_X_Times));
 
 		Levels.WaitFor(() => SceneManager.GetActiveScene().name == "FirstScene", 3f);
 		Levels.WaitFor(() => LevelSelectionUImanager.instance.levelFailedUI.activeSelf, 5f);

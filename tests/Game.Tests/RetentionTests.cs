@@ -125,6 +125,19 @@ public class RetentionTests
 	}
 
 	[Fact]
+	public void RammingARivalCountsAndUnlocksItsCharacterDuringTheRace()
+	{
+		Levels.Race(2, ("Hit_Opponents_X_Times", 9));
+		Rivals.Reach("Coin3");
+		Rivals.Reach("RollOn1");
+		GameHost.Wait(1.5f);
+		Assert.Equal(1, PlayerPrefs.GetInt("PlayerStats_7"));
+		Assert.Equal("Hit 10 Opponents ", TextOf("NotificationText"));
+		Assert.Equal("Ivy", GameHost.Find("PlayerData_7(Clone)").GetComponent<PlayerData>().playerName);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void CharacterUnlockedDuringPlayShowsItsAlertOnTheNextMapVisit()
 	{
 		StartOn(DateTime.Now, 1, ("PlayerStats_12", 1));
