@@ -86,17 +86,20 @@ public static class GameHost
 	public static GameObject Rider => MovementController.instance != null ? MovementController.instance.gameObject : null;
 
 	/// <summary>
-	/// The rider touches the named object: each of the rider's colliders touches it (the object is
-	/// told once for each of them, so it sees every tag the rider carries) and the rider's body is
-	/// told once; then one frame runs.
+	/// The rider (or the object named by) touches the named object: Enter, a frame, then Stay, a frame.
+	/// Each of the toucher's colliders touches it (the object is told once for each of them, so it sees
+	/// every tag the toucher carries) and the toucher's body is told once.
 	/// </summary>
-	public static bool Touch(string name, TouchKind kind = TouchKind.Enter)
+	public static bool Touch(string name, string by = null)
 	{
 		GameObject target = Find(name);
-		GameObject rider = Rider;
-		if (target == null || rider == null) return false;
-		TouchParts(rider, target, kind);
-		Engine.Step();
+		GameObject toucher = by == null ? Rider : Find(by);
+		if (target == null || toucher == null) return false;
+		foreach (TouchKind kind in new[] { TouchKind.Enter, TouchKind.Stay })
+		{
+			TouchParts(toucher, target, kind);
+			Engine.Step();
+		}
 		return true;
 	}
 
@@ -156,10 +159,10 @@ public static class GameHost
 				float dy = w.Length > 2 ? float.Parse(w[2], System.Globalization.CultureInfo.InvariantCulture) : 0f;
 				if (!Drag(dx, dy)) Console.WriteLine("no active touchpad");
 				break;
-			case "touch": if (!Touch(arg)) Console.WriteLine("no rider or no active object named " + arg); break;
+			case "touch": if (!Touch(w[1], w.Length > 2 ? w[2] : null)) Console.WriteLine("no rider or no active object named " + arg); break;
 			case "show": Console.WriteLine(Show()); break;
 			case "quit": return false;
-			default: Console.WriteLine("commands: wait S | tap NAME | drag DX [DY] | touch NAME | show | quit"); break;
+			default: Console.WriteLine("commands: wait S | tap NAME | drag DX [DY] | touch NAME [BY] | show | quit"); break;
 		}
 		return true;
 	}

@@ -1,6 +1,6 @@
 // The level scenes' rivals: CheckPositionManager with four rival slots along the track, the bikes
-// OpponentInitializer puts on them, the triggers that start, slow down and hide them, and the
-// five-row rank board.
+// OpponentInitializer puts on them, the triggers that start, slow down and hide them, the tutorial
+// badges on the way to the first one, and the five-row rank board.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -28,6 +28,10 @@ public static partial class LevelScene
 		GameObject hitParticle = Kit.Prefab(Kit.Obj("HitParticle", null, typeof(ParticleSystem)));
 		for (int i = 0; i < RivalCount; i++)
 			Positions.opponents[i] = RivalSlot(i + 1, RivalAt[i], hitParticle);
+		// On the way to the first rival: the badge for a rider who missed a rival in the last race, and the first loop's hit badge.
+		Transform first = Positions.opponents[0];
+		RivalTrigger<FirstOpponentMissed>("FirstOpponentMissed", Track, RivalAt[0] - new Vector3(0, 0, 80), "Untagged").HitBadge = Kit.Obj("MissedBadge", first, new Vector3(0, 4, 0)).transform;
+		RivalTrigger<HitBadgeScript>("HitMeCollider", Track, RivalAt[0] - new Vector3(0, 0, 70), "HitMeCollider").HitBadge = Kit.Obj("HitMeBadge", first, new Vector3(0, 4, 0)).transform;
 
 		GameObject board = Kit.UI("RankBoard", GameCanvas);
 		RankBoard = board.AddComponent<RankPalletsManager>();

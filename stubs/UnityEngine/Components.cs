@@ -72,17 +72,42 @@ namespace UnityEngine
 		public void Sleep() { velocity = Vector3.zero; angularVelocity = Vector3.zero; }
 		public void WakeUp() { }
 
+		// The ground the body rose off, and the height it rested at there, until it lands again.
+		GameObject groundLeft;
+		float restHeight;
+
+		/// <summary>
+		/// One fixed step: gravity, the velocity, and the ground, which holds up a body resting on it,
+		/// lets it leave when it rises off it and stops its fall when it comes back down to it.
+		/// </summary>
 		internal void FixedStep(float dt)
 		{
 			if (isKinematic) return;
+			if (useGravity) velocity += Physics.gravity * dt;
+			GameObject ground = Engine.GroundUnder(gameObject);
+			if (ground != null && velocity.y < 0) velocity.y = 0;
 			if (drag > 0) velocity *= Math.Max(0f, 1f - drag * dt);
 			Vector3 v = velocity;
 			if ((constraints & RigidbodyConstraints.FreezePositionX) != 0) v.x = 0;
 			if ((constraints & RigidbodyConstraints.FreezePositionY) != 0) v.y = 0;
 			if ((constraints & RigidbodyConstraints.FreezePositionZ) != 0) v.z = 0;
+			float height = transform.position.y;
 			transform.position += v * dt;
 			if (!freezeRotation && (constraints & RigidbodyConstraints.FreezeRotation) != RigidbodyConstraints.FreezeRotation && angularVelocity.sqrMagnitude > 0)
 				transform.rotation = Quaternion.AngleAxis(angularVelocity.magnitude * dt * Mathf.Rad2Deg, angularVelocity) * transform.rotation;
+			if (ground != null && transform.position.y > height)
+			{
+				groundLeft = ground;
+				restHeight = height;
+				Engine.Touch(gameObject, ground, TouchKind.Exit);
+			}
+			else if (ground == null && groundLeft != null && transform.position.y <= restHeight && velocity.y <= 0)
+			{
+				transform.position = new Vector3(transform.position.x, restHeight, transform.position.z);
+				velocity.y = 0;
+				Engine.Touch(gameObject, groundLeft, TouchKind.Enter);
+				groundLeft = null;
+			}
 		}
 	}
 

@@ -133,7 +133,7 @@ namespace UnityEngine
 			Collider ca = a.GetComponent<Collider>(), cb = b.GetComponent<Collider>();
 			bool trigger = (ca != null && ca.isTrigger) || (cb != null && cb.isTrigger);
 			string msg = (trigger ? "OnTrigger" : "OnCollision") + kind;
-			if (!trigger && kind == TouchKind.Exit) contacts.Remove((a, b));
+			if (!trigger && kind == TouchKind.Exit) { contacts.Remove((a, b)); contacts.Remove((b, a)); }
 			else if (!trigger) contacts.Add((a, b));
 			foreach (var pair in new[] { (a, ca, b, cb), (b, cb, a, ca) })
 			{
@@ -153,6 +153,17 @@ namespace UnityEngine
 				GameObject other = mine == a ? b : a;
 				if (mine != null && other.GetComponentInParent<Rigidbody>() == null) Touch(a, b, TouchKind.Exit);
 			}
+		}
+
+		/// <summary>What the object stands on: an object without a body of its own that it is in contact with.</summary>
+		internal static GameObject GroundUnder(GameObject go)
+		{
+			foreach (var (a, b) in contacts)
+			{
+				GameObject other = a == go ? b : b == go ? a : null;
+				if (other != null && !other.destroyed && other.GetComponentInParent<Rigidbody>() == null) return other;
+			}
+			return null;
 		}
 
 		static IEnumerable<GameObject> Receivers(GameObject go, Collider c)

@@ -141,7 +141,9 @@ public class BossTests
 		Assert.Equal("1st", PlayerFacialExpressions.instance.playerPosText.text);
 		Ride(0.5f);
 		Rigidbody rag = GameHost.Find("BossRagdoll").GetComponent<Rigidbody>();
-		Assert.Equal(new Vector3(0, 80, 280), rag.velocity);
+		// Launched at (0, 80, 280), it has been falling since.
+		Assert.Equal((0f, 280f), (rag.velocity.x, rag.velocity.z));
+		Assert.InRange(rag.velocity.y, 70f, 79f);
 		Assert.True(rag.transform.position.z > Boss.position.z + 50);
 		Assert.True(GameHost.Find("BossBike").GetComponent<Rigidbody>().velocity.z > 10);
 

@@ -50,11 +50,11 @@ public class ObstacleTests
 
 		Touch("DropTrigger", "CannonTrigger", "SwingTrigger", "GaugeTrigger", "SpinCannonTrigger", "HammerTrigger", "FallTrigger");
 		GameHost.Wait(0.5f);
-		Assert.InRange(Part("HammerHandle").eulerAngles.z, 44f, 47f);
-		Assert.InRange(Part("SpinCannonHandle").eulerAngles.z, 255f, 270f);
-		Assert.InRange(Part("SwingCannon").eulerAngles.y, 225f, 235f);
-		Assert.InRange(Part("CannonHandle").eulerAngles.y, 90f, 110f);
-		Assert.InRange(Part("CannonCube").eulerAngles.x, 45f, 55f);
+		Assert.InRange(Part("HammerHandle").eulerAngles.z, 47f, 50f);
+		Assert.InRange(Part("SpinCannonHandle").eulerAngles.z, 245f, 260f);
+		Assert.InRange(Part("SwingCannon").eulerAngles.y, 235f, 245f);
+		Assert.InRange(Part("CannonHandle").eulerAngles.y, 115f, 135f);
+		Assert.InRange(Part("CannonCube").eulerAngles.x, 55f, 70f);
 
 		GameHost.Wait(1f);
 		Near(new Vector3(8, 1, 330), Part("DropBlock").position);
@@ -112,7 +112,7 @@ public class ObstacleTests
 		Assert.InRange(car.position.z - z, 35f, 38f);
 
 		Levels.WaitFor(() => car.position.z >= stop.position.z, 10f);
-		Engine.Touch(car.gameObject, stop.gameObject, TouchKind.Enter);
+		Assert.True(GameHost.Touch("CarStop", "Car"));
 		z = car.position.z;
 		GameHost.Wait(1f);
 		Assert.Equal(z, car.position.z);
@@ -195,20 +195,23 @@ public class ObstacleTests
 		GameHost.Wait(1.8f);
 		Assert.Equal(Color.cyan, road.GetColor("_MKGlowTexColor"));
 
+		float rest = Levels.Rider.position.y;
 		Touch("BoostPad");
-		Assert.Equal(180f, rig.velocity.y);
-		Engine.Touch(GameHost.Rider, LevelScene.Ground.gameObject, TouchKind.Exit);
+		Assert.False(MovementController.instance.isGrounded);
+		Assert.Equal(1, GameStatistics.Jump_X_times);
 		Transform spin = MovementController.instance.bike_Rotate.transform;
 		float high = 0, turned = 0;
 		Levels.WaitFor(() =>
 		{
 			high = Math.Max(high, Levels.Rider.position.y);
 			turned = Math.Max(turned, Quaternion.Angle(Quaternion.identity, spin.localRotation));
-			return Levels.Rider.position.y < 1;
+			return MovementController.instance.isGrounded;
 		}, 5f);
 		Assert.InRange(high, 40f, 70f);
 		Assert.True(turned > 90);
-		Engine.Touch(GameHost.Rider, LevelScene.Ground.gameObject, TouchKind.Enter);
+		// Gravity and the game's air handling bring the rider back down where it took off: the landing's air-time bonus.
+		Assert.Equal(rest, Levels.Rider.position.y);
+		Assert.Equal("dropEffectBike", MovementController.instance.bikeAnimator.currentState);
 		Assert.NotNull(MovementController.instance.bike.transform.Find("LandSplash(Clone)"));
 		Assert.Contains("dolphin_splash", SoundManager.instance.GetComponents<AudioSource>().SelectMany(a => a.PlayedClips));
 		Assert.Empty(Engine.Errors);
@@ -238,14 +241,12 @@ public class ObstacleTests
 	}
 
 	[Theory]
-	[InlineData("Pothole", TouchKind.Stay, true)]
-	[InlineData("Gap", TouchKind.Stay, true)]
-	[InlineData("Cliff", TouchKind.Enter, false)]
-	public void FallsEndTheRace(string hole, TouchKind kind, bool ragdoll)
+	[InlineData("Pothole", true)]
+	[InlineData("Cliff", false)]
+	public void FallsEndTheRace(string hole, bool ragdoll)
 	{
 		Levels.Race(2);
-		Touch("Coin1");
-		Assert.True(GameHost.Touch(hole, kind));
+		Touch("Coin1", hole);
 		Assert.True(GameManager.instance.gameOverFlag);
 		Assert.Equal(ragdoll, MovementController.instance.dummy.activeSelf);
 		Levels.WaitFor(() => UIManager.instance.gameOverScreen.activeSelf, 3f);

@@ -62,7 +62,7 @@ public class RaceTests
 	public void StayingInACoinsTriggerDoesNotKillTheRider()
 	{
 		Levels.Race(1);
-		Assert.True(GameHost.Touch("Coin1", TouchKind.Stay));
+		Assert.True(GameHost.Touch("Coin1"));
 		GameHost.Wait(1f);
 		Assert.False(MovementController.instance.isDead);
 		Assert.False(GameManager.instance.gameOverFlag);

@@ -122,6 +122,21 @@ public class RivalTests
 		Assert.Empty(Engine.Errors);
 	}
 
+	[Fact]
+	public void AfterAMissedRivalTheNextRaceShowsItsBadgeOnceAndTheHitBadgeOnlyOnTheFirstLoop()
+	{
+		Levels.Race(2, ("FirstOppMissed", 1));
+		PlayerPrefs.SetInt("loopCount", 1);
+		Rivals.Reach("Coin3");
+		Rivals.Reach("FirstOpponentMissed");
+		Rivals.Reach("HitMeCollider");
+		Assert.True(Levels.Active("MissedBadge"));
+		Assert.False(Levels.Active("HitMeBadge"));
+		GameHost.Quit();
+		Assert.Equal(0, PlayerPrefs.GetInt("FirstOppMissed"));
+		Assert.Empty(Engine.Errors);
+	}
+
 	[Theory]
 	[InlineData(1, 0.25f)]
 	[InlineData(5, 1f)]

@@ -194,7 +194,7 @@ public class SceneryTests
 		Transform first = LevelScene.Positions.opponents[0], second = LevelScene.Positions.opponents[1], fourth = LevelScene.Positions.opponents[3];
 		GameObject roll1 = first.Find("RollOn1").gameObject, roll2 = second.Find("RollOn2").gameObject;
 		Engine.Touch(roll1, GameHost.Find("RivalZigZag"), TouchKind.Enter);
-		Engine.Touch(roll2, GameHost.Find("RivalJump"), TouchKind.Enter);
+		Assert.True(GameHost.Touch("RivalJump", "Rival2"));
 		Assert.True(GameHost.Touch("Start4"));   // the fourth rival rides, so that it can swerve
 		Engine.Touch(fourth.Find("RollOn4").gameObject, GameHost.Find("RivalDodge"), TouchKind.Enter);
 		GameHost.Wait(0.6f);
