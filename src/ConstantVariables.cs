@@ -25,9 +25,9 @@ public class ConstantVariables : MonoBehaviour {
     public const string MainScene_Name = "FirstScene";
     public const string EndlessScene_Name = "Drift_Endless_2";
     /// <summary>
-    /// A 1-based level number is appended, so level index 0 loads Drift_Mission_1.
+    /// A 1-based level number is appended, so level index 0 loads Level1.
     /// </summary>
-    public const string MissionScene_NamePrefix = "Drift_Mission_";
+    public const string MissionScene_NamePrefix = "Level";
     public const string Gameplay_Essentials_Scene_Name = "Gameplay_Essentials";
     public const string PlayerSelectionScene_Name = "PlayerSelection";
 }

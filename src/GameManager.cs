@@ -92,6 +92,7 @@ public class GameManager : MonoBehaviour {
 		}
 		gameOverFlag = true;
 		GameStatistics.Die_X_Times++;
+		LevelStatusManager.updateMissionStatus_Fail();
 		ScoreManager.instance.finalizeScore ();
 		SoundManager.instance.fadeOutSound = true;
 		PlayerPrefs.SetInt ("runningScore" , 0);

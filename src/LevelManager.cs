@@ -89,6 +89,7 @@ public class LevelManager : MonoBehaviour {
 
 		levelCompleteFlag = true;
 		GameStatistics.Five_Levels_Passed++;
+		LevelStatusManager.increment_completedMission_Count();
 		CurrentLevel ++;
 		// Past the last level the saved level wraps to 1. The loop counter itself is bumped in
 		// advanceToNextLevel, not here.

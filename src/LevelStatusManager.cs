@@ -51,13 +51,13 @@ public class LevelStatusManager : MonoBehaviour {
         selectedLevelIndex = levelIndex;
          if (levelUnlockStatus[levelIndex] != 0) {
             // Index 4 loads Level5.
-            SceneManager.LoadScene("Level" + (levelIndex + 1));
+            SceneManager.LoadScene(ConstantVariables.MissionScene_NamePrefix + (levelIndex + 1));
         }
 	}
 
     public static void SetLevelAfterHelpScenes() {
         if (levelUnlockStatus[selectedLevelIndex] != 0) {
-            SceneManager.LoadScene("Level" + (selectedLevelIndex + 1));
+            SceneManager.LoadScene(ConstantVariables.MissionScene_NamePrefix + (selectedLevelIndex + 1));
         }
     }
 

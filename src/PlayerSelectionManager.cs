@@ -97,7 +97,7 @@ public class PlayerSelectionManager : MonoBehaviour
 
     public void GoToMainMenu()
     {
-        SceneManager.LoadScene("FirstScene");
+        MainMenu();
     }
 
     //Change content position to selected play number 

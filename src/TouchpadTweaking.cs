@@ -27,9 +27,6 @@ public class TouchpadTweaking : MonoBehaviour {
 
 	}
 
-	/// <summary>
-	/// Speed isn't clamped; 1 − 0.5 − 0.5 gives 0, so drags then produce no movement.
-	/// </summary>
 	public void IncreaseTouchpadValue()
 	{
 		touchpad.speed += touchpadAddendValue;
@@ -39,7 +36,7 @@ public class TouchpadTweaking : MonoBehaviour {
 
 	public void DecreaseTouchpadValue()
 	{
-		touchpad.speed -= touchpadAddendValue;
+		touchpad.speed = Mathf.Max(touchpad.speed - touchpadAddendValue, touchpadAddendValue);
 		SetTouchpadValue (touchpad.speed);
 		DisplayTouchpadValue ();
 	}

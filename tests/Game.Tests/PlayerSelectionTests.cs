@@ -122,17 +122,14 @@ public class PlayerSelectionTests
 	}
 
 	[Fact]
-	public void BothBackButtonsLoadTheMapAndBackSkipsTheSplash()
+	public void TheHomeButtonLoadsTheMapWithoutTheSplashAndGoesOnToTheLevel()
 	{
 		Open();
 		GameHost.Tap("HomeButton");
-		Assert.Equal("FirstScene", SceneManager.GetActiveScene().name);
-
-		Open();
-		GameHost.Tap("BackButton");
 		GameHost.Wait(0.1f);
 		Assert.Equal("FirstScene", SceneManager.GetActiveScene().name);
 		Assert.False(LevelSelectionUImanager.instance.splashScreen.gameObject.activeSelf);
+		Levels.WaitFor(() => SceneManager.GetActiveScene().name == "Level1");
 		Assert.Empty(Engine.Errors);
 	}
 

@@ -187,6 +187,34 @@ public class SceneryTests
 	}
 
 	[Fact]
+	public void FinishingTheChosenMissionUnlocksTheNextAndLosingOneMarksItFailed()
+	{
+		Levels.Open(1);
+		Assert.True(GameHost.Tap("MissionsButton"));
+		Assert.True(GameHost.Tap("Mission1"));
+		GameHost.Wait(1f);
+		RaceTests.RideToTheEnd();
+		Levels.WaitFor(() => Levels.Active("LC_Collect"), 10f);
+		Assert.True(GameHost.Tap("LC_Collect"));
+		Levels.WaitFor(() => SceneManager.GetActiveScene().name == "Level2", 30f);
+		Scene home = SceneManager.GetActiveScene();
+		Assert.True(GameHost.Tap("MissionsButton"));
+		Assert.True(GameHost.Tap("Mission3"));
+		Assert.True(SceneManager.GetActiveScene() == home);
+		Assert.True(GameHost.Tap("Mission2"));
+		Assert.True(SceneManager.GetActiveScene() != home);
+		GameHost.Wait(1f);
+
+		Assert.True(GameHost.Touch("Barrier"));
+		Levels.WaitFor(() => Levels.Active("LF_Collect"), 10f);
+		Assert.True(GameHost.Tap("LF_Collect"));
+		Levels.WaitFor(() => SceneManager.GetActiveScene().name == "Level2", 30f);
+		Assert.True(GameHost.Tap("MissionsButton"));
+		Assert.Equal("MissionFailed", T("Mission2").GetComponent<RawImage>().texture.name);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void RivalsSteerJumpAndGainOrLoseABodyAtTheTrackTriggers()
 	{
 		Levels.Race(1);

@@ -93,6 +93,11 @@ public class SettingsTests
 		GameHost.Wait(2.5f);
 		Assert.Equal("1.5", Levels.Text("TouchpadValue"));
 		Assert.Equal(1.5f * normal, SteerOnce(), 2);
+
+		// Never below one step, so drags still steer the same way.
+		for (int i = 0; i < 4; i++) Assert.True(GameHost.Tap("TouchpadMinus"));
+		Assert.Equal("0.5", Levels.Text("TouchpadValue"));
+		Assert.Equal(0.5f * normal, SteerOnce(), 2);
 		Assert.Empty(Engine.Errors);
 	}
 
