@@ -48,6 +48,18 @@ public class MissedBossDashEffect : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
+		// Started as MissedOppDashEffect starts its dash: the grounded player has passed the boss by
+		// more than 2.5 on z during the race, before the rams have beaten it.
+		if (transform.position.z - Player.position.z < -2.5f && !missedFlag && !missGameOverFlag && GlobalValues.gameStarted && !GameManager.instance.gameOverFlag && MovementController.instance.isGrounded && !BossFight.bossDiedFlag && !MovementController.instance.isLevelComplete) {
+			MovementController.instance.isDead = true;
+			missedFlag = true;
+			missGameOverFlag = true;
+			tempPlayerVelocity = Player.GetComponent<Rigidbody> ().velocity;
+			Player.GetComponent<Rigidbody> ().constraints = RigidbodyConstraints.FreezeAll;
+			CamParent = cam.parent.gameObject;
+			toRotationTemp = Quaternion.LookRotation (transform.position - cam.position);
+			StartCoroutine (CamAnimation (toRotationTemp));
+		}
 
 		// The impulse repeats every frame while set, pushing the player outward on its own side of
 		// x = 0 and forward.

@@ -113,10 +113,10 @@ public static partial class LevelScene
 		View.FlashPoint = FlashPoint;
 	}
 
-	/// <summary>The camera rig: follow camera with the multiplier blast as the camera's first child; the notification camera.</summary>
+	/// <summary>The camera rig under its parent (which the boss's dash turns): follow camera with the multiplier blast as the camera's first child; the notification camera.</summary>
 	static void BuildCamera()
 	{
-		GameObject rig = Kit.Obj("CameraRig");
+		GameObject rig = Kit.Obj("CameraRig", Kit.Obj("CameraParent").transform);
 		Cam = rig.AddComponent<CamController>();
 		Cam.csf = rig.AddComponent<CustomSmoothFollow>();
 		Cam.cam = Kit.Obj("MainCamera", rig.transform, new Vector3(0, 8, -12), typeof(Camera), typeof(Grayscale), typeof(VignetteAndChromaticAberration));

@@ -162,6 +162,27 @@ public class BossTests
 	}
 
 	[Fact]
+	public void RidingPastTheBossUnrammedTurnsTheCameraTheBossLungesAndTheRaceIsLost()
+	{
+		Race();
+		Assert.True(GameHost.Touch("CamTransition"));
+		Ride(11f);
+		Assert.True(GameHost.Touch("BossTurnCollider"));   // the boss stops after its turn, and the rider rides past it
+		Levels.WaitFor(() => MissedBossDashEffect.instance.missedFlag, 4f);
+		Assert.True(Levels.Rider.position.z > Boss.position.z + 2.5f);
+		float bossZ = Boss.position.z;
+		Ride(1.35f);
+		Assert.True(Quaternion.Angle(Quaternion.identity, CamController.instance.transform.parent.rotation) > 30f);
+		Ride(0.5f);
+		Assert.True(Boss.position.z > bossZ + 2f);
+		Assert.True(Levels.Rider.GetComponent<Rigidbody>().velocity.z > 1000f);
+		Assert.Equal(new[] { "Start:Start_Level_4", "Fail:Failed_Level_4" }, GameAnalytics.Events);
+		Levels.WaitFor(() => SceneManager.GetActiveScene().name == "FirstScene", 5f);
+		Levels.WaitFor(() => LevelSelectionUImanager.instance.levelFailedUI.activeSelf, 5f);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void AtTheTurnTheBossSwaysLeftTiltsAndStraightensOnce()
 	{
 		Race();
