@@ -9,9 +9,8 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
-	public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
-	public class Canvas : Behaviour { public RenderMode renderMode; public float planeDistance = 100f; public int sortingOrder; public Camera worldCamera; }
-	public class CanvasGroup : Component { public float alpha = 1f; public bool interactable = true; public bool blocksRaycasts = true; }
+	public class Canvas : Behaviour { public float planeDistance = 100f; public Camera worldCamera; }
+	public class CanvasGroup : Component { public float alpha = 1f; }
 }
 
 namespace UnityEngine.EventSystems
@@ -20,26 +19,18 @@ namespace UnityEngine.EventSystems
 	public class BaseEventData { }
 	public class PointerEventData : BaseEventData
 	{
-		public Vector2 position, delta, pressPosition;
-		public int pointerId, clickCount = 1;
+		public Vector2 delta;
 		public bool dragging;
-		public GameObject pointerPress, pointerDrag;
-	}
-	public class EventSystem : UIBehaviour
-	{
-		public static EventSystem current { get; set; }
-		public GameObject currentSelectedGameObject { get; private set; }
-		public void SetSelectedGameObject(GameObject go) { currentSelectedGameObject = go; }
+		public GameObject pointerPress;
 	}
 	public interface IEventSystemHandler { }
 	public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
 	public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
 	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
-	public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
-	public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
-	public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
+	public interface IPointerEnterHandler : IEventSystemHandler { }
+	public interface IPointerExitHandler : IEventSystemHandler { }
+	public interface IBeginDragHandler : IEventSystemHandler { }
 	public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
-	public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
 }
 
 namespace UnityEngine.UI
@@ -47,57 +38,33 @@ namespace UnityEngine.UI
 	public class Graphic : UIBehaviour
 	{
 		public Color color = Color.white;
-		public bool raycastTarget = true;
-		public Material material;
 		public RectTransform rectTransform => transform as RectTransform;
-		public Canvas canvas => GetComponentInParent<Canvas>();
-		public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { color = new Color(color.r, color.g, color.b, alpha); }
-		public void CrossFadeColor(Color target, float duration, bool ignoreTimeScale, bool useAlpha) { color = target; }
-		public void SetAllDirty() { }
 	}
-	public class MaskableGraphic : Graphic { public bool maskable = true; }
+	public class MaskableGraphic : Graphic { }
 
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 	public class Text : MaskableGraphic
 	{
 		public string text = "";
-		public int fontSize = 14;
-		public Font font;
-		public FontStyle fontStyle;
-		public TextAnchor alignment;
-		public bool resizeTextForBestFit;
-		public float preferredWidth => text.Length * fontSize * 0.5f;
 	}
 
 	public class Image : MaskableGraphic
 	{
-		public enum Type { Simple, Sliced, Tiled, Filled }
-		public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
 		public Sprite sprite;
-		public Sprite overrideSprite;
-		public Type type;
-		public FillMethod fillMethod;
 		float fill = 1f;
 		/// <summary>Clamped to 0..1, as the engine's image does.</summary>
 		public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01(value); } }
-		public bool preserveAspect;
-		public void SetNativeSize() { }
 	}
 
 	public class RawImage : MaskableGraphic
 	{
 		public Texture texture;
-		public Rect uvRect = new Rect(0, 0, 1, 1);
 		public Texture mainTexture => texture;
-		public void SetNativeSize() { }
 	}
 
 	public class Selectable : UIBehaviour
 	{
 		public bool interactable = true;
 		public Graphic targetGraphic;
-		public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
-		public void Select() { }
 	}
 
 	public class Button : Selectable
@@ -111,7 +78,6 @@ namespace UnityEngine.UI
 		[Serializable] public class ToggleEvent : UnityEvent<bool> { }
 		public ToggleEvent onValueChanged = new ToggleEvent();
 		public ToggleGroup group;
-		public Graphic graphic;
 		bool on;
 		public bool isOn
 		{
@@ -128,22 +94,16 @@ namespace UnityEngine.UI
 
 	public class ToggleGroup : UIBehaviour
 	{
-		public bool allowSwitchOff;
 		internal void Notify(Toggle t)
 		{
 			foreach (Toggle other in Object.FindObjectsOfType<Toggle>().Where(o => o.group == this && o != t)) other.isOn = false;
 		}
-		public void SetAllTogglesOff() { foreach (Toggle o in Object.FindObjectsOfType<Toggle>().Where(o => o.group == this)) o.isOn = false; }
 	}
 
 	public class InputField : Selectable
 	{
-		[Serializable] public class SubmitEvent : UnityEvent<string> { }
 		[Serializable] public class OnChangeEvent : UnityEvent<string> { }
-		public SubmitEvent onEndEdit = new SubmitEvent();
 		public OnChangeEvent onValueChanged = new OnChangeEvent();
-		public int characterLimit;
-		public Text textComponent;
 		public Graphic placeholder;
 		string value = "";
 		public string text { get { return value; } set { this.value = value ?? ""; onValueChanged.Invoke(this.value); } }
@@ -151,80 +111,44 @@ namespace UnityEngine.UI
 
 	public class Slider : Selectable
 	{
-		[Serializable] public class SliderEvent : UnityEvent<float> { }
-		public SliderEvent onValueChanged = new SliderEvent();
 		public float minValue, maxValue = 1f;
-		public bool wholeNumbers;
-		float v;
-		public float value { get { return v; } set { float n = Mathf.Clamp(value, minValue, maxValue); if (n == v) return; v = n; onValueChanged.Invoke(v); } }
-		public float normalizedValue { get { return maxValue > minValue ? (v - minValue) / (maxValue - minValue) : 0; } set { this.value = minValue + (maxValue - minValue) * value; } }
-	}
-
-	public class Scrollbar : Selectable { public float value; public float size; }
-
-	public class ScrollRect : UIBehaviour
-	{
-		public RectTransform content;
-		public bool horizontal = true, vertical = true;
-		public Vector2 normalizedPosition;
-		public float horizontalNormalizedPosition, verticalNormalizedPosition;
-		public Vector2 velocity;
-		public void StopMovement() { velocity = Vector2.zero; }
 	}
 
 	public class LayoutGroup : UIBehaviour { }
 	public class GridLayoutGroup : LayoutGroup
 	{
-		public enum Constraint { Flexible, FixedColumnCount, FixedRowCount }
 		public Vector2 cellSize = new Vector2(100, 100);
 		public Vector2 spacing;
-		public Constraint constraint;
-		public int constraintCount = 2;
 	}
-	public class HorizontalLayoutGroup : LayoutGroup { public float spacing; }
-	public class VerticalLayoutGroup : LayoutGroup { public float spacing; }
-	public class ContentSizeFitter : UIBehaviour { }
-	public class LayoutElement : UIBehaviour { public float preferredWidth, preferredHeight; }
-	public class Mask : UIBehaviour { public bool showMaskGraphic = true; }
 
 	public class BaseMeshEffect : UIBehaviour { }
 	public class Shadow : BaseMeshEffect
 	{
 		public Color effectColor = new Color(0, 0, 0, 0.5f);
-		public Vector2 effectDistance = new Vector2(1, -1);
-		public bool useGraphicAlpha = true;
 	}
 	public class Outline : Shadow { }
-
-	public class CanvasScaler : UIBehaviour { public Vector2 referenceResolution = new Vector2(1080, 1920); }
-	public class GraphicRaycaster : UIBehaviour { }
 }
 
 namespace UnityEngine.SocialPlatforms
 {
 	public enum TimeScope { Today, Week, AllTime }
-	public enum UserScope { Global, FriendsOnly }
 
-	public interface IUserProfile { string userName { get; } string id { get; } bool isFriend { get; } }
+	public interface IUserProfile { string userName { get; } string id { get; } }
 	public interface ILocalUser : IUserProfile
 	{
 		void Authenticate(Action<bool> callback);
-		bool authenticated { get; }
 		bool underage { get; }
 	}
 	public interface IScore
 	{
 		string leaderboardID { get; set; }
 		long value { get; set; }
-		string userID { get; }
 		int rank { get; }
-		void ReportScore(Action<bool> callback);
 	}
 	public interface ILeaderboard
 	{
 		string id { get; set; }
 		IScore[] scores { get; }
-		TimeScope timeScope { get; set; }
 		void LoadScores(Action<bool> callback);
 	}
 	public interface IAchievement
@@ -233,7 +157,6 @@ namespace UnityEngine.SocialPlatforms
 		double percentCompleted { get; set; }
 		bool completed { get; }
 		DateTime lastReportedDate { get; }
-		void ReportProgress(Action<bool> callback);
 	}
 
 	/// <summary>The local platform: sign-in always succeeds; scores and progress stay in memory and are read back.</summary>
@@ -251,7 +174,6 @@ namespace UnityEngine.SocialPlatforms
 			internal bool signedIn;
 			public string userName => "LocalUser";
 			public string id => "0";
-			public bool isFriend => false;
 			public bool underage => false;
 			public bool authenticated => signedIn;
 			public void Authenticate(Action<bool> callback) { signedIn = true; callback?.Invoke(true); }
@@ -261,7 +183,6 @@ namespace UnityEngine.SocialPlatforms
 		{
 			public string leaderboardID { get; set; }
 			public long value { get; set; }
-			public string userID => User.id;
 			public int rank => Scores.Where(s => s.leaderboardID == leaderboardID).OrderByDescending(s => s.value).ToList().IndexOf(this) + 1;
 			public void ReportScore(Action<bool> callback) { Scores.Add(this); callback?.Invoke(true); }
 			public override string ToString() => "Rank: '" + rank + "' Value: '" + value + "' Leaderboard: '" + leaderboardID + "'";
@@ -270,7 +191,6 @@ namespace UnityEngine.SocialPlatforms
 		internal class Leaderboard : ILeaderboard
 		{
 			public string id { get; set; }
-			public TimeScope timeScope { get; set; } = TimeScope.AllTime;
 			public IScore[] scores { get; private set; } = new IScore[0];
 			public void LoadScores(Action<bool> callback)
 			{
@@ -285,7 +205,6 @@ namespace UnityEngine.SocialPlatforms
 			public double percentCompleted { get; set; }
 			public bool completed => percentCompleted >= 100.0;
 			public DateTime lastReportedDate { get; set; } = DateTime.Now;
-			public void ReportProgress(Action<bool> callback) { Social.ReportProgress(id, percentCompleted, callback); }
 		}
 	}
 }
