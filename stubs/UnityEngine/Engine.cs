@@ -34,10 +34,8 @@ namespace UnityEngine
 		public static readonly List<Exception> Errors = new List<Exception>();
 		public static Scene DontDestroyScene { get; private set; } = new Scene(-1, "DontDestroyOnLoad", -1);
 		public static Scene ActiveScene { get; private set; } = new Scene(0, "Untitled", -1);
-		public static int FrameCount => frame;
 		public static int SceneCount => sceneRegistry.Count;
 		internal static Scene CurrentBuildScene => building > 0 ? buildScene : ActiveScene;
-		internal static IEnumerable<Scene> LoadedScenes => loadedScenes;
 
 		// ---- host hooks ----
 
@@ -57,26 +55,12 @@ namespace UnityEngine
 
 		/// <summary>Registers a scene under the next build index with the code that builds it.</summary>
 		public static void RegisterScene(string name, Action build) { sceneRegistry.Add(new KeyValuePair<string, Action>(name, build)); }
-		public static string SceneName(int buildIndex) => buildIndex >= 0 && buildIndex < sceneRegistry.Count ? sceneRegistry[buildIndex].Key : null;
 		public static int SceneIndex(string name) => sceneRegistry.FindIndex(s => s.Key == name);
 
 		/// <summary>Loads a scene at once, as the player does for the first scene.</summary>
 		public static void LoadNow(int buildIndex, LoadSceneMode mode, bool firstLoad = false)
 		{
 			LoadScene(buildIndex, mode, firstLoad);
-		}
-
-		/// <summary>Builds objects outside any scene load (a prefab, or a test's own rig) and wakes them afterwards.</summary>
-		public static T Build<T>(Func<T> build)
-		{
-			building++;
-			buildScene = ActiveScene;
-			int first = objects.Count;
-			T result;
-			try { result = build(); }
-			finally { building--; }
-			WakeAll(objects.Skip(first).ToList());
-			return result;
 		}
 
 		/// <summary>Marks a hierarchy as a prefab: an asset that is never active and never found, only copied;
@@ -373,7 +357,6 @@ namespace UnityEngine
 			invokes.Add(new InvokeEntry { Target = mb, Name = name, Time = Time.time + time, Repeat = repeat });
 		}
 		internal static void CancelInvoke(MonoBehaviour mb, string name) { invokes.RemoveAll(i => i.Target == (object)mb && (name == null || i.Name == name)); }
-		internal static bool IsInvoking(MonoBehaviour mb, string name) => invokes.Any(i => i.Target == (object)mb && i.Name == name);
 
 		static void RunInvokes()
 		{

@@ -25,11 +25,9 @@ namespace UnityEngine
 		public static float smoothDeltaTime => deltaTime;
 		public static float unscaledDeltaTime => FrameStep;
 		public static float time => inFixed ? fixedTimeValue : scaledTime;
-		public static float unscaledTime => unscaled;
 		public static float realtimeSinceStartup => unscaled;
 		public static float fixedTime => fixedTimeValue;
 		public static float fixedDeltaTime { get { return fixedStep; } set { fixedStep = Math.Max(0.0001f, value); } }
-		public static int frameCount => Engine.FrameCount;
 	}
 
 	/// <summary>Saved preferences, kept in a plain text file with one "type key=value" line per key.</summary>
@@ -73,11 +71,8 @@ namespace UnityEngine
 		public static string GetString(string key) => GetString(key, "");
 		public static string GetString(string key, string defaultValue) => values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
 		public static bool HasKey(string key) => values.ContainsKey(key);
-		public static void DeleteKey(string key) { values.Remove(key); }
 		public static void DeleteAll() { values.Clear(); }
 	}
-
-	public enum LogType { Error, Assert, Warning, Log, Exception }
 
 	public static class Debug
 	{
@@ -93,54 +88,26 @@ namespace UnityEngine
 			Output?.WriteLine(line);
 		}
 		public static void Log(object message) { Write("", message); }
-		public static void Log(object message, Object context) { Write("", message); }
-		public static void LogWarning(object message) { Write("Warning: ", message); }
-		public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
 		public static void LogError(object message) { Write("Error: ", message); }
-		public static void LogError(object message, Object context) { Write("Error: ", message); }
-		public static void LogException(Exception e) { Write("Exception: ", e); }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void Break() { }
 	}
 
 	public enum KeyCode { None = 0, Space = 32, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276 }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public struct Touch
-	{
-		public Vector2 position, deltaPosition;
-		public TouchPhase phase;
-		public int fingerId;
-	}
 
 	/// <summary>The host plays a phone with no keyboard: keys and axes read as idle; touches come through the event system.</summary>
 	public static class Input
 	{
 		public static float GetAxis(string axisName) => 0f;
-		public static float GetAxisRaw(string axisName) => 0f;
 		public static bool GetKey(KeyCode key) => false;
 		public static bool GetKeyDown(KeyCode key) => false;
 		public static bool GetKeyUp(KeyCode key) => false;
 		public static bool GetButton(string buttonName) => false;
-		public static bool GetButtonDown(string buttonName) => false;
-		public static bool GetMouseButton(int button) => false;
-		public static bool GetMouseButtonDown(int button) => false;
-		public static bool GetMouseButtonUp(int button) => false;
-		public static Vector3 mousePosition => Vector3.zero;
-		public static int touchCount => 0;
-		public static Touch GetTouch(int index) => new Touch();
-		public static Vector3 acceleration => Vector3.zero;
 	}
 
 	public static class Screen
 	{
 		public static int width => 1080;
 		public static int height => 1920;
-		public static float dpi => 420f;
-		public static int sleepTimeout { get; set; }
 	}
-
-	public static class SleepTimeout { public const int NeverSleep = -1; }
 
 	public enum SystemLanguage
 	{
@@ -150,7 +117,6 @@ namespace UnityEngine
 		Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown, Hindi
 	}
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
 
 	public static class Application
 	{
@@ -158,20 +124,12 @@ namespace UnityEngine
 		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static bool isMobilePlatform => true;
-		public static RuntimePlatform platform => RuntimePlatform.Android;
-		public static bool isEditor => false;
 		public static int targetFrameRate { get; set; } = -1;
-		public static string persistentDataPath => Directory.GetCurrentDirectory();
-		public static string version => "1.0";
 		/// <summary>Addresses opened, in order (the host prints each).</summary>
 		public static readonly List<string> OpenedURLs = new List<string>();
 		public static void OpenURL(string url) { OpenedURLs.Add(url); Console.WriteLine("OpenURL: " + url); }
-		public static void Quit() { Engine.Quit(); }
 		public static int loadedLevel => SceneManager.GetActiveScene().buildIndex;
-		public static string loadedLevelName => SceneManager.GetActiveScene().name;
-		public static void LoadLevel(int index) { SceneManager.LoadScene(index); }
 		public static void LoadLevel(string name) { SceneManager.LoadScene(name); }
-		public static void LoadLevelAdditive(int index) { SceneManager.LoadScene(index, LoadSceneMode.Additive); }
 		public static void LoadLevelAdditive(string name) { SceneManager.LoadScene(name, LoadSceneMode.Additive); }
 	}
 
@@ -191,15 +149,11 @@ namespace UnityEngine
 		static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "Notification", "Player", "Opponent", "Boss" };
 		public int value;
 		public static int NameToLayer(string layerName) => Array.IndexOf(names, layerName);
-		public static string LayerToName(int layer) => layer >= 0 && layer < names.Length ? names[layer] : "";
-		public static int GetMask(params string[] layerNames) => layerNames.Select(NameToLayer).Where(l => l >= 0).Aggregate(0, (m, l) => m | 1 << l);
-		public static implicit operator int(LayerMask m) => m.value;
 		public static implicit operator LayerMask(int v) => new LayerMask { value = v };
 	}
 
 	public class ScriptableObject : Object
 	{
-		public static T CreateInstance<T>() where T : ScriptableObject => Activator.CreateInstance<T>();
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
@@ -207,9 +161,7 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
 	[AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-	[AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
-	[AttributeUsage(AttributeTargets.Class)] public class CreateAssetMenuAttribute : Attribute { public string fileName { get; set; } public string menuName { get; set; } public int order { get; set; } }
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
+	[AttributeUsage(AttributeTargets.Class)] public class CreateAssetMenuAttribute : Attribute { public string fileName { get; set; } public string menuName { get; set; } }
 }
 
 namespace UnityEngine.Events
@@ -223,9 +175,6 @@ namespace UnityEngine.Events
 	{
 		List<UnityAction> listeners = new List<UnityAction>();
 		public void AddListener(UnityAction call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
-		public int ListenerCount => listeners.Count;
 		public void Invoke() { foreach (UnityAction a in listeners.ToList()) a(); }
 	}
 
@@ -234,8 +183,6 @@ namespace UnityEngine.Events
 	{
 		List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
 		public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
 		public void Invoke(T0 arg) { foreach (UnityAction<T0> a in listeners.ToList()) a(arg); }
 	}
 }
@@ -250,7 +197,6 @@ namespace UnityEngine.SceneManagement
 		public Scene(int handle, string name, int buildIndex) { this.handle = handle; this.name = name; this.buildIndex = buildIndex; }
 		public string name { get; }
 		public int buildIndex { get; }
-		public bool isLoaded => Engine.LoadedScenes.Contains(this);
 		public static bool operator ==(Scene a, Scene b) => a.handle == b.handle;
 		public static bool operator !=(Scene a, Scene b) => a.handle != b.handle;
 		public override bool Equals(object o) => o is Scene s && s == this;
@@ -268,7 +214,6 @@ namespace UnityEngine.SceneManagement
 		}
 
 		public static int sceneCountInBuildSettings => Engine.SceneCount;
-		public static int sceneCount => Engine.LoadedScenes.Count();
 		public static Scene GetActiveScene() => Engine.ActiveScene;
 		public static void LoadScene(int sceneBuildIndex) { LoadScene(sceneBuildIndex, LoadSceneMode.Single); }
 		public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) { Engine.RequestLoad(sceneBuildIndex, mode); }
