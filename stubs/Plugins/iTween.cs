@@ -34,26 +34,15 @@ public class iTween : MonoBehaviour
 	}
 
 	public static void MoveTo(GameObject target, Hashtable args) { Launch(target, args, "move", "to"); }
-	public static void MoveTo(GameObject target, Vector3 position, float time) { MoveTo(target, Hash("position", position, "time", time)); }
 	public static void MoveFrom(GameObject target, Hashtable args) { Launch(target, args, "move", "from"); }
-	public static void MoveFrom(GameObject target, Vector3 position, float time) { MoveFrom(target, Hash("position", position, "time", time)); }
 	public static void RotateTo(GameObject target, Hashtable args) { Launch(target, args, "rotate", "to"); }
 	public static void RotateTo(GameObject target, Vector3 rotation, float time) { RotateTo(target, Hash("rotation", rotation, "time", time)); }
 	public static void RotateBy(GameObject target, Hashtable args) { Launch(target, args, "rotate", "by"); }
-	public static void RotateBy(GameObject target, Vector3 amount, float time) { RotateBy(target, Hash("amount", amount, "time", time)); }
 	public static void ScaleTo(GameObject target, Hashtable args) { Launch(target, args, "scale", "to"); }
-	public static void ScaleTo(GameObject target, Vector3 scale, float time) { ScaleTo(target, Hash("scale", scale, "time", time)); }
 	public static void ValueTo(GameObject target, Hashtable args) { Launch(target, args, "value", "to"); }
 	public static void ShakePosition(GameObject target, Hashtable args) { Launch(target, args, "shakeposition", "shake"); }
 	public static void ShakePosition(GameObject target, Vector3 amount, float time) { ShakePosition(target, Hash("amount", amount, "time", time)); }
 	public static void ShakeRotation(GameObject target, Hashtable args) { Launch(target, args, "shakerotation", "shake"); }
-	public static void ShakeRotation(GameObject target, Vector3 amount, float time) { ShakeRotation(target, Hash("amount", amount, "time", time)); }
-
-	/// <summary>Stops every running tween (on active objects).</summary>
-	public static void Stop()
-	{
-		foreach (iTween tween in FindObjectsOfType<iTween>()) tween.TweenHalt();
-	}
 
 	/// <summary>Stops the tweens on one object where they are; they apply nothing more.</summary>
 	public static void Stop(GameObject target) { Stop(target, (string)null); }
@@ -65,14 +54,6 @@ public class iTween : MonoBehaviour
 		string t = type?.ToLowerInvariant();
 		foreach (iTween tween in target.GetComponents<iTween>())
 			if (t == null || tween.type.StartsWith(t) || t.StartsWith(tween.type)) tween.TweenHalt();
-	}
-
-	public static void Stop(GameObject target, bool includechildren)
-	{
-		if (target == null) return;
-		Stop(target);
-		if (includechildren)
-			foreach (Transform child in target.transform) Stop(child.gameObject, true);
 	}
 
 	static void Launch(GameObject target, Hashtable args, string type, string method)
