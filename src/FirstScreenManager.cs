@@ -60,7 +60,6 @@ public class FirstScreenManager : MonoBehaviour
 	#endregion OfflineEarnings
 
 	int earnedAmt;
-	bool videoRequested;
 
 
 	[Space]
@@ -107,7 +106,6 @@ public class FirstScreenManager : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		GoogleMobileAd.OnRewardedVideoAdClosed += OnRewarded;
 		slider.SetActive (false);
 		 
 		StartCoroutine (delayHelp());
@@ -413,18 +411,14 @@ public class FirstScreenManager : MonoBehaviour
 
 	public void collectDoubleOfflineEarnings()
 	{
-		videoRequested = true;
 		JCBridge.LaunchRewardVideoAd ();
 	}
 	/// <summary>
-	/// Answers only a video asked for here, once. Anything other than a Rewarded status discards the
-	/// offline earnings entirely, not just the doubling.
+	/// Anything other than a Rewarded status discards the offline earnings entirely, not just the
+	/// doubling.
 	/// </summary>
 	public void OnRewarded()
 	{
-		if (!videoRequested)
-			return;
-		videoRequested = false;
 		if (JCBridge.rewardVideoStatus == JCBridge.RewardVideoStatus.Rewarded) 
 		{
 			// Doubled payout: 300 pending becomes 600 credited.
@@ -446,11 +440,6 @@ public class FirstScreenManager : MonoBehaviour
 		earnedAmt = 0;
 		OffTimeCalculator.instance.offlineMinutes = 0;
 		offlinePopUp.SetActive (false);
-	}
-
-	void OnDestroy()
-	{
-		GoogleMobileAd.OnRewardedVideoAdClosed -= OnRewarded;
 	}
 
 	public void playerSelectClicked()

@@ -107,8 +107,6 @@ public class UIManager : MonoBehaviour
 
     private bool collecting;
 
-    private bool videoRequested;
-
     public int HitsToIncrementMul
     {
         get
@@ -566,22 +564,20 @@ public class UIManager : MonoBehaviour
     public void collectDoubleAndRestart()
     {
         isContinue = false;
-        videoRequested = true;
         JCBridge.LaunchRewardVideoAd();
     }
 
     public void collectDoubleAndContinue()
     {
         isContinue = true;
-        videoRequested = true;
         JCBridge.LaunchRewardVideoAd();
     }
 
     public void OnRewarded()
     {
-        // Credits double only when this screen asked for the video and it reports Rewarded; the
-        // collecting guard stops a second callback from paying again.
-        if (JCBridge.rewardVideoStatus == JCBridge.RewardVideoStatus.Rewarded && !collecting && videoRequested)
+        // Credits double only when the video reports Rewarded; the collecting guard stops a second
+        // callback from paying again.
+        if (JCBridge.rewardVideoStatus == JCBridge.RewardVideoStatus.Rewarded && !collecting)
         {
             collecting = true;
             Time.timeScale = 1f;

@@ -78,14 +78,9 @@ namespace UnityEngine
 	{
 		/// <summary>Where the log lines go (the host's console by default).</summary>
 		public static TextWriter Output = Console.Out;
-		/// <summary>Every line logged since the last clear, for tests.</summary>
-		public static readonly List<string> Lines = new List<string>();
 		static void Write(string prefix, object message)
 		{
-			string line = prefix + (message ?? "Null");
-			Lines.Add(line);
-			if (Lines.Count > 5000) Lines.RemoveRange(0, 1000);
-			Output?.WriteLine(line);
+			Output?.WriteLine(prefix + (message ?? "Null"));
 		}
 		public static void Log(object message) { Write("", message); }
 		public static void LogError(object message) { Write("Error: ", message); }

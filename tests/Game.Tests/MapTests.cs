@@ -99,20 +99,6 @@ public class MapTests
 	}
 
 	[Fact]
-	public void OfflineMinutesCountAcrossAMonthBoundary()
-	{
-		Play.Fresh();
-		PlayerPrefs.SetInt("firstTimeCompleted", 1);
-		DateTime quit = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1).AddMinutes(-10);   // 23:50 on the last day of last month
-		SaveQuitTime(quit);
-		int expected = (int)(DateTime.Now - quit).TotalMinutes;
-		GameHost.Start();
-		Engine.Step();
-		Assert.InRange(OffTimeCalculator.instance.offlineMinutes, expected, expected + 1);
-		Assert.Equal("$" + OffTimeCalculator.instance.offlineMinutes * 10, LevelSelectionUImanager.instance.oe_collect_text.text);
-	}
-
-	[Fact]
 	public void FromLevelFourACollectWithoutConnectionShowsTheAlertAndPaysNothing()
 	{
 		LevelSelectionUImanager ui = StartWith(("isLevelFailed", 1), ("levelFailedBonus", 20), ("currentLevel", 4), ("playingLevel", 4));

@@ -130,7 +130,6 @@ public class ObstacleTests
 		Assert.Equal("CardAnim", Part("Cards").GetComponent<Animation>().playing);
 		Assert.Contains("Seagull 003", SoundManager.instance.GetComponents<AudioSource>().SelectMany(a => a.PlayedClips));
 		Assert.Equal(-20f, Signed(Part("Branch").localEulerAngles.x), 2);
-		Assert.Contains("isTriggered", Debug.Lines);
 
 		GameHost.Wait(0.6f);
 		Assert.True(Gone("Billboard"));

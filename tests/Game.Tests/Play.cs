@@ -19,7 +19,6 @@ public static class Play
 		ResetStatics(typeof(JCBridge).Assembly);
 		GameHost.Setup(null);
 		Debug.Output = null;
-		Debug.Lines.Clear();
 		Application.systemLanguage = SystemLanguage.English;
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 	}

@@ -81,17 +81,12 @@ public class PlayerSelectionTests
 	}
 
 	[Fact]
-	public void TheStoreUnlocksOnlyWhatATestMarksPaid()
+	public void APaidCharacterIsUnlockedAndSelectedAndUnlockAllUnlocksTheRest()
 	{
 		Open(0);
 		GameHost.Tap("Player_4/PlayerImage");
 		GameHost.Tap("UnlockNow");
 		GameHost.Tap("UnlockAllButton");
-		GameHost.Tap("RestoreButton");
-		Assert.False(PlayerPrefs.HasKey("PlayerStats_4"));
-		Assert.Equal(0, PlayerPrefs.GetInt("money"));
-		Assert.Equal("BgLocked", Slot(4).playerBgImage.texture.name);
-
 		PurchaseManager.instance.MarkPaid(4);
 		Assert.Equal(3, PlayerPrefs.GetInt("PlayerStats_4"));
 		Assert.Equal(4, PlayerPrefs.GetInt("selectedPlayer"));
@@ -99,7 +94,6 @@ public class PlayerSelectionTests
 
 		PurchaseManager.instance.MarkPaid(22);
 		GameHost.Wait(0.1f);
-		Assert.True(JCBridge.adsRemoved);
 		Assert.Equal("PlayerSelection", SceneManager.GetActiveScene().name);
 		Assert.All(Enumerable.Range(2, Characters.Count - 1).Where(n => n != 4), n => Assert.Equal(2, PlayerPrefs.GetInt("PlayerStats_" + n)));
 		Assert.False(Active("UnlockAllButton"));

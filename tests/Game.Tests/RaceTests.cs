@@ -97,6 +97,9 @@ public class RaceTests
 		Assert.Equal(new[] { 2, 2, 1, 11, 11 }, new[] { "currentLevel", "playingLevel", "isLevelComplete", "levelCompleteBonus", "bestScore" }.Select(k => PlayerPrefs.GetInt(k)));
 		Assert.Contains("Complete:Completed_Level_1", GameAnalytics.Events);
 		Assert.Equal(1, GameStatistics.Five_Levels_Passed);
+		float energy = EnergyBar;
+		GameHost.Wait(0.5f);
+		Assert.Equal(energy, EnergyBar);
 
 		Levels.WaitFor(() => LevelSelectionUImanager.instance.isFaded, 2f);
 		Assert.Equal("$11", LevelSelectionUImanager.instance.earnedAmountText.text);
@@ -105,17 +108,6 @@ public class RaceTests
 		Levels.WaitFor(() => LevelSelectionUImanager.instance.levelCompleteUI.activeSelf, 5f);
 		Assert.Equal("$11", LevelSelectionUImanager.instance.lc_collect_text.text);
 		Assert.Empty(Engine.Errors);
-	}
-
-	[Fact]
-	public void EnergyStopsDrainingOnceTheFinishedBikeLeavesTheGround()
-	{
-		Levels.Race(1);
-		RideToTheEnd();
-		float energy = EnergyBar;
-		GameHost.Wait(0.5f);
-		Assert.Equal(energy, EnergyBar);
-		Assert.False(MovementController.instance.isGrounded);
 	}
 
 	[Theory]

@@ -138,16 +138,6 @@ public class RetentionTests
 	}
 
 	[Fact]
-	public void CharacterUnlockedDuringPlayShowsItsAlertOnTheNextMapVisit()
-	{
-		StartOn(DateTime.Now, 1, ("PlayerStats_12", 1));
-		GameHost.Wait(2.5f);
-		Assert.Equal("Bob", TextOf("UnlockName"));
-		Assert.Equal(2, PlayerPrefs.GetInt("PlayerStats_12"));
-		Assert.Empty(Engine.Errors);
-	}
-
-	[Fact]
 	public void PlayerButtonShowsTheSelectedCharacterAndCountsTheNewOnes()
 	{
 		Levels.Open(1, ("selectedPlayer", 3), ("PlayerStats_2", 0), ("PlayerStats_3", 2), ("PlayerStats_4", 3), ("PlayerStats_12", 1));

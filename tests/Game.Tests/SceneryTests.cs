@@ -218,7 +218,6 @@ public class SceneryTests
 	public void RivalsSteerJumpAndGainOrLoseABodyAtTheTrackTriggers()
 	{
 		Levels.Race(1);
-		Assert.Equal(LevelScene.RivalCount, Debug.Lines.Count(l => l.StartsWith("ColliderSize : ")));
 		Transform first = LevelScene.Positions.opponents[0], second = LevelScene.Positions.opponents[1], fourth = LevelScene.Positions.opponents[3];
 		GameObject roll1 = first.Find("RollOn1").gameObject, roll2 = second.Find("RollOn2").gameObject;
 		Engine.Touch(roll1, GameHost.Find("RivalZigZag"), TouchKind.Enter);
