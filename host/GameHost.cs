@@ -159,7 +159,7 @@ public static class GameHost
 				float dy = w.Length > 2 ? float.Parse(w[2], System.Globalization.CultureInfo.InvariantCulture) : 0f;
 				if (!Drag(dx, dy)) Console.WriteLine("no active touchpad");
 				break;
-			case "touch": if (!Touch(w[1], w.Length > 2 ? w[2] : null)) Console.WriteLine("no rider or no active object named " + arg); break;
+			case "touch": if (w.Length < 2 || !Touch(w[1], w.Length > 2 ? w[2] : null)) Console.WriteLine("no rider or no active object named " + arg); break;
 			case "show": Console.WriteLine(Show()); break;
 			case "quit": return false;
 			default: Console.WriteLine("commands: wait S | tap NAME | drag DX [DY] | touch NAME [BY] | show | quit"); break;
