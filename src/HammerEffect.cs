@@ -118,10 +118,6 @@ public class HammerEffect : MonoBehaviour {
 
         StartCoroutine(ReverseHammerDownRightForward());
     }
-    /// <summary>
-    /// Unlike the left and right cycles, this return leg does not restart the swing, so the forward
-    /// hammer swings once only.
-    /// </summary>
     IEnumerator ReverseHammerDownRightForward() {
         float startTime = Time.time;
         while (Time.time < startTime + ReverseEndTime) {
@@ -129,5 +125,9 @@ public class HammerEffect : MonoBehaviour {
             yield return null;
         }
         handle.transform.rotation = Quaternion.Euler(0, 0, 0);
+
+        yield return new WaitForSeconds(0.5f);
+
+        StartCoroutine(HammerDownRightForward());
     }
 }

@@ -203,7 +203,8 @@ public class MoveCubeTrigger : MonoBehaviour {
 	
 	void resetOnCrash()
 	{
-		droppingCube.position = oldPosition;
+		iTween.Stop(droppingCube.gameObject);
+		droppingCube.localPosition = oldPosition;
 		
 		didMoved = false;
 	}

@@ -99,7 +99,7 @@ public class MoveCubeTriggerNew : MonoBehaviour {
     void ResetOnCrash()
     {
         isStartTweening = false;
-        iTween.Stop(gameObject);
+        iTween.Stop(droppingCube.gameObject);
         droppingCube.position = oldPosition;
     }
     IEnumerator WaitUtilItSpawn(float delayTime)

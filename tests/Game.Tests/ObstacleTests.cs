@@ -68,6 +68,35 @@ public class ObstacleTests
 	}
 
 	[Fact]
+	public void ACrashResetPutsDroppingBlocksBackAndTheirMovesStop()
+	{
+		Levels.Race(1);
+		Touch("DropTrigger", "FallTrigger");
+		GameHost.Wait(0.5f);
+		GameHost.Find("DropTrigger").SendMessage("resetOnCrash");
+		GameHost.Find("FallTrigger").SendMessage("ResetOnCrash");
+		GameHost.Wait(1f);
+		Near(new Vector3(8, 30, 330), Part("DropBlock").position);
+		Near(new Vector3(0, 10, 470), Part("FallBlock").position);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void AForwardHammerKeepsSwingingDownAndBack()
+	{
+		Levels.Race(1);
+		HammerEffect hammer = GameHost.Find("Hammer").GetComponent<HammerEffect>();
+		hammer.rotateLeft = false;
+		hammer.rotateForward = true;
+		Touch("HammerTrigger");
+		GameHost.Wait(3.2f);   // one swing of 1 s, 1.2 s down, 0.5 s back, 0.5 s up
+		Assert.Equal(Quaternion.identity, Part("HammerHandle").rotation);
+		GameHost.Wait(0.5f);
+		Assert.InRange(Signed(Part("HammerHandle").eulerAngles.x), -50f, -30f);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void HammersCannonsRollersAndDoorsSwingOnTheirOwnBetweenTheirLimits()
 	{
 		Levels.Race(1);
