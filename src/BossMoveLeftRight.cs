@@ -211,7 +211,7 @@ public class BossMoveLeftRight : MonoBehaviour {
         while ((Time.time < startTime + (EndTimeXPos / 4f)))
         {
 
-            bossChild.localRotation = Quaternion.Lerp(Quaternion.Euler(0f, 0f, oppMoveToRot), Quaternion.Euler(0f, 0f, 0f), ((Time.time - startTime) / (EndTimeXPos / 4f)));
+            bossChild.localRotation = Quaternion.Lerp(Quaternion.Euler(0f, 0f, GoLeft ? -oppMoveToRot : oppMoveToRot), Quaternion.Euler(0f, 0f, 0f), ((Time.time - startTime) / (EndTimeXPos / 4f)));
             yield return null;
         }
 

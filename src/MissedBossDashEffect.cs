@@ -146,7 +146,7 @@ public class MissedBossDashEffect : MonoBehaviour {
 			Player.GetComponent<Rigidbody> ().constraints = RigidbodyConstraints.None;
 
 			// Expects the boss to have at least four children; GetChild(3) throws otherwise.
-			this.gameObject.transform.GetChild (3).transform.localRotation = Quaternion.Euler (0f, transform.localRotation.y, 0f);
+			this.gameObject.transform.GetChild (3).transform.localRotation = Quaternion.Euler (0f, transform.localEulerAngles.y, 0f);
 
 			GameManager.instance.GameOver ();
 		

@@ -99,7 +99,8 @@ public class MoveCubeTrigger : MonoBehaviour {
 		}
 		
 		
-		if(other.tag == "Player" && this.gameObject.tag == "MovingCylinders" && cylinderMotion == true) {
+		if(other.tag == "Player" && this.gameObject.tag == "MovingCylinders" && cylinderMotion == true && !triggered) {
+			triggered = true;
 			StartCoroutine(MovingLeftCylinderCoroutine());
 		}
 

@@ -14,7 +14,7 @@ public class RockLarge : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-		// Each frame the camera turns toward the rock's localPosition, used as a world point.
-		mainCamera.transform.LookAt (rock_Large.transform.localPosition);
+		// Each frame the camera turns toward the rock.
+		mainCamera.transform.LookAt (rock_Large.transform.position);
 	}
 }

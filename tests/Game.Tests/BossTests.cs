@@ -205,4 +205,21 @@ public class BossTests
 		Assert.Equal(x, Boss.position.x);
 		Assert.Empty(Engine.Errors);
 	}
+
+	[Fact]
+	public void ALeftSwerveStraightensFromTheTiltItLeanedTo()
+	{
+		Race();
+		BossMoveLeftRight swerve = Kit.Obj<BossMoveLeftRight>("Swerver");
+		Transform body = Kit.Obj("SwerverBody", swerve.transform).transform;
+		swerve.bossChild = body;
+		swerve.GoLeft = true;
+		Engine.Step();
+		swerve.isTurnColliderEnabled = true;
+		Ride(1.95f);
+		Assert.InRange(Angle(body.localEulerAngles.z), -25.5f, -20f);
+		Ride(0.15f);
+		Assert.InRange(Angle(body.localEulerAngles.z), -25f, -10f);
+		Assert.Empty(Engine.Errors);
+	}
 }
