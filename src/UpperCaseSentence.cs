@@ -12,9 +12,6 @@ public class UpperCaseSentence : MonoBehaviour
     {
         Sentence = "alex example";
         print(FirstLetterUpperCaseSentence(Sentence));
-        // finalString is cleared only after the demo call, and FirstLetterUpperCaseSentence keeps
-        // appending to it, so output builds up across calls.
-        finalString = string.Empty;
     }
 
     private void Update()
@@ -24,6 +21,7 @@ public class UpperCaseSentence : MonoBehaviour
     public string FirstLetterUpperCaseSentence(string wholeWord)
     {
         string[] array = wholeWord.Split(' ');
+        finalString = string.Empty;
         for (int i = 0; i < array.Length; i++)
         {
             updatedSentence = FirstLetterCapital(array[i]);
@@ -37,7 +35,7 @@ public class UpperCaseSentence : MonoBehaviour
     {
         char[] array = name.ToCharArray();
         // Two-letter words starting with a lowercase vowel stay lowercase; all other words,
-        // including one-letter ones, get an uppercase first letter. An empty word throws.
+        // including one-letter ones, get an uppercase first letter. An empty word stays empty.
         if (array.Length == 2)
         {
             if (array[0] == 'a' || array[0] == 'e' || array[0] == 'i' || array[0] == 'o' || array[0] == 'u')
@@ -53,7 +51,7 @@ public class UpperCaseSentence : MonoBehaviour
         {
             array[0] = char.ToUpper(array[0]);
         }
-        else
+        else if (array.Length > 2)
         {
             array[0] = char.ToUpper(array[0]);
         }
