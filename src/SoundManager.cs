@@ -373,13 +373,17 @@ public class SoundManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Pauses rather than stops, so playback resumes from the same position.
+	/// Pauses rather than stops, so playback resumes from the same position; music that never
+	/// started while off starts now.
 	/// </summary>
 	public void ToggleMusic() {
 
 		if (IsMusicOff()) {
 			PlayerPrefs.SetInt(MUSIC_PREF_KEY, MUSIC_ON);
 			musicAudio.UnPause();
+			if (musicAudio.clip == null) {
+				PlayMusic(musicName);
+			}
 		} else {
 			PlayerPrefs.SetInt(MUSIC_PREF_KEY, MUSIC_OFF);
 			musicAudio.Pause();

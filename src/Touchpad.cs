@@ -20,7 +20,7 @@ public class Touchpad : MonoBehaviour, IDragHandler, IPointerUpHandler, IPointer
 	}
 
 	// Use this for initialization
-	void Start () {
+	void Awake () {
 	
 		speed = 1f;
 	}

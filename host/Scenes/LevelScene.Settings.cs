@@ -1,7 +1,7 @@
 // The level scene's settings and services: in the home view the music and sound switches, the
 // language button, the leaderboard, rate-us and restore-purchases buttons; in the race's HUD the
-// touchpad sensitivity buttons (built after the touchpad, whose Start resets its speed before
-// TouchpadTweaking applies the saved one); and the localised images of the level's screens.
+// touchpad sensitivity buttons (the touchpad's Awake resets its speed before TouchpadTweaking's
+// Start applies the saved one); and the localised images of the level's screens.
 using UnityEngine;
 using UnityEngine.UI;
 using Keys = LocalizationManager.Image_keys;

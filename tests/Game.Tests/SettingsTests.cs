@@ -31,6 +31,17 @@ public class SettingsTests
 		Assert.Empty(Engine.Errors);
 	}
 
+	[Fact]
+	public void MusicSwitchedOnAfterALaunchWithItOffStartsTheMusic()
+	{
+		Levels.Open(1, ("firstTimeCompleted", 1), ("MusicPreference", 0));
+		GameHost.Wait(3.5f);
+		Assert.False(SoundManager.instance.musicAudio.isPlaying);
+		Assert.True(GameHost.Tap("Music"));
+		Assert.True(SoundManager.instance.musicAudio.isPlaying);
+		Assert.Empty(Engine.Errors);
+	}
+
 	/// <summary>Pauses and goes on, takes a coin and crashes: "button", "buy" and "death".</summary>
 	static string[] RaceEffects()
 	{
@@ -98,6 +109,20 @@ public class SettingsTests
 		for (int i = 0; i < 4; i++) Assert.True(GameHost.Tap("TouchpadMinus"));
 		Assert.Equal("0.5", Levels.Text("TouchpadValue"));
 		Assert.Equal(0.5f * normal, SteerOnce(), 2);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void SavedSensitivityHoldsWhenTheTouchpadStartsAfterItsButtons()
+	{
+		Levels.Open(1);
+		PlayerPrefs.SetFloat("TouchpadValue", 1.5f);
+		Touchpad pad = AllEssentialReferences.instance.touchpad;
+		pad.enabled = false;   // its Start comes after TouchpadTweaking's, one order the engine allows
+		Assert.True(GameHost.Tap("Play"));
+		pad.enabled = true;
+		Engine.Step();
+		Assert.Equal((1.5f, "1.5"), (pad.speed, Levels.Text("TouchpadValue")));
 		Assert.Empty(Engine.Errors);
 	}
 
