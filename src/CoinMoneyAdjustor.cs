@@ -48,17 +48,16 @@ public class CoinMoneyAdjustor : MonoBehaviour {
 
 	void ChangeCoinPosition(int digits){
 		// Shifts the coin left by digits * spacingValue * spacingMultiplier, clamped at
-		// coinImgMaxXValue. For 250 coins with spacing 12: 3 * 12 * 1 = 36 is tested, but 3 * 12 *
-		// 1.7 = 61.2 is applied.
+		// coinImgMaxXValue. For 250 coins with spacing 12: 3 * 12 * 1.7 = 61.2.
+		if (digits <= 2) {
+			spacingMultiplier = 1.1f;
+		}
+		if(digits > 2){
+			spacingMultiplier = 1.7f;
+		}
 		if(((coinImg.GetComponent<RectTransform>().anchoredPosition.x) - (digits * spacingValue*spacingMultiplier)) < coinImgMaxXValue){
 			coinImg.GetComponent<RectTransform>().anchoredPosition = new Vector2(coinImgMaxXValue, coinImg.GetComponent<RectTransform>().anchoredPosition.y);
 		}else{
-			if (digits <= 2) {
-				spacingMultiplier = 1.1f;
-			}
-			if(digits > 2){
-				spacingMultiplier = 1.7f;
-			}
 			coinImg.GetComponent<RectTransform> ().anchoredPosition = new Vector2((coinImg.GetComponent<RectTransform> ().anchoredPosition.x - (digits * spacingValue*spacingMultiplier)), coinImg.GetComponent<RectTransform> ().anchoredPosition.y);
 		}
     }

@@ -143,6 +143,13 @@ public class SceneryTests
 	}
 
 	[Fact]
+	public void MoneyCoinStopsAtItsLimitBesideALongSum()
+	{
+		Levels.Open(1, ("money", 12345678));
+		Assert.Equal(50f, T("MoneyCoin").GetComponent<RectTransform>().anchoredPosition.x, 0.01f);
+	}
+
+	[Fact]
 	public void MapMarksTheLevelsBeforeTheOnePlayedWalksToItAndLoadsIt()
 	{
 		Levels.Open(3, ("GotStars_1", 3), ("GotStars_2", 1), ("money", 1234));
