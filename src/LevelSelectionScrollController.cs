@@ -58,6 +58,7 @@ public class LevelSelectionScrollController : MonoBehaviour {
 				LevelsWorldHolder.position = Vector3.Lerp (LevelsWorldHolder.position, new Vector3 (LevelsWorldHolder.position.x, LevelsWorldHolder.position.y, LevelsWorldHolder.position.z + Mathf.Clamp (touchpadVertical.VerticalValue, -50f, 0f) * 10), 1f);
 			}
 		} else if (touchpadVertical.VerticalValue > 0f) {
+			resettingToOrgPos = false;
 			scrolling = true;
 			if (LevelsWorldHolder.position.z < orgWorldPos.z - 100) {
 				LevelsWorldHolder.position = Vector3.Lerp (LevelsWorldHolder.position, new Vector3 (LevelsWorldHolder.position.x, LevelsWorldHolder.position.y, LevelsWorldHolder.position.z + Mathf.Clamp (touchpadVertical.VerticalValue, 0f, 50f) * 5), 1f);				
