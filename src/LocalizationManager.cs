@@ -124,9 +124,7 @@ public class LocalizationManager : MonoBehaviour {
             }
         }
 
-        // selectedLanguageIndex is still its default of 0 here, so the printed language name is
-        // always English.
-        print("selectedLanguage : index : " + PlayerPrefs.GetInt("selectedLanguage") + " Language : " + (Supported_Languages)selectedLanguageIndex);
+        print("selectedLanguage : index : " + PlayerPrefs.GetInt("selectedLanguage") + " Language : " + (Supported_Languages)PlayerPrefs.GetInt("selectedLanguage"));
        
 
         selectedLanguageIndex = PlayerPrefs.GetInt("selectedLanguage");
