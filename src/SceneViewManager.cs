@@ -160,6 +160,10 @@ public class SceneViewManager : MonoBehaviour
 			tempPlayer.transform.position = new Vector3 (tempBikeStPt.x, tempBikeStPt.y, tempPlayer.transform.position.z);
 
 			boostFlag = true;
+			startTime = 0f;
+			wheelieDone = false;
+			pitchLerpFlag = false;
+			isplayerReachedFlashPoint = false;
 		}
 		
 		GlobalValues.gameStarted = true;

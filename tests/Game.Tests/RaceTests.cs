@@ -167,6 +167,21 @@ public class RaceTests
 		Assert.Empty(Engine.Errors);
 	}
 
+	[Fact]
+	public void ASecondStartFromHomeBoostsAgainAndEasesThePitchBack()
+	{
+		Levels.Race(1);
+		Levels.WaitFor(() => { Rivals.RamReached(); return SoundManager.instance.musicAudio.pitch == 1f; }, 2f);
+		SceneViewManager.instance.switchToHome();
+		Engine.Step();
+		Assert.True(GameHost.Tap("Play"));
+		GameHost.Wait(1f);
+		Assert.False(SceneViewManager.isplayerReachedFlashPoint);
+		Assert.Equal(1.51f, SoundManager.instance.musicAudio.pitch);
+		GameHost.Wait(1.2f);
+		Assert.InRange(SoundManager.instance.musicAudio.pitch, 1f, 1.4f);
+	}
+
 	[Theory]
 	[InlineData(false, "LevelCollect", 1)]
 	[InlineData(false, "LevelCollect2x", 2)]
