@@ -93,13 +93,13 @@ public class LattuPlayerDeathEffect : MonoBehaviour
             RightRotateAngle = 25;
             gameObject.transform.rotation = Quaternion.Euler(-30, 70, 0);
             // StopAllCoroutines halts the wobble chain before the death chain starts; this
-            // coroutine itself carries on into one more wobble step.
+            // coroutine ends here, so no wobble step overwrites the fall pose.
             StopAllCoroutines();
             speedAchieved = true;
 
             StartCoroutine(PlayerDeathEffectCoroutine());
-            // The repeated rotation is overwritten by the wobble lerp below on the next frame.
             gameObject.transform.rotation = Quaternion.Euler(-30, 70, 0);
+            yield break;
         }
 
         float startTime = Time.time;
