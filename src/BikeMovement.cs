@@ -48,14 +48,15 @@ public class BikeMovement : MonoBehaviour
         else
         {
             // Extra downward force each airborne frame makes jumps land sooner than default
-            // gravity alone.
-            playerRig.AddForce(new Vector3(0f, -30f, 0f));
+            // gravity alone; scaled by the frame's share of a physics step, so that it holds at
+            // any frame rate.
+            playerRig.AddForce(new Vector3(0f, -30f, 0f) * Time.deltaTime / Time.fixedDeltaTime);
 
             if (playerRig.velocity.z > brakeStartPoint)
             {
-                // An impulse of a tenth of velocity against motion, applied every airborne frame
-                // above the threshold.
-                playerRig.AddForce(playerRig.velocity * -0.1f, ForceMode.Impulse);
+                // An impulse of a tenth of velocity against motion per physics step while airborne
+                // above the threshold, scaled the same way.
+                playerRig.AddForce(playerRig.velocity * -0.1f * Time.deltaTime / Time.fixedDeltaTime, ForceMode.Impulse);
             }
         }
     }
@@ -81,7 +82,7 @@ public class BikeMovement : MonoBehaviour
         {
             playerRig.AddForce(Vector3.forward * speed * 2f, ForceMode.Acceleration);
         }
-        else if (playerRig.velocity.z > topSpeed / 1.8f)
+        else if (playerRig.velocity.z >= topSpeed / 2)
         {
             playerRig.AddForce(Vector3.forward * speed * 1f, ForceMode.Acceleration);
         }
