@@ -167,7 +167,7 @@ public class GameManager : MonoBehaviour {
 
 	IEnumerator Drift(float delay)
 	{
-		yield return new WaitForSeconds (1);
+		yield return new WaitForSeconds (delay);
 
 		MovementController.instance.playerRig.isKinematic = true;
 	}

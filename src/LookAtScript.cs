@@ -27,8 +27,8 @@ public class LookAtScript : MonoBehaviour {
 		
 		if (turnScaling && GlobalValues.gameStarted) {
 			
-			// Between 4 and 8.5 away from centre on either side, the label is stretched. Positions
-			// from 8.5 to 8.6 fall through to the centre branch.
+			// Between 4 and 8.5 away from centre on either side, the label is stretched; from 8.5
+			// on, widened.
 			if (Player.transform.position.x < -4 && Player.transform.position.x > -8.5f || Player.transform.position.x > 4 && Player.transform.position.x < 8.5f) {
 				
 				Vector3 newScale = new Vector3 (0.115f, 0.112f, gameObject.transform.localScale.z);
@@ -36,7 +36,7 @@ public class LookAtScript : MonoBehaviour {
 				// rather than snapping.
 				gameObject.transform.localScale =Vector3.Lerp(gameObject.transform.localScale,newScale,5f*Time.deltaTime);
 
-			} else if (Player.transform.position.x < -8.6f || Player.transform.position.x > 8.6f) {
+			} else if (Player.transform.position.x <= -8.5f || Player.transform.position.x >= 8.5f) {
                 Vector3 newScale = new Vector3(0.15f, 0.12f, gameObject.transform.localScale.z);
                 gameObject.transform.localScale = Vector3.Lerp(gameObject.transform.localScale, newScale, 5f * Time.deltaTime);
             } else  {

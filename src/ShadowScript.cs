@@ -35,15 +35,15 @@ public class ShadowScript : MonoBehaviour
 			curAlpha = Mathf.Lerp (curAlpha, 1f, 3f * Time.deltaTime);
 			xScale = Mathf.Lerp (xScale, 1f, 3f * Time.deltaTime);
 
-			// localEulerAngles runs from 0 to 360, so a forward tilt shows as 2 to 26 while the
-			// negative range never matches and backward tilt falls into the default case.
+			// localEulerAngles runs from 0 to 360, so a forward tilt shows as 2 to 26 and a backward
+			// tilt as 334 to 358, taken less 360.
 			if (newBike.localEulerAngles.x > 2f && newBike.localEulerAngles.x < 26f) {
 				// 25 degrees gives an offset of 0.03, which is far from the -0.3 used when the
 				// bike is level.
 				newX = (newBike.localEulerAngles.x / 25f) * 0.03f;
 				xScale = Mathf.Lerp (xScale, 1.5f, 3f * Time.deltaTime);
-			} else if (newBike.localEulerAngles.x < -2f && newBike.localEulerAngles.x > -26f) {
-				newX = (newBike.localEulerAngles.x / 25f) * -0.03f;
+			} else if (newBike.localEulerAngles.x - 360f < -2f && newBike.localEulerAngles.x - 360f > -26f) {
+				newX = ((newBike.localEulerAngles.x - 360f) / 25f) * -0.03f;
 				xScale = Mathf.Lerp (xScale, 0.5f, 3f * Time.deltaTime);
 			} else {
 				newX = -0.3f;

@@ -116,10 +116,9 @@ namespace UnityStandardAssets.Utility
             {
                 if (!sideViewOn)
                 {
-                    // With unscaled time off side view, the lens eases by Time.deltaTime while
-                    // XPos eases by unscaled time, so only XPos keeps moving when timeScale is
-                    // zero.
-                    cam.fieldOfView = Mathf.Lerp(cam.fieldOfView, view, 5f * Time.deltaTime);
+                    // With unscaled time off side view, the lens and XPos both ease by unscaled
+                    // time, so they keep moving when timeScale is zero.
+                    cam.fieldOfView = Mathf.Lerp(cam.fieldOfView, view, 5f * Time.unscaledDeltaTime);
                     XPos = Mathf.Lerp(XPos,  0f, 1.4f * Time.unscaledDeltaTime);
                 }
                 else
