@@ -63,10 +63,10 @@ public class LevelStatusManager : MonoBehaviour {
 
     public static void increment_completedMission_Count() {
         // Only the first completion unlocks further levels and saves. A failed level (3) becomes
-        // completed.
+        // completed. The next level is unlocked only while locked, so one done ahead keeps its status.
         if (levelUnlockStatus[selectedLevelIndex] != 2) {
             levelUnlockStatus[selectedLevelIndex] = 2;
-            if (selectedLevelIndex < levelUnlockStatus.Length - 1)
+            if (selectedLevelIndex < levelUnlockStatus.Length - 1 && levelUnlockStatus[selectedLevelIndex + 1] == 0)
             {
                 levelUnlockStatus[selectedLevelIndex + 1] = 1;
             }

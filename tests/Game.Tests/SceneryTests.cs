@@ -215,6 +215,17 @@ public class SceneryTests
 	}
 
 	[Fact]
+	public void FinishingAMissionKeepsTheNextOneCompletedWhenItWasDoneAhead()
+	{
+		OpenWithMissions("2:2:1:2:1:0:1:" + string.Concat(Enumerable.Repeat("0:", 23)));
+		Assert.True(GameHost.Tap("MissionsButton"));
+		Assert.True(GameHost.Tap("Mission3"));
+		GameHost.Wait(1f);
+		RaceTests.RideToTheEnd();
+		Assert.StartsWith("2:2:2:2:1:0:1:0:", PlayerPrefs.GetString("levelUnlockStatus"));
+	}
+
+	[Fact]
 	public void RivalsSteerJumpAndGainOrLoseABodyAtTheTrackTriggers()
 	{
 		Levels.Race(1);
