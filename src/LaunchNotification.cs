@@ -202,7 +202,8 @@ public class LaunchNotification : MonoBehaviour {
 	{
 
 		// isUnlockAlertInProgess works as a lock: 0 means idle, 1 means an alert is showing.
-		// DisableUnlockAlert sets it back to 0 and moves to the next queued index.
+		// DisableUnlockAlert sets it back to 0 and moves to the next queued index; with nothing
+		// queued it goes back to 0 at once.
 		if(isUnlockAlertInProgess==0)
 		{
 			isUnlockAlertInProgess=1;
@@ -236,6 +237,8 @@ public class LaunchNotification : MonoBehaviour {
 				alertRefImg.texture= playerData.characterTexture;
 
 			}
+			else
+				isUnlockAlertInProgess=0;
 		}
 	}
 

@@ -125,6 +125,19 @@ public class RetentionTests
 	}
 
 	[Fact]
+	public void AnUnlockAfterAMapVisitWithNoneQueuedShowsItsAlertOnTheNextVisit()
+	{
+		StartOn(DateTime.Now, 1, ("isLevelComplete", 1), ("levelCompleteBonus", 600), ("currentLevel", 2), ("playingLevel", 2));
+		GameHost.Wait(2.5f);   // the map's background clip ends with no unlock queued
+		GameHost.Tap("LC_Collect");
+		GameHost.Wait(1.5f);
+		ReturnToMap();
+		GameHost.Wait(1f);
+		Assert.Equal("Bob", TextOf("UnlockName"));
+		Assert.Equal(2, PlayerPrefs.GetInt("PlayerStats_12"));
+	}
+
+	[Fact]
 	public void RammingARivalCountsAndUnlocksItsCharacterDuringTheRace()
 	{
 		Levels.Race(2, ("Hit_Opponents_X_Times", 9));
