@@ -257,7 +257,7 @@ public class PlayerSelection : PlayerSelectionData
             selectButton.isOn = false;
 
             // The played texture is set before the image is disabled, so a played, unselected slot
-            // shows no background; new slots (0 to 2) keep their current one.
+            // shows no background; new slots (0 to 2) show the new texture again.
             if (PlayerPresfManager.playersStatsValue[number] == -1)
             {
                 playerBgImage.texture = levelBgTextures[0];
@@ -266,6 +266,10 @@ public class PlayerSelection : PlayerSelectionData
             {
                 playerBgImage.texture = levelBgTextures[3];
                 playerBgImage.enabled = false;
+            }
+            else if (PlayerPresfManager.playersStatsValue[number] <= 2)
+            {
+                playerBgImage.texture = levelBgTextures[1];
             }
         }
         else

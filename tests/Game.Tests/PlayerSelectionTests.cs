@@ -137,6 +137,9 @@ public class PlayerSelectionTests
 		GameHost.Tap("Player_5/SelectButton");
 		Assert.Equal(5, PlayerPrefs.GetInt("selectedPlayer"));
 		Assert.Equal(2, PlayerPrefs.GetInt("PlayerStats_5"));
+		GameHost.Tap("Player_6/SelectButton");
+		Assert.Equal("BgNew", Slot(5).playerBgImage.texture.name);
+		GameHost.Tap("Player_5/SelectButton");
 
 		GameHost.Tap("BackButton");
 		Levels.WaitFor(() => SceneManager.GetActiveScene().name == "Level1");
