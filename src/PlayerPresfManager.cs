@@ -97,8 +97,8 @@ public class PlayerPresfManager
 
     public static int Prefs_GetPlayerStats(int i)
     {
-        // Refreshes the cache from prefs; with no saved key the value becomes 0, not -1.
-        playersStatsValue[i] = PlayerPrefs.GetInt(key_PlayerStats + i);
+        // Refreshes the cache from prefs; with no saved key it takes Init's default (2 for player 1, else -1).
+        playersStatsValue[i] = PlayerPrefs.GetInt(key_PlayerStats + i, i == 1 ? 2 : -1);
         return playersStatsValue[i];
     }
     #endregion
