@@ -80,7 +80,7 @@ public class PlayerUnlockHandler : MonoBehaviour
 
         // With 5 players, indexes 2..5 give at most 4 unlocked, which equals Count - 1 and hides
         // the button.
-        if (count >= PlayerList.instance.players.Count - 1)
+        if (PlayerList.instance != null && count >= PlayerList.instance.players.Count - 1)
         {
             unlockAllButton.gameObject.SetActive(false);
         }
@@ -338,6 +338,7 @@ public class PlayerUnlockHandler : MonoBehaviour
             playerUnlockPaticle.SetActive(true);
             StartCoroutine(PlayerUnlockCoroutine());
             CheckUnlockPlayers();
+            UpdateAllOtherPlayers(PlayerPresfManager.Prefs_Selected_Player_Num - 1);
         }
 
         public void OpenLessCoinsAlertDialog()
