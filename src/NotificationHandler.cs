@@ -194,9 +194,9 @@ public class NotificationHandler : MonoBehaviour {
 
 	void OnDestroy()
 	{
+		LaunchNotification.OnCompleteNotification-=OnCompleteNotificationEvent;
 		if(instance==this)
 		{
-			LaunchNotification.OnCompleteNotification-=OnCompleteNotificationEvent;
 			SceneManager.sceneLoaded-=OnSceneLoaded;
 		}
 	}
