@@ -43,17 +43,17 @@ public class OppFacialExprScript : MonoBehaviour {
 				swapIndexFlag = 0;
 				shuffledIndexes [k] = Random.Range (0, oppFacialMats.Length);
 				for (int j = 0; j < k; j++) {
-					// Rejects a pick whose slot, index mod oppLength, matches an earlier pick or
+					// Rejects a pick whose slot, index mod (oppLength + 1), matches an earlier pick or
 					// the player's selected flag.
 					if (shuffledIndexes [k] == shuffledIndexes [j] ||
-						((shuffledIndexes [k] % CheckPositionManager.oppLength) + 1) == ((shuffledIndexes [j] % CheckPositionManager.oppLength) + 1) ||
-					    ((shuffledIndexes [k] % CheckPositionManager.oppLength) + 1) == (PlayerPrefs.GetInt ("SelectedFlag") - 1)) {
+						((shuffledIndexes [k] % (CheckPositionManager.oppLength + 1)) + 1) == ((shuffledIndexes [j] % (CheckPositionManager.oppLength + 1)) + 1) ||
+					    ((shuffledIndexes [k] % (CheckPositionManager.oppLength + 1)) + 1) == (PlayerPrefs.GetInt ("SelectedFlag") - 1)) {
 						swapIndexFlag = 1;
 						break;
 					}
 				}
 				// The first pick has no earlier ones, so the player check is repeated here.
-				if (k == 0 && ((shuffledIndexes [k] % CheckPositionManager.oppLength) + 1) == (PlayerPrefs.GetInt ("SelectedFlag") - 1)) {
+				if (k == 0 && ((shuffledIndexes [k] % (CheckPositionManager.oppLength + 1)) + 1) == (PlayerPrefs.GetInt ("SelectedFlag") - 1)) {
 					swapIndexFlag = 1;
 				}
 			} while(swapIndexFlag == 1);

@@ -225,9 +225,9 @@ public class OpponentsNameScript : MonoBehaviour
                 for (int j = 0; j < i; j++)
                 {
                     // Rejects a value equal to an earlier one, or one in the same slot (index %
-                    // oppLength + 1), or one whose slot equals SelectedFlag - 1. Example:
-                    // oppLength 5 and index 12 give slot 3.
-                    if (iArr[i] == iArr[j] || (iArr[i] % CheckPositionManager.oppLength + 1) == (iArr[j] % CheckPositionManager.oppLength + 1) || (iArr[i] % CheckPositionManager.oppLength + 1) == PlayerPrefs.GetInt("SelectedFlag") - 1)
+                    // (oppLength + 1) + 1), or one whose slot equals SelectedFlag - 1. Example:
+                    // oppLength 5 and index 12 give slot 1.
+                    if (iArr[i] == iArr[j] || (iArr[i] % (CheckPositionManager.oppLength + 1) + 1) == (iArr[j] % (CheckPositionManager.oppLength + 1) + 1) || (iArr[i] % (CheckPositionManager.oppLength + 1) + 1) == PlayerPrefs.GetInt("SelectedFlag") - 1)
                     {
                         sOk = 1;
                         break;
@@ -235,7 +235,7 @@ public class OpponentsNameScript : MonoBehaviour
                 }
                 // The first pick has no earlier values, so the SelectedFlag rule is checked
                 // separately here.
-                if (i == 0 && (iArr[i] % CheckPositionManager.oppLength + 1) == PlayerPrefs.GetInt("SelectedFlag") - 1)
+                if (i == 0 && (iArr[i] % (CheckPositionManager.oppLength + 1) + 1) == PlayerPrefs.GetInt("SelectedFlag") - 1)
                 {
                     sOk = 1;
                 }

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -59,6 +60,19 @@ public class RivalTests
 			Assert.Same(bike.PlayerMainBody.GetComponent<Animation>(), Rivals.Slot(n).GetComponent<MissedOppDashEffect>().enemyAnim);
 		}
 		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void RivalsDrawDistinctNamesAndFacesBesideTheRidersFlag()
+	{
+		Play.Fresh();
+		CheckPositionManager.oppLength = 4;
+		PlayerPrefs.SetInt("SelectedFlag", 3);
+		OppFacialExprScript faces = new GameObject("Faces").AddComponent<OppFacialExprScript>();
+		faces.oppFacialMats = new Material[10];
+		Assert.True(Task.Run(() => { OpponentsNameScript.shuffleOpponentIndexes(); faces.shuffleFacialIndexes(); }).Wait(2000));
+		Assert.Equal(4, OpponentsNameScript.getSelectedOpponentsIndexes().Distinct().Count());
+		Assert.Equal(4, faces.getSelectedOpponentsFacialIndexes().Distinct().Count());
 	}
 
 	[Fact]
