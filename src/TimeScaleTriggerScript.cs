@@ -54,7 +54,7 @@ public class TimeScaleTriggerScript : MonoBehaviour {
 		if (LevelManager.instance.playingLevelNum <= 3) 
 		{
 			// A timeScaleSpeed of 1 disables the slowdown.
-			if (FarColliderFlag && MovementController.instance.isGrounded && timeScaleSpeed != 1f) 
+			if (FarColliderFlag && MovementController.instance.isGrounded && timeScaleSpeed != 1f && !GlobalValues.isPaused) 
 			{
 				print ("FarColliderFlag");
 				resetTimeScaleFlag = false;

@@ -162,6 +162,13 @@ public class RivalTests
 		GameHost.Wait(0.2f);
 		Assert.Equal(slowed, Time.timeScale);
 		Assert.Equal(level <= 3, GameHost.Find("HitBadge") != null);
+		// A pause holds time still in the slow zone, and the slowdown comes back after it.
+		Assert.True(GameHost.Tap("Pause"));
+		Engine.Step();
+		Assert.Equal(0f, Time.timeScale);
+		Assert.True(GameHost.Tap("Continue"));
+		Engine.Step();
+		Assert.Equal(slowed, Time.timeScale);
 		Rivals.Reach("RollOn1");
 		Engine.Step();
 		Assert.Equal(1f, Time.timeScale);
