@@ -53,13 +53,14 @@ public class RankPalletsManager : MonoBehaviour
         double timeNow = Time.realtimeSinceStartup;
 
         // Uses real time, so the panel refreshes every 0.2 s even while timeScale is changed or
-        // zero.
+        // zero, until the refresh that strikes the names at game over.
         updateInterval = .2f;
 
-        if (timeNow > lastInterval + (updateInterval))
+        if (timeNow > lastInterval + (updateInterval) && !crossFlag)
         {
             lastInterval = timeNow;
             updatePallets();
+            crossFlag = GameManager.instance.gameOverFlag;
         }
 
     }

@@ -136,6 +136,23 @@ public class RivalTests
 		Assert.Empty(Engine.Errors);
 	}
 
+	[Theory]
+	[InlineData(1, 4)]
+	[InlineData(2, 3)]
+	public void ACrashStrikesTheBoardOnceWhileTheGameOverScreenWaits(int rammed, int row)
+	{
+		Levels.Race(2);
+		Rivals.Reach("Coin3");
+		Rivals.Reach("RollOn1");
+		if (rammed == 2) { Rivals.Reach("RollOn2"); GameHost.Wait(1f); }
+		Assert.True(GameHost.Touch("Barrier"));
+		Levels.WaitFor(() => Levels.Active("LF_Collect"), 10f);
+		GameHost.Wait(3f);
+		Transform struck = LevelScene.RankBoard.nameLabels[row - 1].transform.parent;
+		Assert.Single(Enumerable.Range(0, struck.childCount).Where(i => struck.GetChild(i).gameObject.name == "CrossLineImage"));
+		Assert.Empty(Engine.Errors);
+	}
+
 	[Fact]
 	public void AfterAMissedRivalTheNextRaceShowsItsBadgeOnceAndTheHitBadgeOnlyOnTheFirstLoop()
 	{
