@@ -256,7 +256,12 @@ public class ObstacleTests
 	[Fact]
 	public void TheSpawnerLaysEveryKindOfRoadWithCoinsAtItsSpawnPoints()
 	{
-		Levels.Open(1);
+		// Four draws of two kinds: a seed whose draws give both.
+		Play.Fresh();
+		UnityEngine.Random.InitState(2);
+		GameHost.Start();
+		Levels.WaitFor(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "Level1");
+		Engine.Step();
 		Transform[] roads = Enumerable.Range(0, 4).Select(i => GameHost.Find("Roads").transform.GetChild(i)).ToArray();
 		Assert.Equal(new[] { 0f, 487f, 974f, 1461f }, roads.Select(r => r.position.z));
 		Assert.Equal(new[] { "RoadA(Clone)", "RoadB(Clone)" }, roads.Select(r => r.name).Distinct().OrderBy(n => n));
