@@ -39,6 +39,7 @@ public class LattuFlickeringEffect : MonoBehaviour
             LeftRotateAngle = -10;
             RightRotateAngle = 10;
         }
+        StartCoroutine(FirstTransition());
     }
 
     // Update is called once per frame

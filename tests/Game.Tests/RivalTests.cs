@@ -63,16 +63,28 @@ public class RivalTests
 	}
 
 	[Fact]
-	public void RivalsDrawDistinctNamesAndFacesBesideTheRidersFlag()
+	public async Task RivalsDrawDistinctNamesAndFacesBesideTheRidersFlag()
 	{
 		Play.Fresh();
 		CheckPositionManager.oppLength = 4;
 		PlayerPrefs.SetInt("SelectedFlag", 3);
 		OppFacialExprScript faces = new GameObject("Faces").AddComponent<OppFacialExprScript>();
 		faces.oppFacialMats = new Material[10];
-		Assert.True(Task.Run(() => { OpponentsNameScript.shuffleOpponentIndexes(); faces.shuffleFacialIndexes(); }).Wait(2000));
+		Task draw = Task.Run(() => { OpponentsNameScript.shuffleOpponentIndexes(); faces.shuffleFacialIndexes(); });
+		Assert.Same(draw, await Task.WhenAny(draw, Task.Delay(2000)));
 		Assert.Equal(4, OpponentsNameScript.getSelectedOpponentsIndexes().Distinct().Count());
 		Assert.Equal(4, faces.getSelectedOpponentsFacialIndexes().Distinct().Count());
+	}
+
+	[Fact]
+	public void ARivalsTopWobblesUntilItStandsUpright()
+	{
+		Levels.Race(2);
+		LattuFlickeringEffect top = Rivals.Slot(1).GetComponentInChildren<BikeRefHolder>().gameObject.AddComponent<LattuFlickeringEffect>();
+		GameHost.Wait(5f);
+		Assert.False(top.enabled);
+		Assert.Equal(0f, top.transform.eulerAngles.z, 0.01f);
+		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]
@@ -149,7 +161,7 @@ public class RivalTests
 		Levels.WaitFor(() => Levels.Active("LF_Collect"), 10f);
 		GameHost.Wait(3f);
 		Transform struck = LevelScene.RankBoard.nameLabels[row - 1].transform.parent;
-		Assert.Single(Enumerable.Range(0, struck.childCount).Where(i => struck.GetChild(i).gameObject.name == "CrossLineImage"));
+		Assert.Single(Enumerable.Range(0, struck.childCount), i => struck.GetChild(i).gameObject.name == "CrossLineImage");
 		Assert.Empty(Engine.Errors);
 	}
 
