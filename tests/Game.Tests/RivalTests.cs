@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -58,6 +59,31 @@ public class RivalTests
 			Assert.NotEqual("Rival_" + Characters.Data[2].name + "(Clone)", bike.name);
 			Assert.Same(bike.PlayerMainBody.GetComponent<Animation>(), Rivals.Slot(n).GetComponent<MissedOppDashEffect>().enemyAnim);
 		}
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public async Task RivalsDrawDistinctNamesAndFacesBesideTheRidersFlag()
+	{
+		Play.Fresh();
+		CheckPositionManager.oppLength = 4;
+		PlayerPrefs.SetInt("SelectedFlag", 3);
+		OppFacialExprScript faces = new GameObject("Faces").AddComponent<OppFacialExprScript>();
+		faces.oppFacialMats = new Material[10];
+		Task draw = Task.Run(() => { OpponentsNameScript.shuffleOpponentIndexes(); faces.shuffleFacialIndexes(); });
+		Assert.Same(draw, await Task.WhenAny(draw, Task.Delay(2000)));
+		Assert.Equal(4, OpponentsNameScript.getSelectedOpponentsIndexes().Distinct().Count());
+		Assert.Equal(4, faces.getSelectedOpponentsFacialIndexes().Distinct().Count());
+	}
+
+	[Fact]
+	public void ARivalsTopWobblesUntilItStandsUpright()
+	{
+		Levels.Race(2);
+		LattuFlickeringEffect top = Rivals.Slot(1).GetComponentInChildren<BikeRefHolder>().gameObject.AddComponent<LattuFlickeringEffect>();
+		GameHost.Wait(5f);
+		Assert.False(top.enabled);
+		Assert.Equal(0f, top.transform.eulerAngles.z, 0.01f);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -122,6 +148,23 @@ public class RivalTests
 		Assert.Empty(Engine.Errors);
 	}
 
+	[Theory]
+	[InlineData(1, 4)]
+	[InlineData(2, 3)]
+	public void ACrashStrikesTheBoardOnceWhileTheGameOverScreenWaits(int rammed, int row)
+	{
+		Levels.Race(2);
+		Rivals.Reach("Coin3");
+		Rivals.Reach("RollOn1");
+		if (rammed == 2) { Rivals.Reach("RollOn2"); GameHost.Wait(1f); }
+		Assert.True(GameHost.Touch("Barrier"));
+		Levels.WaitFor(() => Levels.Active("LF_Collect"), 10f);
+		GameHost.Wait(3f);
+		Transform struck = LevelScene.RankBoard.nameLabels[row - 1].transform.parent;
+		Assert.Single(Enumerable.Range(0, struck.childCount), i => struck.GetChild(i).gameObject.name == "CrossLineImage");
+		Assert.Empty(Engine.Errors);
+	}
+
 	[Fact]
 	public void AfterAMissedRivalTheNextRaceShowsItsBadgeOnceAndTheHitBadgeOnlyOnTheFirstLoop()
 	{
@@ -148,6 +191,13 @@ public class RivalTests
 		GameHost.Wait(0.2f);
 		Assert.Equal(slowed, Time.timeScale);
 		Assert.Equal(level <= 3, GameHost.Find("HitBadge") != null);
+		// A pause holds time still in the slow zone, and the slowdown comes back after it.
+		Assert.True(GameHost.Tap("Pause"));
+		Engine.Step();
+		Assert.Equal(0f, Time.timeScale);
+		Assert.True(GameHost.Tap("Continue"));
+		Engine.Step();
+		Assert.Equal(slowed, Time.timeScale);
 		Rivals.Reach("RollOn1");
 		Engine.Step();
 		Assert.Equal(1f, Time.timeScale);
