@@ -135,6 +135,8 @@ public class MapTests
 		Assert.Equal(top, world.position.z, 1);
 		GameHost.Drag(0, 30);
 		Assert.Equal(top, world.position.z, 1);
+		GameHost.Wait(1.5f);   // an upward drag's release springs back too and ends the scrolling
+		Assert.False(LevelSelectionScrollController.instance.scrolling);
 
 		GameHost.Tap("Pointer_1");
 		Assert.Equal(20, PlayerPrefs.GetInt("money"));
