@@ -54,16 +54,16 @@ public class CheckPositionManager : MonoBehaviour
 		// Needs at least as many selected indexes as tagged name children, or indexing throws.
 		opponentNameIndexes = OpponentsNameScript.getSelectedOpponentsIndexes ();
 
-		foreach (Transform tag in opponents) {
-			foreach (Transform child in tag.gameObject.GetComponentsInChildren<Transform> ()) {
+		foreach (Transform opponent in opponents) {
+			foreach (Transform child in opponent.gameObject.GetComponentsInChildren<Transform> ()) {
 				if (child.gameObject.tag == "OppName") {
-					child.gameObject.GetComponent<TextMesh> ().text = FirstLetterUpperCaseSentence (OpponentsNameScript.opponentNames [opponentNameIndexes [nameCount]].ToString ());
-					tag.gameObject.GetComponent<OpponentMovement> ().oppAssignedName = OpponentsNameScript.opponentNames [opponentNameIndexes [nameCount]];
+					child.gameObject.GetComponent<TextMesh> ().text = FirstLetterUpperCaseSentence (OpponentsNameScript.opponentNames [opponentNameIndexes [nameCount]]);
+					opponent.gameObject.GetComponent<OpponentMovement> ().oppAssignedName = OpponentsNameScript.opponentNames [opponentNameIndexes [nameCount]];
 					nameCount++;
 				}
 				if (child.gameObject.tag == "OppPositionNo") {
 					child.gameObject.GetComponent<TextMesh> ().text = sno + GetSerialNumberString (sno) + ". ";
-					tag.GetComponent<OpponentMovement> ().oppAssignedSno = sno;
+					opponent.GetComponent<OpponentMovement> ().oppAssignedSno = sno;
 					sno--;
 				}
 			}
@@ -77,10 +77,10 @@ public class CheckPositionManager : MonoBehaviour
 		nameIndex = opponents.Length - 1;
 		RankPalletsManager.instance.namesAsPerPositions = new string[(oppLength + 1)];
 
-		foreach (Transform tag in opponents) {
-			foreach (Transform child in tag.gameObject.GetComponentsInChildren<Transform> ()) {
+		foreach (Transform opponent in opponents) {
+			foreach (Transform child in opponent.gameObject.GetComponentsInChildren<Transform> ()) {
 				if (child.gameObject.tag == "OppName") {
-					RankPalletsManager.instance.namesAsPerPositions [nameIndex] = FirstLetterUpperCaseSentence (OpponentsNameScript.opponentNames [opponentNameIndexes [nameSno]].ToString ());
+					RankPalletsManager.instance.namesAsPerPositions [nameIndex] = FirstLetterUpperCaseSentence (OpponentsNameScript.opponentNames [opponentNameIndexes [nameSno]]);
 					nameSno++;
 					nameIndex--;
 				}
