@@ -21,9 +21,9 @@ public class RankPalletsManager : MonoBehaviour
     public string[] namesAsPerPositions;
 
     float updateInterval;
-    double lastInterval;
+    double lastRefreshTime;
 
-    bool crossFlag;
+    bool refreshStopped;
     GameObject crossLineImg;
     float wmult;
     float hmult;
@@ -43,7 +43,7 @@ public class RankPalletsManager : MonoBehaviour
         // the strike line is 176 wide.
         wmult = Screen.width / 480.0f;
         hmult = Screen.height / 320.0f;
-        crossFlag = false;
+        refreshStopped = false;
         redLineFlag = false;
     }
 
@@ -56,11 +56,11 @@ public class RankPalletsManager : MonoBehaviour
         // zero, until the refresh that strikes the names at game over.
         updateInterval = .2f;
 
-        if (timeNow > lastInterval + (updateInterval) && !crossFlag)
+        if (timeNow > lastRefreshTime + updateInterval && !refreshStopped)
         {
-            lastInterval = timeNow;
+            lastRefreshTime = timeNow;
             updatePallets();
-            crossFlag = GameManager.instance.gameOverFlag;
+            refreshStopped = GameManager.instance.gameOverFlag;
         }
 
     }
@@ -255,8 +255,7 @@ public class RankPalletsManager : MonoBehaviour
     /// </summary>
     string getNameAt(int indx)
     {
-        string tmpName = namesAsPerPositions[indx].ToString();
-        return tmpName;
+        return namesAsPerPositions[indx].ToString();
     }
 
     /// <summary>
