@@ -35,12 +35,12 @@ public class OppFacialExprScript : MonoBehaviour {
 	{
 
 		int[] shuffledIndexes = new int[CheckPositionManager.oppLength];
-		int swapIndexFlag = 0;
+		int rejected = 0;
 		string selectedIndexFacialStr = string.Empty;
 
 		for (int k = 0; k < CheckPositionManager.oppLength; k++) {
 			do {
-				swapIndexFlag = 0;
+				rejected = 0;
 				shuffledIndexes [k] = Random.Range (0, oppFacialMats.Length);
 				for (int j = 0; j < k; j++) {
 					// Rejects a pick whose slot, index mod (oppLength + 1), matches an earlier pick or
@@ -48,15 +48,15 @@ public class OppFacialExprScript : MonoBehaviour {
 					if (shuffledIndexes [k] == shuffledIndexes [j] ||
 						((shuffledIndexes [k] % (CheckPositionManager.oppLength + 1)) + 1) == ((shuffledIndexes [j] % (CheckPositionManager.oppLength + 1)) + 1) ||
 					    ((shuffledIndexes [k] % (CheckPositionManager.oppLength + 1)) + 1) == (PlayerPrefs.GetInt ("SelectedFlag") - 1)) {
-						swapIndexFlag = 1;
+						rejected = 1;
 						break;
 					}
 				}
 				// The first pick has no earlier ones, so the player check is repeated here.
 				if (k == 0 && ((shuffledIndexes [k] % (CheckPositionManager.oppLength + 1)) + 1) == (PlayerPrefs.GetInt ("SelectedFlag") - 1)) {
-					swapIndexFlag = 1;
+					rejected = 1;
 				}
-			} while(swapIndexFlag == 1);
+			} while(rejected == 1);
 
 			selectedIndexFacialStr = selectedIndexFacialStr + shuffledIndexes[k].ToString () + ";";
 

@@ -208,9 +208,9 @@ public class OpponentsNameScript : MonoBehaviour
          * This Method is used to shuffle the Opponents index no. 
          * to select the Random Names.
         */
-        int[] iArr = new int[CheckPositionManager.oppLength];
-        // sOk = 1 means the candidate was rejected and must be drawn again.
-        int sOk = 0;
+        int[] indexes = new int[CheckPositionManager.oppLength];
+        // rejected = 1 means the candidate must be drawn again.
+        int rejected = 0;
 
         string shuffledOpponents = string.Empty;
         for (int i = 0; i < CheckPositionManager.oppLength; i++)
@@ -218,31 +218,31 @@ public class OpponentsNameScript : MonoBehaviour
             //generate Element
             do
             {
-                sOk = 0;
+                rejected = 0;
                 // Index from 0 to 163; the int overload excludes 164.
-                iArr[i] = Random.Range(0, (164));
+                indexes[i] = Random.Range(0, (164));
                 //check for Duplicate
                 for (int j = 0; j < i; j++)
                 {
                     // Rejects a value equal to an earlier one, or one in the same slot (index %
                     // (oppLength + 1) + 1), or one whose slot equals SelectedFlag - 1. Example:
                     // oppLength 5 and index 12 give slot 1.
-                    if (iArr[i] == iArr[j] || (iArr[i] % (CheckPositionManager.oppLength + 1) + 1) == (iArr[j] % (CheckPositionManager.oppLength + 1) + 1) || (iArr[i] % (CheckPositionManager.oppLength + 1) + 1) == PlayerPrefs.GetInt("SelectedFlag") - 1)
+                    if (indexes[i] == indexes[j] || (indexes[i] % (CheckPositionManager.oppLength + 1) + 1) == (indexes[j] % (CheckPositionManager.oppLength + 1) + 1) || (indexes[i] % (CheckPositionManager.oppLength + 1) + 1) == PlayerPrefs.GetInt("SelectedFlag") - 1)
                     {
-                        sOk = 1;
+                        rejected = 1;
                         break;
                     }
                 }
                 // The first pick has no earlier values, so the SelectedFlag rule is checked
                 // separately here.
-                if (i == 0 && (iArr[i] % (CheckPositionManager.oppLength + 1) + 1) == PlayerPrefs.GetInt("SelectedFlag") - 1)
+                if (i == 0 && (indexes[i] % (CheckPositionManager.oppLength + 1) + 1) == PlayerPrefs.GetInt("SelectedFlag") - 1)
                 {
-                    sOk = 1;
+                    rejected = 1;
                 }
-            } while (sOk == 1);
+            } while (rejected == 1);
 
             // Stored as "a;b;c;" with a trailing separator.
-            shuffledOpponents += iArr[i].ToString() + ";";
+            shuffledOpponents += indexes[i].ToString() + ";";
         }
         PlayerPrefs.SetString("SelectedOpponentNameIndexes", shuffledOpponents);
     }
@@ -256,9 +256,9 @@ public class OpponentsNameScript : MonoBehaviour
         /* 
          * This Method is used to Get the Randomly shuffled Opponent Indexes.
         */
-        string selectedOpponentsName = PlayerPrefs.GetString("SelectedOpponentNameIndexes");
+        string storedIndexes = PlayerPrefs.GetString("SelectedOpponentNameIndexes");
         List<int> opponentIndexList = new List<int>();
-        List<string> oppIndexList = new List<string>(selectedOpponentsName.Split(';'));
+        List<string> oppIndexList = new List<string>(storedIndexes.Split(';'));
       
         // Reads only oppLength entries, which skips the empty item after the trailing ';'.
         for (int i = 0; i < CheckPositionManager.oppLength; i++)
