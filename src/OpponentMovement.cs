@@ -46,16 +46,16 @@ public class OpponentMovement : MonoBehaviour {
     private float responseVelocityMax;
     private float actualCurrSpeed;
     private bool isGrounded;
-    private Vector3 prevPosition; //2
-    private bool rollFlag; //3
+    private Vector3 prevPosition;
+    private bool rollFlag;
 
     //The Size Increments.
-    private Vector3 oppOriginalSize; //4
-    private Vector3 oppMaxPowerUpSize;//4
+    private Vector3 oppOriginalSize;
+    private Vector3 oppMaxPowerUpSize;
 
     //The Size Increments when PowerUp is Collected.
-    private float oppSizeMax = 260f; //4
-    private float oppSizeAdditive = 20f;//4
+    private float oppSizeMax = 260f;
+    private float oppSizeAdditive = 20f;
 
     private float MaxResMul;
     private float[] setOfMuls;
@@ -73,11 +73,11 @@ public class OpponentMovement : MonoBehaviour {
     [HideInInspector]
     public Rigidbody OpponentRig;
 
-    private Vector3 startPoint; //11..
-    private Vector3 highPoint;//11..
-    private Vector3 landingPoint;//11..
-    private float countT; //11..
-    private bool jumpFlag;//11..
+    private Vector3 startPoint;
+    private Vector3 highPoint;
+    private Vector3 landingPoint;
+    private float countT;
+    private bool jumpFlag;
 
     private bool obstacleTriggerFlag;
     private bool moveUpTriggerFlag;
@@ -288,13 +288,13 @@ public class OpponentMovement : MonoBehaviour {
 
                 if (randRot == 1)
                 {
-                    iTween.RotateBy(this.transform.gameObject, iTween.Hash("y", 1, "easeType", iTween.EaseType.linear, "time", .9f, "delay", 0.2f));
+                    iTween.RotateBy(gameObject, iTween.Hash("y", 1, "easeType", iTween.EaseType.linear, "time", .9f, "delay", 0.2f));
 
                     check_Once = true;
                 }
                 if (randRot == 2)
                 {
-                    iTween.RotateBy(this.transform.gameObject, iTween.Hash("y", -1, "easeType", iTween.EaseType.linear, "time", .9f, "delay", 0.2f));
+                    iTween.RotateBy(gameObject, iTween.Hash("y", -1, "easeType", iTween.EaseType.linear, "time", .9f, "delay", 0.2f));
 
                     check_Once = true;
 
@@ -303,14 +303,14 @@ public class OpponentMovement : MonoBehaviour {
                 if (randRot == 3)
                 {
 
-                    iTween.RotateBy(this.transform.gameObject, iTween.Hash("z", -1.0f, "easeType", iTween.EaseType.linear, "time", 1.25f, "delay", 0.02f));
+                    iTween.RotateBy(gameObject, iTween.Hash("z", -1.0f, "easeType", iTween.EaseType.linear, "time", 1.25f, "delay", 0.02f));
 
                     check_Once = true;
                 }
                 if (randRot == 4)
                 {
 
-                    iTween.RotateBy(this.transform.gameObject, iTween.Hash("x", 1.0f, "easeType", iTween.EaseType.linear, "time", 1.55f, "delay", 0.02f));
+                    iTween.RotateBy(gameObject, iTween.Hash("x", 1.0f, "easeType", iTween.EaseType.linear, "time", 1.55f, "delay", 0.02f));
 
                     check_Once = true;
 
@@ -319,7 +319,7 @@ public class OpponentMovement : MonoBehaviour {
                 if (randRot == 5)
                 {
 
-                    iTween.RotateBy(this.transform.gameObject, iTween.Hash("x", -1.0f, "easeType", iTween.EaseType.linear, "time", 1.55f, "delay", 0.02f));
+                    iTween.RotateBy(gameObject, iTween.Hash("x", -1.0f, "easeType", iTween.EaseType.linear, "time", 1.55f, "delay", 0.02f));
 
                     check_Once = true;
                 }
@@ -496,17 +496,17 @@ public class OpponentMovement : MonoBehaviour {
 
 
     /// <summary>
-    /// endTime is the move's duration in seconds. Both the tilt to 25° and the sideways slide last
+    /// duration is in seconds. Both the tilt to 25° and the sideways slide last
     /// that long.
     /// </summary>
-    IEnumerator OppMoveLeftEffect(float randPosX, float endTime)
+    IEnumerator OppMoveLeftEffect(float randPosX, float duration)
     {
 
         float startTime = Time.time;
-        while (Time.time < (startTime + endTime))
+        while (Time.time < (startTime + duration))
         {
             //For Rotation.
-            transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(0, 0, 25), (Time.time - startTime) / endTime);
+            transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(0, 0, 25), (Time.time - startTime) / duration);
             //For Translation.
             transform.position = transform.position - new Vector3(((currSpeed / 6f)), 0, 0);
 
@@ -519,7 +519,7 @@ public class OpponentMovement : MonoBehaviour {
         }
 
         //High Speed Return Effect.
-        if (Time.time > ((startTime + endTime) / 2f) && !resetRotFlag)
+        if (Time.time > ((startTime + duration) / 2f) && !resetRotFlag)
         {
             resetRotFlag = true;
             StartCoroutine(ResetOppRotation());
@@ -528,15 +528,15 @@ public class OpponentMovement : MonoBehaviour {
     }
 
 
-    IEnumerator OppMoveRightEffect(float randPosX, float endTime)
+    IEnumerator OppMoveRightEffect(float randPosX, float duration)
     {
 
         float startTime = Time.time;
-        while (Time.time < (startTime + endTime))
+        while (Time.time < (startTime + duration))
         {
             StartCoroutine(ResetTriggerFlag(.2f));
             //For Rotation.
-            transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(0, 0, -25), (Time.time - startTime) / endTime);
+            transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(0, 0, -25), (Time.time - startTime) / duration);
 
             //For Translation.
             transform.position += new Vector3(((currSpeed / 6f)), 0, 0);
@@ -550,7 +550,7 @@ public class OpponentMovement : MonoBehaviour {
         }
 
         //High Speed Return Effect.
-        if (Time.time > ((startTime + endTime) / 2f) && !resetRotFlag)
+        if (Time.time > ((startTime + duration) / 2f) && !resetRotFlag)
         {
             resetRotFlag = true;
             StartCoroutine(ResetOppRotation());
@@ -577,36 +577,36 @@ public class OpponentMovement : MonoBehaviour {
     /// Re-starts itself each frame instead of looping, and continues only while goLeft is set. It
     /// stops within 0.5 of the target and snaps rotation level.
     /// </summary>
-    IEnumerator OppZigZagLeftEffect(float randPosX, float endTime)
+    IEnumerator OppZigZagLeftEffect(float randPosX, float lerpSpeed)
     {
         yield return null;
         // Lerp by speed * deltaTime eases toward the target, covering a fixed fraction of the
         // remaining distance each frame.
-        transform.position = Vector3.Lerp(transform.position, new Vector3(randPosX, transform.position.y, transform.position.z), endTime * Time.deltaTime);
-        transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(0, 0, 25), endTime * Time.deltaTime);
+        transform.position = Vector3.Lerp(transform.position, new Vector3(randPosX, transform.position.y, transform.position.z), lerpSpeed * Time.deltaTime);
+        transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(0, 0, 25), lerpSpeed * Time.deltaTime);
         if (transform.position.x < randPosX + .5f)
         {
             transform.rotation = Quaternion.Euler(0, 0, 0);
         }
         else if (goLeft)
         {
-            StartCoroutine(OppZigZagLeftEffect(randPosX, endTime));
+            StartCoroutine(OppZigZagLeftEffect(randPosX, lerpSpeed));
         }
     }
 
 
-    IEnumerator OppZigZagRightEffect(float randPosX, float endTime)
+    IEnumerator OppZigZagRightEffect(float randPosX, float lerpSpeed)
     {
         yield return null;
-        transform.position = Vector3.Lerp(transform.position, new Vector3(randPosX, transform.position.y, transform.position.z), endTime * Time.deltaTime);
-        transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(0, 0, -25), endTime * Time.deltaTime);
+        transform.position = Vector3.Lerp(transform.position, new Vector3(randPosX, transform.position.y, transform.position.z), lerpSpeed * Time.deltaTime);
+        transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(0, 0, -25), lerpSpeed * Time.deltaTime);
         if (transform.position.x > randPosX - .5f)
         {
             transform.rotation = Quaternion.Euler(0, 0, 0);
         }
         else if (goRight)
         {
-            StartCoroutine(OppZigZagRightEffect(randPosX, endTime));
+            StartCoroutine(OppZigZagRightEffect(randPosX, lerpSpeed));
         }
     }
 
