@@ -80,14 +80,14 @@ public class MissedOppDashEffect : MonoBehaviour {
 
 		if (missedFlag) {
 
-            int renderSide;
-            if (transform.position.x > Player.position.x) renderSide = 1;
-            else renderSide = -1;
+            int side;
+            if (transform.position.x > Player.position.x) side = 1;
+            else side = -1;
 
             // Unscaled delta time keeps the chase moving even when Time.timeScale is slowed or
             // paused.
             transform.position = Vector3.Lerp(transform.position, 
-                new Vector3(Player.transform.position.x + 2*renderSide, transform.position.y, transform.position.z),
+                new Vector3(Player.transform.position.x + 2*side, transform.position.y, transform.position.z),
                 0.5f*Time.unscaledDeltaTime);
 
             transform.position = Vector3.Lerp(transform.position,
@@ -142,14 +142,13 @@ public class MissedOppDashEffect : MonoBehaviour {
                 CheckPositionManager.oppGameObjectNo = oppMovement.oppAssignedSno;
                         
                 oppMovement.oppAssignedSno = oppMovement.oppAssignedSno + 1;
-                int tempOldPos = oppMovement.oppAssignedSno - 1;
+                int oldPos = oppMovement.oppAssignedSno - 1;
                                     
-                string tempNames = oppMovement.oppAssignedName;
-                RankPalletsManager.instance.namesAsPerPositions[tempOldPos] = tempNames;
+                RankPalletsManager.instance.namesAsPerPositions[oldPos] = oppMovement.oppAssignedName;
                                     
-                PlayerFacialExpressions.instance.playerPosText.GetComponent<TextMesh>().text = tempOldPos + GetSerialNumberString(tempOldPos) + ". ";
-                int tempNewPos = tempOldPos + 1;
-                oppMovement.oppAssignedNoObj.GetComponent<TextMesh>().text = tempNewPos + GetSerialNumberString(tempNewPos) +". ";
+                PlayerFacialExpressions.instance.playerPosText.GetComponent<TextMesh>().text = oldPos + GetSerialNumberString(oldPos) + ". ";
+                int newPos = oldPos + 1;
+                oppMovement.oppAssignedNoObj.GetComponent<TextMesh>().text = newPos + GetSerialNumberString(newPos) +". ";
 
                 // Disabling movement leaves this script's Update to drive the chase.
                 oppMovement.enabled = false;
@@ -184,10 +183,10 @@ public class MissedOppDashEffect : MonoBehaviour {
     //*/ *// return respective serail number string for respective sno /* */
     string GetSerialNumberString(int sno)
     {
-        string num = "th";
-        if (sno == 1 || sno == 21 || sno == 31) num = "st";
-        if (sno == 2 || sno == 22 || sno == 32) num = "nd";
-        if (sno == 3 || sno == 23 || sno == 33) num = "rd";
-        return num;
+        string suffix = "th";
+        if (sno == 1 || sno == 21 || sno == 31) suffix = "st";
+        if (sno == 2 || sno == 22 || sno == 32) suffix = "nd";
+        if (sno == 3 || sno == 23 || sno == 33) suffix = "rd";
+        return suffix;
     }
 }
