@@ -168,7 +168,7 @@ public class RollOn : MonoBehaviour
             if (hit.gameObject.transform.position.x > gameObject.transform.parent.position.x)
             {
                 count1 = count1 + 1;
-                StartCoroutine(wait_hereNow());
+                StartCoroutine(RollLeftAfterDelay());
                 StartCoroutine(enemyRagdol());
                 play_playeranimation = true;
             }
@@ -176,7 +176,7 @@ public class RollOn : MonoBehaviour
             if (hit.gameObject.transform.position.x < gameObject.transform.parent.position.x)
             {
                 count = count + 1;
-                StartCoroutine(please_Wait());
+                StartCoroutine(RollRightAfterDelay());
                 StartCoroutine(enemyRagdol());
                 play_playeranimation = true;
             }
@@ -213,14 +213,14 @@ public class RollOn : MonoBehaviour
         
     }
 
-    IEnumerator wait_hereNow()
+    IEnumerator RollLeftAfterDelay()
     {
         yield return new WaitForSeconds(0.25f);
         dirLeftFlag = true;
         PlayerAnimation.only_Once = false;
     }
 
-    IEnumerator please_Wait()
+    IEnumerator RollRightAfterDelay()
     {
         yield return new WaitForSeconds(0.25f);
         dirRightFlag = true;
@@ -290,11 +290,11 @@ public class RollOn : MonoBehaviour
         // it 0.5 s later.
         if (!boomParticleLaunchedFlag)
         {
-            int newIndx = Random.Range(0, enemyHitParticlePrefab.Length);
-            GameObject temp = Instantiate(enemyHitParticlePrefab[newIndx], this.transform.position, Quaternion.identity);
-            temp.transform.position = new Vector3(temp.transform.position.x, temp.transform.position.y + 5f, temp.transform.position.z + 20);
+            int particleIndex = Random.Range(0, enemyHitParticlePrefab.Length);
+            GameObject hitParticle = Instantiate(enemyHitParticlePrefab[particleIndex], this.transform.position, Quaternion.identity);
+            hitParticle.transform.position = new Vector3(hitParticle.transform.position.x, hitParticle.transform.position.y + 5f, hitParticle.transform.position.z + 20);
             boomParticleLaunchedFlag = true;
-            Destroy(temp, 1f);
+            Destroy(hitParticle, 1f);
         }
     }
 
