@@ -12,13 +12,13 @@ public class HitBadgeScript : MonoBehaviour
 
     private Vector3 toScaleHitBadge;
     private bool hitMeColliderFlag;
-    private bool flag;
+    private bool badgeShown;
 
     // Start is called before the first frame update
     void Start()
     {
         hitMeColliderFlag = false;
-        flag = false;
+        badgeShown = false;
         // Reading HitBadge.gameObject fails first if HitBadge itself is unassigned, so this check
         // only guards a Transform whose object is already gone.
         if (HitBadge.gameObject != null) {
@@ -29,7 +29,7 @@ public class HitBadgeScript : MonoBehaviour
 
     // Update is called once per frame
     void Update() {
-        if (flag && HitBadge.gameObject != null && HitBadge.gameObject.activeSelf) {
+        if (badgeShown && HitBadge.gameObject != null && HitBadge.gameObject.activeSelf) {
             HitBadge.gameObject.transform.localScale = Vector3.Lerp(HitBadge.gameObject.transform.localScale, toScaleHitBadge, 3 * Time.deltaTime);
         }
     }
@@ -57,9 +57,9 @@ public class HitBadgeScript : MonoBehaviour
         yield return null;
 
         if (HitBadge.gameObject != null) {
-            // Starts short at Y 0.3, and Update eases Y up toward 0.8 once flag is set.
+            // Starts short at Y 0.3, and Update eases Y up toward 0.8 once badgeShown is set.
             HitBadge.gameObject.transform.localScale = new Vector3(0.25f, 0.3f, 1.8f);
-            flag = true;
+            badgeShown = true;
             HitBadge.gameObject.SetActive(true);
         }
         else {

@@ -19,16 +19,16 @@ public class OpponentInitializer : MonoBehaviour
         {
             
             // Repeats are possible, since each slot draws from the whole remaining list.
-            GameObject Mainoppobj = Instantiate(enemyPrefabs[Random.Range(0, enemyPrefabs.Count)], opp.transform.position, Quaternion.identity);
-            Mainoppobj.transform.SetParent(opp);
+            GameObject bike = Instantiate(enemyPrefabs[Random.Range(0, enemyPrefabs.Count)], opp.transform.position, Quaternion.identity);
+            bike.transform.SetParent(opp);
             // These local offsets and tiny scale fit the prefab to the slot.
-            Mainoppobj.transform.localPosition = new Vector3(0, -0.0086f, -0.0013f);
-            Mainoppobj.transform.localRotation = Quaternion.Euler(0f, 93.616f, 0);
-            Mainoppobj.transform.localScale = new Vector3(x: 0.00509f, y: 0.00509f, z: 0.00509f);
+            bike.transform.localPosition = new Vector3(0, -0.0086f, -0.0013f);
+            bike.transform.localRotation = Quaternion.Euler(0f, 93.616f, 0);
+            bike.transform.localScale = new Vector3(x: 0.00509f, y: 0.00509f, z: 0.00509f);
 
             // The slot must hold MissedOppDashEffect, and the prefab must have BikeRefHolder.
             MissedOppDashEffect enemyEffectController = opp.GetComponent<MissedOppDashEffect>();
-            BikeRefHolder bikeRefHolder = Mainoppobj.GetComponent<BikeRefHolder>();
+            BikeRefHolder bikeRefHolder = bike.GetComponent<BikeRefHolder>();
             RollOn enemyRollOn = enemyEffectController.oppRollon;
             enemyEffectController.enemyAnim = bikeRefHolder.PlayerMainBody.GetComponent<Animation>();
             enemyEffectController.enemyParticles = bikeRefHolder.chainParticles;

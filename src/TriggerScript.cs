@@ -35,7 +35,7 @@ public class TriggerScript : MonoBehaviour
         {
             if (TimeScaleTriggerScript.timeScaleSpeed != 1f && LevelManager.instance.playingLevelNum <= 3)
             {
-                Rigidbody component = MissedOppDashEffect.instance.Player.gameObject.GetComponent<Rigidbody>();
+                Rigidbody playerBody = MissedOppDashEffect.instance.Player.gameObject.GetComponent<Rigidbody>();
                 // Reads topSpeed and writes it straight back in the next block, so within this
                 // method the value is left as it was.
                 OrgTopSpeed = MissedOppDashEffect.instance.Player.gameObject.GetComponent<MovementController>().topSpeed;
