@@ -58,8 +58,7 @@ public class MovementIfTriggered : MonoBehaviour
     {
         // Searches this object and its parents for the one named like the opponent, so the trigger
         // must be a child of the vehicle.
-        Transform[] allMyTr = gameObject.GetComponentsInParent<Transform>();
-        foreach (Transform eachTr in allMyTr)
+        foreach (Transform eachTr in gameObject.GetComponentsInParent<Transform>())
         {
             if (eachTr.gameObject.name == myVehicleName && eachTr.gameObject.activeSelf)
             {

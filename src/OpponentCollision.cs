@@ -15,7 +15,7 @@ public class OpponentCollision : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (oppCollidedFlag) {
-			(gameObject.transform as Transform).GetComponent<Rigidbody>().AddForce(5f, 0, 5f, ForceMode.Impulse);
+			gameObject.transform.GetComponent<Rigidbody>().AddForce(5f, 0, 5f, ForceMode.Impulse);
 		}
 	}
 

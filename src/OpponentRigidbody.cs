@@ -25,7 +25,7 @@ public class OpponentRigidbody : MonoBehaviour {
             Rigidbody rg;
             oppYPos = hit.gameObject.transform.position.y;
             // Adds a Rigidbody only when none is present, so an existing body is reused.
-            if (!(bool)hit.gameObject.transform.GetComponent<Rigidbody>())
+            if (!hit.gameObject.transform.GetComponent<Rigidbody>())
             {
                 hit.gameObject.AddComponent<Rigidbody>();
             }
@@ -40,7 +40,7 @@ public class OpponentRigidbody : MonoBehaviour {
             triggerRgFlag = true;
             print("RemoveRg");
             // Removing the body hands the opponent back to purely transform-driven movement.
-            if((bool)hit.gameObject.transform.GetComponent<Rigidbody>())
+            if(hit.gameObject.transform.GetComponent<Rigidbody>())
             {
                 Destroy(hit.gameObject.transform.GetComponent<Rigidbody>());
             }

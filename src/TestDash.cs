@@ -44,9 +44,7 @@ public class TestDash : MonoBehaviour
 		// Rigidbody is added to the child named pCylinder6.
 		finishFlag = true;
 
-		Transform[] children = player.gameObject.GetComponentsInChildren<Transform>();
-
-		foreach (Transform child in children)
+		foreach (Transform child in player.gameObject.GetComponentsInChildren<Transform>())
 		{
 			if (child.gameObject.name == "pCylinder6") 
 			{

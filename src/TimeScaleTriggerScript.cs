@@ -26,8 +26,8 @@ public class TimeScaleTriggerScript : MonoBehaviour {
 	/// </summary>
 	void Awake()
 	{
-		TimeScaleTriggerScript.instance = this;
-		TimeScaleTriggerScript.timeScaleSpeed = 4f;
+		instance = this;
+		timeScaleSpeed = 4f;
 	}
 	
 	void Start()
