@@ -31,7 +31,7 @@ public class TriggerScript : MonoBehaviour
 
     private void OnTriggerEnter(Collider hit)
     {
-        if (!(hit.gameObject.tag != "Player") && !hitFlag)
+        if (hit.gameObject.tag == "Player" && !hitFlag)
         {
             if (TimeScaleTriggerScript.timeScaleSpeed != 1f && LevelManager.instance.playingLevelNum <= 3)
             {
