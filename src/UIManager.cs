@@ -135,10 +135,9 @@ public class UIManager : MonoBehaviour
     {
         GoogleMobileAd.OnRewardedVideoAdClosed += OnRewarded;
         UpdateScoreText();
-        Transform[] array = videoButtons;
-        foreach (Transform transform in array)
+        foreach (Transform videoButton in videoButtons)
         {
-            transform.gameObject.SetActive(value: false);
+            videoButton.gameObject.SetActive(value: false);
         }
         sceneCam = CamController.instance.cam.transform;
         // Expects the multiplier blast effect as the first child of the scene camera.
@@ -208,7 +207,7 @@ public class UIManager : MonoBehaviour
 
     public void UpdateFlightTime()
     {
-        FlyingTimeText.text = ("x" + ScoreManager.instance.multiplier).ToString();
+        FlyingTimeText.text = "x" + ScoreManager.instance.multiplier;
     }
 
     public void UpdateGameOverTexts()
@@ -300,7 +299,7 @@ public class UIManager : MonoBehaviour
     {
         // With hitsToIncrementMul = 4 each hit adds 0.25, so from 0.1 the bar is full after 4 hits
         // (0.1 + 4 × 0.25 = 1.1, clamped to 1). A value of 0 makes the step infinite.
-        multiplierFillBar.fillAmount += 1f / (float)hitsToIncrementMul;
+        multiplierFillBar.fillAmount += 1f / hitsToIncrementMul;
     }
 
     public void UpdateScoreText()
@@ -359,7 +358,7 @@ public class UIManager : MonoBehaviour
 
     public void showBonus(int points)
     {
-        Text text = UnityEngine.Object.Instantiate(bonusPrefab, Vector3.zero, Quaternion.identity);
+        Text text = Instantiate(bonusPrefab, Vector3.zero, Quaternion.identity);
         text.text = "$" + points;
         text.transform.SetParent(gameplayUI.transform);
         StartCoroutine(destroyBonusText(text.gameObject));
@@ -368,7 +367,7 @@ public class UIManager : MonoBehaviour
     private IEnumerator destroyBonusText(GameObject text)
     {
         yield return new WaitForSeconds(1.8f);
-        UnityEngine.Object.Destroy(text);
+        Destroy(text);
         // Clears pointsGiven only after the 1.8 second popup is gone, so the next bonus waits for
         // it.
         MovementController.instance.pointsGiven = false;
@@ -457,8 +456,7 @@ public class UIManager : MonoBehaviour
 
     private Sprite getDragonImgAt(int index)
     {
-        Sprite result = DragonImg[index];
-        return result;
+        return DragonImg[index];
     }
 
     private void GetInstructionTextAt(int index)
@@ -616,10 +614,10 @@ public class UIManager : MonoBehaviour
 
     public string FirstLetterUpperCase(string name)
     {
-        char[] array = name.ToCharArray();
+        char[] letters = name.ToCharArray();
         // Throws on an empty string, because index 0 does not exist.
-        array[0] = char.ToUpper(array[0]);
-        return new string(array);
+        letters[0] = char.ToUpper(letters[0]);
+        return new string(letters);
     }
 
     private void GetCrownName(int achievementCount)
