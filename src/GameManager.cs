@@ -53,8 +53,7 @@ public class GameManager : MonoBehaviour {
 		LevelBarScript.SetHitsToCompleteLevel = levelDistance;
 		// Each hit fills 1/levelDistance of the bar, e.g. 50 gives 0.02; a levelDistance of 0
 		// divides to infinity.
-		float tempFillValue = 1f / (float)levelDistance;
-		LevelBarScript.instance.fillValue = tempFillValue;
+		LevelBarScript.instance.fillValue = 1f / levelDistance;
 		isCollected = false;
 		localCollectCount = 0;
 		UIManager.instance.HitsToIncrementMul = hitsToIncrementMul;
