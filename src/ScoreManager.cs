@@ -91,12 +91,12 @@ public class ScoreManager : MonoBehaviour
 
     public void grantPoints(float points)
     {
-        int n = (int)points;
+        int wholePoints = (int)points;
 		// Points are cut to an int and then scaled by the level number and the multiplier; 12.7
 		// points at level 3 with multiplier 2 gives 12*3*2 = 72.
-		int m = n * LevelManager.instance.playingLevelNum * multiplier;
-		UIManager.instance.showBonus (m);
-		totalScore += m;
+		int earnedPoints = wholePoints * LevelManager.instance.playingLevelNum * multiplier;
+		UIManager.instance.showBonus (earnedPoints);
+		totalScore += earnedPoints;
 	}
 
 	/// <summary>
@@ -104,10 +104,9 @@ public class ScoreManager : MonoBehaviour
 	/// </summary>
 	public void grantBossPoints(float points)
 	{
-		int n = (int)points;
-		int m = n;
-		UIManager.instance.showBonus (m);
-		totalScore += m;
+		int wholePoints = (int)points;
+		UIManager.instance.showBonus (wholePoints);
+		totalScore += wholePoints;
 	}
 
 	public void grantBonus(int points)
