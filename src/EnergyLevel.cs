@@ -69,10 +69,9 @@ public class EnergyLevel : MonoBehaviour
         {
             GameManager.instance.energyReset = false;
             scaleTimerX = 1f;
-            Vector3 toScale = Vector3.one;
             // Scale only moves halfway to full here; the next frame's else branch sets it to
             // scaleTimerX.
-            scalePointTimer.transform.localScale = Vector3.Lerp(scalePointTimer.transform.localScale, toScale, 0.5f);
+            scalePointTimer.transform.localScale = Vector3.Lerp(scalePointTimer.transform.localScale, Vector3.one, 0.5f);
         }
         else
         {
