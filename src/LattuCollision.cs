@@ -55,7 +55,7 @@ public class LattuCollision : MonoBehaviour
         // isLattuHit stops a second death sequence from starting while one runs.
         if(collision.gameObject.tag == "dead" && !isLattuHit) {
                 isLattuHit = true;
-                StartCoroutine(wait_Please());
+                StartCoroutine(fallAndGameOver());
         }
     }
 
@@ -63,7 +63,7 @@ public class LattuCollision : MonoBehaviour
     /// Order matters: fall effect, then camera, then freeze velocity, and game over only after 0.95
     /// s total so the effects can play.
     /// </summary>
-    IEnumerator wait_Please() {
+    IEnumerator fallAndGameOver() {
         MovementController.instance.playerFallEffect(1);
         yield return new WaitForSeconds(0.2f);
         CamController.instance.dieCamEffect();
@@ -81,15 +81,15 @@ public class LattuCollision : MonoBehaviour
     }
 
     private void LevelCompleteWinEffect() {
-        Vector3 temp = AllEssentialReferences.instance.winEffectPrefab.transform.position;
-        Quaternion temp2 = AllEssentialReferences.instance.winEffectPrefab.transform.rotation;
+        Vector3 effectPosition = AllEssentialReferences.instance.winEffectPrefab.transform.position;
+        Quaternion effectRotation = AllEssentialReferences.instance.winEffectPrefab.transform.rotation;
         // The prefab's own position and rotation are overwritten here; the effect is placed 4
         // units along world Z from the camera, facing the same way.
-        temp = AllEssentialReferences.instance.mainCamera.transform.position;
-        temp2 = AllEssentialReferences.instance.mainCamera.transform.rotation;
-        temp.z += 4;
-        AllEssentialReferences.instance.winEffectPrefab.transform.position = temp;
-        AllEssentialReferences.instance.winEffectPrefab.transform.rotation = temp2;
+        effectPosition = AllEssentialReferences.instance.mainCamera.transform.position;
+        effectRotation = AllEssentialReferences.instance.mainCamera.transform.rotation;
+        effectPosition.z += 4;
+        AllEssentialReferences.instance.winEffectPrefab.transform.position = effectPosition;
+        AllEssentialReferences.instance.winEffectPrefab.transform.rotation = effectRotation;
 
         AllEssentialReferences.instance.winEffectPrefab.gameObject.SetActive(true);
     }
