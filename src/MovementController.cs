@@ -633,8 +633,6 @@ public class MovementController : MonoBehaviour {
 		ContactPoint contact = collision.contacts [0];
 		Quaternion rotation = Quaternion.FromToRotation (Vector3.up, contact.normal);
 		
-		Vector3 point = contact.point;
-		
 		targetRotaion = rotation;
 		
 	}
@@ -893,7 +891,7 @@ public class MovementController : MonoBehaviour {
 			motorCycleRig.mass = 5;
 				switch (forceType) {
 				case 0:
-					motorCycleRig.AddForce(new Vector3(5f * UnityEngine.Random.Range(-0.5f,1f), -10f, 100f)*2, ForceMode.Impulse);
+					motorCycleRig.AddForce(new Vector3(5f * Random.Range(-0.5f,1f), -10f, 100f)*2, ForceMode.Impulse);
 					// The bike passes through as a trigger for 0.35 s. Then its body is destroyed
 					// and the collider turns solid, leaving it as a static obstacle.
 					motorCycle_Bike.GetComponent<MeshCollider>().isTrigger = true;
@@ -901,7 +899,7 @@ public class MovementController : MonoBehaviour {
 					motorCycleRig.transform.RotateAroundLocal(Vector3.right,-30f);
 					break;
 				case 1:
-					motorCycleRig.AddForce(new Vector3(5f * UnityEngine.Random.Range(-0.5f,1f), 100f, 2f)*2, ForceMode.Impulse);
+					motorCycleRig.AddForce(new Vector3(5f * Random.Range(-0.5f,1f), 100f, 2f)*2, ForceMode.Impulse);
 					break;
 				default:
 					break;
@@ -932,18 +930,18 @@ public class MovementController : MonoBehaviour {
 		dummy.transform.parent = transform.parent;
 		switch (forceType) {
 		case 0:
-			dummy.GetComponent<Rigidbody>().AddForce(new Vector3(5f * UnityEngine.Random.Range(-0.5f,1f), 600f, 25f)*2, ForceMode.Impulse);
+			dummy.GetComponent<Rigidbody>().AddForce(new Vector3(5f * Random.Range(-0.5f,1f), 600f, 25f)*2, ForceMode.Impulse);
 			BikeFallEffect(1);
 			break;
 		case 1:
-			dummy.GetComponent<Rigidbody>().AddForce(new Vector3(5f * UnityEngine.Random.Range(-1f, 1f), UnityEngine.Random.Range(900f, 1200f), UnityEngine.Random.Range(200f,600f))*100, ForceMode.Force);
-			dummy.transform.Rotate(new Vector3(0, UnityEngine.Random.Range(-50f, 50f), 0));
+			dummy.GetComponent<Rigidbody>().AddForce(new Vector3(5f * Random.Range(-1f, 1f), Random.Range(900f, 1200f), Random.Range(200f,600f))*100, ForceMode.Force);
+			dummy.transform.Rotate(new Vector3(0, Random.Range(-50f, 50f), 0));
 			
 			BikeFallEffect(1);
 
 			break;
 		case 2:
-			dummy.GetComponent<Rigidbody>().AddForce(new Vector3(5f * UnityEngine.Random.Range(-0.5f,1f), 600f, 25f)*2, ForceMode.Impulse);
+			dummy.GetComponent<Rigidbody>().AddForce(new Vector3(5f * Random.Range(-0.5f,1f), 600f, 25f)*2, ForceMode.Impulse);
 			BikeFallEffect(0);
 			break;
 		default:
@@ -953,7 +951,7 @@ public class MovementController : MonoBehaviour {
 		// The camera follows the ragdoll from here on.
 		CamController.instance.ChangeFollowTarget (dummy.transform);
 		Handheld.Vibrate();
-		StartCoroutine(wait_Please());
+		StartCoroutine(stopAndGameOver());
 	}
 
 	public void playerFinishAnim() {
@@ -980,7 +978,7 @@ public class MovementController : MonoBehaviour {
 		}
 	}
 
-	IEnumerator wait_Please() {
+	IEnumerator stopAndGameOver() {
 		yield return new WaitForSeconds (0.002f);
 		// Velocity is zeroed just before the downward force starts and GameOver is called.
 		playerRig.velocity = Vector3.zero;
