@@ -63,7 +63,6 @@ public class BikeMovement : MonoBehaviour
 
     IEnumerator moveForward()
     {
-        Vector3 forward = transform.TransformDirection(Vector3.forward);
         float speed = accelleration * 1f;
 
         yield return new WaitForSeconds(.1f);

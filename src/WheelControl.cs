@@ -17,6 +17,6 @@ public class WheelControl : MonoBehaviour
         }
         // The angle passed grows with the current local x angle, so the spin speeds up as the
         // wheel turns and depends on frame rate.
-        base.transform.RotateAroundLocal(Vector3.right, base.transform.localEulerAngles.x + 1f);
+        transform.RotateAroundLocal(Vector3.right, transform.localEulerAngles.x + 1f);
     }
 }

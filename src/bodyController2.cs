@@ -46,18 +46,18 @@ public class bodyController2 : MonoBehaviour
         else
         {
             // In the air every rotation tween stops, so the body keeps its current tilt.
-            iTween.Stop(base.gameObject);
+            iTween.Stop(gameObject);
         }
     }
 
     private void goLeft()
     {
-        iTween.RotateTo(base.gameObject, left, 0.5f);
+        iTween.RotateTo(gameObject, left, 0.5f);
     }
 
     private void goRight()
     {
-        iTween.RotateTo(base.gameObject, right, 0.5f);
+        iTween.RotateTo(gameObject, right, 0.5f);
     }
 
     private IEnumerator stabelize()
@@ -65,7 +65,7 @@ public class bodyController2 : MonoBehaviour
         yield return new WaitForSeconds(0f);
         if (MovementController.instance.isGrounded)
         {
-            iTween.RotateTo(base.gameObject, stablePoint, 1f);
+            iTween.RotateTo(gameObject, stablePoint, 1f);
         }
     }
 }
