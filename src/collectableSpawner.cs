@@ -19,10 +19,10 @@ public class collectableSpawner : MonoBehaviour
     {
         for (int i = 0; i < spawnPoint.Length; i++)
         {
-            GameObject obj = Object.Instantiate(scoreCirclePrefab, spawnPoint[i].position, Quaternion.identity);
+            GameObject collectable = Instantiate(scoreCirclePrefab, spawnPoint[i].position, Quaternion.identity);
             // Parented to the spawn point so the collectable moves with its segment; spawnPoint
             // must have no null entries.
-            obj.transform.parent = spawnPoint[i];
+            collectable.transform.parent = spawnPoint[i];
         }
     }
 }
