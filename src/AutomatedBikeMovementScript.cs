@@ -20,7 +20,7 @@ public class AutomatedBikeMovementScript : MonoBehaviour {
 
         bool move;
 
-        int r = 1; 
+        int moveFrame = 1; 
 
         void Awake()
         {
@@ -44,8 +44,8 @@ public class AutomatedBikeMovementScript : MonoBehaviour {
 
             if (move)
             {
-                AutomateMovement(r);
-                r++;
+                AutomateMovement(moveFrame);
+                moveFrame++;
             }
         }
 
@@ -55,7 +55,7 @@ public class AutomatedBikeMovementScript : MonoBehaviour {
                 move = true;
         }
 
-        void AutomateMovement(int r)
+        void AutomateMovement(int frame)
         {
             // Steers left until x reaches -12, then right until x reaches 12, while the hand eases
             // toward the matching side.
