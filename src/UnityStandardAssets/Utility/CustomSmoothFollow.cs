@@ -140,9 +140,9 @@ namespace UnityStandardAssets.Utility
         /// </summary>
         void switchTarget(Transform switchTo)
         {
-            Transform temp = target;
+            Transform previousTarget = target;
             target = switchTo;
-            savedTarget = temp;
+            savedTarget = previousTarget;
         }
 
         void LateUpdate()
