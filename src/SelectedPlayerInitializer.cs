@@ -23,13 +23,13 @@ public class SelectedPlayerInitializer : MonoBehaviour
 
 		// The stored choice counts from 1, with 0 meaning none; 0 and 1 both pick prefab 0, and 3
 		// picks prefab 2.
-		int t = PlayerPrefs.GetInt ("selectedPlayer", 0);
+		int storedPlayerNumber = PlayerPrefs.GetInt ("selectedPlayer", 0);
 		int selectionIndex = 0;
-		if (t > 0) {
-			selectionIndex = t - 1;
+		if (storedPlayerNumber > 0) {
+			selectionIndex = storedPlayerNumber - 1;
 		}
 
-		player = Instantiate (playerPrefabs [selectionIndex], playerPrefabs [selectionIndex].transform.localPosition, playerPrefabs [selectionIndex].transform.localRotation) as GameObject;
+		player = Instantiate (playerPrefabs [selectionIndex], playerPrefabs [selectionIndex].transform.localPosition, playerPrefabs [selectionIndex].transform.localRotation);
 		// Local position, rotation and scale are copied again after parenting, because SetParent
 		// keeps the world pose by default.
 		player.transform.SetParent (bikeParent);
