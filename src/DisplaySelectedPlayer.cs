@@ -21,16 +21,16 @@ public class DisplaySelectedPlayer : MonoBehaviour
         selectedPlayer = PlayerPresfManager.Prefs_Selected_Player_Num;
 
 
-        GameObject obj = Instantiate(playerList.players[selectedPlayer - 1].gameObject, playerList.players[selectedPlayer - 1].transform.position, playerList.players[selectedPlayer - 1].transform.rotation);
+        GameObject playerModel = Instantiate(playerList.players[selectedPlayer - 1].gameObject, playerList.players[selectedPlayer - 1].transform.position, playerList.players[selectedPlayer - 1].transform.rotation);
         // The clone is reparented and then given the spawn point's local position and scale, so it
         // lands where the spawn point sits under that same parent.
-        obj.transform.parent = spawnPoint.parent;
-        obj.transform.localPosition = spawnPoint.localPosition;
-        obj.transform.localScale = spawnPoint.localScale;
+        playerModel.transform.parent = spawnPoint.parent;
+        playerModel.transform.localPosition = spawnPoint.localPosition;
+        playerModel.transform.localScale = spawnPoint.localScale;
 
         // Every descendant gets the "Notification" layer, so whichever camera renders that layer
         // draws the whole model, not just its root.
-        SetLayerRecursively(obj.gameObject);
+        SetLayerRecursively(playerModel.gameObject);
     }
     void SetLayerRecursively(GameObject target)
     {
@@ -61,9 +61,9 @@ public class DisplaySelectedPlayer : MonoBehaviour
         if (totalNewPlayers > 0)
         {
             text_displayNewCharacter.transform.parent.gameObject.AddComponent<WobbleEffect>();
-            WobbleEffect wppbleEff = text_displayNewCharacter.transform.parent.gameObject.GetComponent<WobbleEffect>();
-            wppbleEff.dur = 0.5f;
-            wppbleEff.wobbleAmount = 1.5f;
+            WobbleEffect wobbleEffect = text_displayNewCharacter.transform.parent.gameObject.GetComponent<WobbleEffect>();
+            wobbleEffect.dur = 0.5f;
+            wobbleEffect.wobbleAmount = 1.5f;
 
             // Right and left shakes call each other on completion through iTween "oncomplete", so
             // the badge keeps wobbling without end.
