@@ -76,14 +76,14 @@ public class DailyRewardHandler : MonoBehaviour {
             return;
         for (int i = 1; i <= totalRewardDays; i++)
         {
-            GameObject go = Instantiate(reward.gameObject, reward.transform.position, reward.transform.rotation) as GameObject;
-            dailyReward = go.GetComponent<DailyReward>();
+            GameObject dayTile = Instantiate(reward.gameObject, reward.transform.position, reward.transform.rotation);
+            dailyReward = dayTile.GetComponent<DailyReward>();
             dailyReward.text_day.text = "Day\n" + i;
             // Day 3 shows +50.
             dailyReward.text_reward.text = "+" + rewardValues[i - 1];
-            go.transform.SetParent(bg);
-            go.transform.localPosition = Vector3.zero;
-            go.transform.localScale = Vector3.one;
+            dayTile.transform.SetParent(bg);
+            dayTile.transform.localPosition = Vector3.zero;
+            dayTile.transform.localScale = Vector3.one;
 
 
             if (i <= PlayerPresfManager.consecutiveDay)
@@ -101,7 +101,7 @@ public class DailyRewardHandler : MonoBehaviour {
                     // WobbleEffect.Start runs after these assignments, so dur and wobbleAmount
                     // take effect. 0.85 pulses down to 85% size.
                     dailyReward.claim.gameObject.AddComponent<WobbleEffect>();
-                    WobbleEffect claimEffect = ((GameObject)dailyReward.claim.gameObject).GetComponent<WobbleEffect>();
+                    WobbleEffect claimEffect = dailyReward.claim.gameObject.GetComponent<WobbleEffect>();
                     claimEffect.dur = 0.5F;
                     claimEffect.wobbleAmount = 0.85F;
                 }
@@ -135,13 +135,13 @@ public class DailyRewardHandler : MonoBehaviour {
     }
 
 
-    public void SetActiveDailyReward(bool stats)
+    public void SetActiveDailyReward(bool show)
     {
-        bg.parent.gameObject.SetActive(stats);
-        heading.gameObject.SetActive(stats);
-        transform.GetComponent<RawImage>().enabled = stats;
+        bg.parent.gameObject.SetActive(show);
+        heading.gameObject.SetActive(show);
+        transform.GetComponent<RawImage>().enabled = show;
 
-        if (stats)
+        if (show)
         {
 
             _rawImage.enabled = true;
