@@ -273,7 +273,7 @@ public class LaunchNotification : MonoBehaviour {
 		}
 	}
 
-	void OnSceneLoaded(Scene s, LoadSceneMode sm)
+	void OnSceneLoaded(Scene scene, LoadSceneMode mode)
 	{
 		//reset max plane distance
 		ResetPlaneDistance();
@@ -315,7 +315,7 @@ public class LaunchNotification : MonoBehaviour {
 			DestroyObject(plr.gameObject);
 		}
 
-		int index=0;
+		int streakProgress=0;
 
 		// Rebuilds the queue from saved stats each time the main screen is entered: a stat of 1
 		// means unlocked but not yet shown, and -1 means locked.
@@ -331,8 +331,8 @@ public class LaunchNotification : MonoBehaviour {
 				// value of 3 unlocks them.
 				if(playerlist.players[i]._unlockType==PlayerData.UnlockType.Unlock_with_X_consecutive_days && PlayerPresfManager.playersStatsValue[i+1]<=0)
 				{
-					index=PlayerPresfManager.playersStatsValue[i+1]<=0?PlayerPresfManager.Prefs_ConsecutiveDay:playerlist.players[i].valueToUnlock;
-					if(index>=playerlist.players[i].valueToUnlock)
+					streakProgress=PlayerPresfManager.playersStatsValue[i+1]<=0?PlayerPresfManager.Prefs_ConsecutiveDay:playerlist.players[i].valueToUnlock;
+					if(streakProgress>=playerlist.players[i].valueToUnlock)
 					{
 						PlayerPresfManager.Prefs_SetPlayerStats(i+1,1);
 					}
@@ -422,15 +422,15 @@ public class LaunchNotification : MonoBehaviour {
 	void CheckOnConsecutiveDay()
 	{
 
-		int index=0;
+		int streakProgress=0;
 		if(launchNotificationSceneName==SceneManager.GetActiveScene().name)
 		{
 			for(int i=0;i<playerlist.players.Count;i++)
 			{
 				if(playerlist.players[i]._unlockType==PlayerData.UnlockType.Unlock_with_X_consecutive_days && PlayerPresfManager.playersStatsValue[i+1]<=0)
 				{
-					index=PlayerPresfManager.playersStatsValue[i+1]<=0?PlayerPresfManager.Prefs_ConsecutiveDay:playerlist.players[i].valueToUnlock;
-					if(index>=playerlist.players[i].valueToUnlock)
+					streakProgress=PlayerPresfManager.playersStatsValue[i+1]<=0?PlayerPresfManager.Prefs_ConsecutiveDay:playerlist.players[i].valueToUnlock;
+					if(streakProgress>=playerlist.players[i].valueToUnlock)
 					{
 						PlayerPresfManager.Prefs_SetPlayerStats(i+1,1);
 						// Adds to the queue directly, because OnSceneLoaded has already built it

@@ -26,7 +26,7 @@ public class NotificationHandler : MonoBehaviour {
 		}
 	}
 
-	void OnSceneLoaded(Scene s, LoadSceneMode sm)
+	void OnSceneLoaded(Scene scene, LoadSceneMode mode)
 	{
 
 		if(!trackingInProgress)

@@ -47,12 +47,12 @@ public class TimeManager : MonoBehaviour
         }
     }
 
-    void OnSceneLoaded(Scene s, LoadSceneMode sm)
+    void OnSceneLoaded(Scene scene, LoadSceneMode mode)
     {
         StartCoroutine(InitializeAfterDelay());
     }
 
-    System.Collections.IEnumerator InitializeAfterDelay()
+    IEnumerator InitializeAfterDelay()
     {
         yield return new WaitForSeconds(1f); // Wait a second so other Awake() runs first
 
@@ -60,7 +60,7 @@ public class TimeManager : MonoBehaviour
         if (launchNotificationSceneName == SceneManager.GetActiveScene().name)     // executes code only in the scene this manager was created in
         {
             #region consecutive Day counter
-            currentDateTime = System.DateTime.Now;
+            currentDateTime = DateTime.Now;
             str_Current_dateTime = Convert.ToString(currentDateTime);
 
             if (string.IsNullOrEmpty(PlayerPrefs.GetString("PreviousDateTime")))
@@ -75,25 +75,25 @@ public class TimeManager : MonoBehaviour
             prev_DateTime = Convert.ToDateTime(strPrevDateTime);
 
             targetDateTime = prev_DateTime.AddDays(targetDays);
-            remainingTime = targetDateTime - System.DateTime.Now;
+            remainingTime = targetDateTime - DateTime.Now;
 
-            if (System.DateTime.Now.Date == prev_DateTime.AddDays(PlayerPresfManager.consecutiveDay).Date)
+            if (DateTime.Now.Date == prev_DateTime.AddDays(PlayerPresfManager.consecutiveDay).Date)
             {
                 PlayerPresfManager.consecutiveDay++;
                 PlayerPresfManager.Prefs_ConsecutiveDay = PlayerPresfManager.consecutiveDay;
                 OnconsecutiveDay(PlayerPresfManager.consecutiveDay);
             }
-            else if (System.DateTime.Now.Date >= prev_DateTime.AddDays(PlayerPresfManager.Prefs_ConsecutiveDay + 1).Date) // only target is achieved if previous is + new day 
+            else if (DateTime.Now.Date >= prev_DateTime.AddDays(PlayerPresfManager.Prefs_ConsecutiveDay + 1).Date) // only target is achieved if previous is + new day 
             {
                 // A later date than the stored date resets the streak to 1 and stores now as the
                 // new start date.
-                if (System.DateTime.Now.Date > prev_DateTime.Date)
+                if (DateTime.Now.Date > prev_DateTime.Date)
                 {
                     // if missing day is, zero then it is from prev day else its not from prev day
                     PlayerPresfManager.Prefs_ConsecutiveDay = 1;
                     PlayerPresfManager.consecutiveDay = 1;
                     OnconsecutiveDay(PlayerPresfManager.consecutiveDay);
-                    PlayerPrefs.SetString("PreviousDateTime", Convert.ToString(System.DateTime.Now));
+                    PlayerPrefs.SetString("PreviousDateTime", Convert.ToString(DateTime.Now));
                 }
             }
             #endregion
