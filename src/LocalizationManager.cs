@@ -161,8 +161,8 @@ public class LocalizationManager : MonoBehaviour {
     // */get the currently assigned template language textures /*
     void getLocalImages(LanguageImageHolder LocalTextureHolder) {
         if (LocalTextureHolder != null) {
-            GameObject temp = Instantiate(LocalTextureHolder.gameObject, transform);
-            LocalImageHolder = temp.GetComponent<LanguageImageHolder>();
+            GameObject holderCopy = Instantiate(LocalTextureHolder.gameObject, transform);
+            LocalImageHolder = holderCopy.GetComponent<LanguageImageHolder>();
         }
         else {
             Debug.LogError("Texture Holder Missing!");
@@ -171,10 +171,10 @@ public class LocalizationManager : MonoBehaviour {
     }
 
     // Change language to the passed language
-    public void changeLanguage(Supported_Languages LanguageIndex) {
-        if (selected_language != LanguageIndex) {
+    public void changeLanguage(Supported_Languages language) {
+        if (selected_language != language) {
           
-            PlayerPrefs.SetInt("selectedLanguage", (int)LanguageIndex);
+            PlayerPrefs.SetInt("selectedLanguage", (int)language);
             SceneManager.LoadScene(0);
             Destroy(gameObject);
         }
