@@ -243,11 +243,11 @@ public class SoundManager : MonoBehaviour {
 	/// </summary>
 	void PlaySound(string name, AudioClip[] pool, AudioSource audio)
 	{
-		foreach (AudioClip f in pool)
+		foreach (AudioClip clip in pool)
 		{
-			if (f.name == name)
+			if (clip.name == name)
 			{
-				PlaySound(f, audio);
+				PlaySound(clip, audio);
 				return;
 			}
 		}
@@ -263,11 +263,11 @@ public class SoundManager : MonoBehaviour {
 	/// </summary>
 	void StopMusic(string name, AudioClip[] pool, AudioSource audio)
 	{
-		foreach (AudioClip f in pool)
+		foreach (AudioClip clip in pool)
 		{
-			if (f.name == name)
+			if (clip.name == name)
 			{
-				StopMusic(f, audio);
+				StopMusic(clip, audio);
 			}
 		}
 		
@@ -275,11 +275,11 @@ public class SoundManager : MonoBehaviour {
 	
 	void PlayMusic(string name, AudioClip[] pool, AudioSource audio)
 	{
-		foreach (AudioClip f in pool)
+		foreach (AudioClip clip in pool)
 		{
-			if (f.name == name)
+			if (clip.name == name)
 			{
-				PlayMusic(f, audio);
+				PlayMusic(clip, audio);
 				return;
 			}
 		}
