@@ -15,10 +15,10 @@ public class TouchpadTweaking : MonoBehaviour {
 	{
 		DisplayTouchpadValue ();
 
-		float tempValue = GetTouchpadValue ();
-		SetTouchpadValue (tempValue);
+		float savedValue = GetTouchpadValue ();
+		SetTouchpadValue (savedValue);
 
-		print ("Touchpad Final : " + tempValue);
+		print ("Touchpad Final : " + savedValue);
 	}
 	
 	// Update is called once per frame
@@ -57,8 +57,7 @@ public class TouchpadTweaking : MonoBehaviour {
 	/// </summary>
 	void DisplayTouchpadValue()
 	{
-		float tempValue = GetTouchpadValue ();
-		touchpadText.text = tempValue.ToString ();
+		touchpadText.text = GetTouchpadValue ().ToString ();
 	}
 
 }
