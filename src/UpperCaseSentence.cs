@@ -20,41 +20,41 @@ public class UpperCaseSentence : MonoBehaviour
 
     public string FirstLetterUpperCaseSentence(string wholeWord)
     {
-        string[] array = wholeWord.Split(' ');
+        string[] words = wholeWord.Split(' ');
         finalString = string.Empty;
-        for (int i = 0; i < array.Length; i++)
+        for (int i = 0; i < words.Length; i++)
         {
-            updatedSentence = FirstLetterCapital(array[i]);
+            updatedSentence = FirstLetterCapital(words[i]);
             // Each word gets a trailing space, so the result always ends with one space.
             finalString = finalString + updatedSentence + " ";
         }
         return finalString;
     }
 
-    public string FirstLetterCapital(string name)
+    public string FirstLetterCapital(string word)
     {
-        char[] array = name.ToCharArray();
+        char[] letters = word.ToCharArray();
         // Two-letter words starting with a lowercase vowel stay lowercase; all other words,
         // including one-letter ones, get an uppercase first letter. An empty word stays empty.
-        if (array.Length == 2)
+        if (letters.Length == 2)
         {
-            if (array[0] == 'a' || array[0] == 'e' || array[0] == 'i' || array[0] == 'o' || array[0] == 'u')
+            if (letters[0] == 'a' || letters[0] == 'e' || letters[0] == 'i' || letters[0] == 'o' || letters[0] == 'u')
             {
-                array[0] = char.ToLower(array[0]);
+                letters[0] = char.ToLower(letters[0]);
             }
             else
             {
-                array[0] = char.ToUpper(array[0]);
+                letters[0] = char.ToUpper(letters[0]);
             }
         }
-        else if (array.Length == 1)
+        else if (letters.Length == 1)
         {
-            array[0] = char.ToUpper(array[0]);
+            letters[0] = char.ToUpper(letters[0]);
         }
-        else if (array.Length > 2)
+        else if (letters.Length > 2)
         {
-            array[0] = char.ToUpper(array[0]);
+            letters[0] = char.ToUpper(letters[0]);
         }
-        return new string(array);
+        return new string(letters);
     }
 }
