@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class PlayerPresfManager
 {
-    private static string selectedPlayer = "selectedPlayer";
+    private static string key_SelectedPlayer = "selectedPlayer";
     public static int selectedPlayerNum;
 
     public static int consecutiveDay;
@@ -56,11 +56,11 @@ public class PlayerPresfManager
     {
         get
         {
-            return PlayerPrefs.GetInt(selectedPlayer, 1);
+            return PlayerPrefs.GetInt(key_SelectedPlayer, 1);
         }
         set
         {
-            PlayerPrefs.SetInt(selectedPlayer, value);
+            PlayerPrefs.SetInt(key_SelectedPlayer, value);
         }
     }
 

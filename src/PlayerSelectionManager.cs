@@ -27,7 +27,7 @@ public class PlayerSelectionManager : MonoBehaviour
     Vector2 contentStoredPos;
     Coroutine lerpContentRoutine;
 
-    string playerName = "Player_";
+    string slotNamePrefix = "Player_";
 
     void Awake()
     {
@@ -51,7 +51,7 @@ public class PlayerSelectionManager : MonoBehaviour
             // One UI slot per player, named and numbered from 1 so the number matches the stats
             // array index.
             GameObject uiSlot = Instantiate(item.gameObject, item.position, item.rotation);
-            uiSlot.name = playerName + (i + 1);
+            uiSlot.name = slotNamePrefix + (i + 1);
             uiSlot.transform.SetParent(content);
 
             uiSlot.GetComponent<PlayerSelectionData>().number = i + 1;
@@ -68,13 +68,13 @@ public class PlayerSelectionManager : MonoBehaviour
 
         }
 
-        GridLayoutGroup g = content.GetComponent<GridLayoutGroup>();
-        float totalCellSizeY = g.cellSize.y + g.spacing.y;
-        float totalcellSizeX = g.cellSize.x + g.spacing.x;
+        GridLayoutGroup grid = content.GetComponent<GridLayoutGroup>();
+        float totalCellSizeY = grid.cellSize.y + grid.spacing.y;
+        float totalcellSizeX = grid.cellSize.x + grid.spacing.x;
 
         //btw 10f is just to ensure the size of object covering the content i.e idealcontentSize + given ffsetvalue
-        float offsetForCellSizeY = playerPrefabs.players.Count % 2 == 0 ? 10 : g.cellSize.y + 10f;
-        float offsetForCellSizeX = playerPrefabs.players.Count % 2 == 0 ? 50 : g.cellSize.x + 50f;
+        float offsetForCellSizeY = playerPrefabs.players.Count % 2 == 0 ? 10 : grid.cellSize.y + 10f;
+        float offsetForCellSizeX = playerPrefabs.players.Count % 2 == 0 ? 50 : grid.cellSize.x + 50f;
         //then change the height of parent obj as well i.e content
         content.GetComponent<RectTransform>().sizeDelta = new Vector2(totalcellSizeX * playerPrefabs.players.Count + offsetForCellSizeX, offsetForCellSizeY + 170);
 
@@ -213,7 +213,6 @@ public class PlayerSelectionManager : MonoBehaviour
     /// <returns></returns>
     public static int GetSelectedPLayerNumber()
     {
-        int selectedPLayerNumber = PlayerPresfManager.Prefs_Selected_Player_Num;
-        return selectedPLayerNumber;
+        return PlayerPresfManager.Prefs_Selected_Player_Num;
     }
 }
