@@ -112,7 +112,7 @@ public class LevelsMap : MonoBehaviour
         if (j < 0 )
             j = j + lvlAbs;
 
-        int temp = 0;
+        int starKeyNumber = 0;
         for (int f = 0; f < numOfbuttonsOnScreen; f++)
         {
             // The wrap point is a fixed 30, so this assumes _stars has exactly 30 entries.
@@ -121,8 +121,8 @@ public class LevelsMap : MonoBehaviour
 
             // Star keys cycle through 1..10 by slot, so slots 1, 11 and 21 read the same saved
             // key.
-            temp = (j % numOfbuttonsOnScreen) + 1;
-            _stars[j].GetChild(0).GetComponent<Text>().text = "" + PlayerPrefs.GetInt("GotStars_" + temp);
+            starKeyNumber = (j % numOfbuttonsOnScreen) + 1;
+            _stars[j].GetChild(0).GetComponent<Text>().text = "" + PlayerPrefs.GetInt("GotStars_" + starKeyNumber);
             j++;
         }
 
@@ -234,8 +234,8 @@ public class LevelsMap : MonoBehaviour
                 for (int i = removeRemaining; i < levels.Length; i++)
                 {
                     j++;
-                    int ab = j + (selectedLevel / levels.Length) * levels.Length - numOfbuttonsOnScreen;
-                    numbers[i].text = "" + ab;
+                    int levelNumber = j + (selectedLevel / levels.Length) * levels.Length - numOfbuttonsOnScreen;
+                    numbers[i].text = "" + levelNumber;
                     if(lvlCompleted <=removeRemaining)
                     {
                         levels[i].texture = completedLevel;
@@ -253,8 +253,8 @@ public class LevelsMap : MonoBehaviour
             for (int i = removeExtra; i < removeExtra * 2; i++)
             {
                 j++;
-                int ab = j + (selectedLevel / levels.Length) * levels.Length + removeExtra;
-                numbers[i].text = "" + ab;
+                int levelNumber = j + (selectedLevel / levels.Length) * levels.Length + removeExtra;
+                numbers[i].text = "" + levelNumber;
             }
         }
 
@@ -266,8 +266,8 @@ public class LevelsMap : MonoBehaviour
             for (int i = removeRemaining; i < levels.Length; i++)
             {
                 j++;
-                int ab = j + (selectedLevel / levels.Length) * levels.Length + removeRemaining;
-                numbers[i].text = "" + ab;
+                int levelNumber = j + (selectedLevel / levels.Length) * levels.Length + removeRemaining;
+                numbers[i].text = "" + levelNumber;
             }
 
             bgs[0].localPosition = new Vector3(lastPosX + 1024f, bgs[0].localPosition.y, bgs[0].localPosition.z);
