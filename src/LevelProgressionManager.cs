@@ -396,9 +396,9 @@ public class LevelProgressionManager : MonoBehaviour {
 		yield return new WaitForSeconds (1.5f);
 		// Rolls over to the next loop when the saved level has run past the last level.
 		if (currentLevel > noOfLevels) {																		//	indiate level loop change
-			int l = PlayerPrefs.GetInt ("loopCount", 0);
-			l ++;
-			PlayerPrefs.SetInt ("loopCount", l);
+			int loops = PlayerPrefs.GetInt ("loopCount", 0);
+			loops ++;
+			PlayerPrefs.SetInt ("loopCount", loops);
 			currentLevel = 1;
 			PlayerPrefs.SetInt ("currentLevel", currentLevel);
 		}
