@@ -600,7 +600,7 @@ public class LevelSelectionUImanager : MonoBehaviour
     /// </summary>
     void collectBlast()
     {
-        GameObject blast = (GameObject)Instantiate(collectEffectPrefab, LevelProgressionManager.instance.mainCam);
+        GameObject blast = Instantiate(collectEffectPrefab, LevelProgressionManager.instance.mainCam);
         blast.transform.localPosition = new Vector3(132f, 206f, 1285f);
         blast.transform.localScale = new Vector3(126f, 126f, 126f);
         blast.transform.localRotation = Quaternion.Euler(-40f, 0f, 0f);
