@@ -9,8 +9,7 @@ public class ConstantVariables : MonoBehaviour {
 	public const int themeIncrementConstant = 2;
 
     /// <summary>
-    /// LevelStatusManager sizes its status array with a literal 30, so changing this alone does not
-    /// change the level count.
+    /// LevelStatusManager sizes its status array with this.
     /// </summary>
     public const int totalLevels_Constant = 30;
 

@@ -15,10 +15,10 @@ public class LevelStatusManager : MonoBehaviour {
 	public Texture2D NewButton;
 	public Texture2D CompletedButton;
 	/// <summary>
-	/// Sized by a literal, not totalLevels_Constant. levelButtons must not have more than 30
+	/// Sized by totalLevels_Constant. levelButtons must not have more than 30
 	/// entries, or indexing fails.
 	/// </summary>
-	static int[] levelUnlockStatus = new int[30]; //0--->Locked, 1--> Unlocked, 2-->CompletedAlready, 3--->Failed
+	static int[] levelUnlockStatus = new int[ConstantVariables.totalLevels_Constant]; //0--->Locked, 1--> Unlocked, 2-->CompletedAlready, 3--->Failed
 	
 	public Text mission_Total_Stars;
 	
