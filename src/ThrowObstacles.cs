@@ -85,9 +85,9 @@ public class ThrowObstacles : MonoBehaviour {
 		else
 			dir = 1;
 
-		Transform ObstaclePrefabRef = (Transform)Instantiate (ObstaclePrefabs[0], spawnPoint.transform.position, Quaternion.identity);
+		Transform obstacle = Instantiate (ObstaclePrefabs[0], spawnPoint.transform.position, Quaternion.identity);
 
-		ObstaclePrefabRef.parent = spawnPoint;
+		obstacle.parent = spawnPoint;
 
 		if(!GameManager.instance.gameOverFlag)
 			SoundManager.PlaySfx ("Boss_ball_hit");
@@ -95,17 +95,17 @@ public class ThrowObstacles : MonoBehaviour {
 		Vector3[] path = new Vector3[3]; 
 		path [0] = spawnPoint.transform.position + new Vector3 (0f, 0f, -20f); 
 		if (dir == 1) {
-			path [1] = new Vector3 (-5f, ObstaclePrefabRef.position.y, ObstaclePrefabRef.position.z);
-			path [2] = new Vector3 (-10f, 2, ObstaclePrefabRef.position.z - 5);
+			path [1] = new Vector3 (-5f, obstacle.position.y, obstacle.position.z);
+			path [2] = new Vector3 (-10f, 2, obstacle.position.z - 5);
 		} else {
-			path [1] = new Vector3 (5f, ObstaclePrefabRef.position.y, ObstaclePrefabRef.position.z);
-			path [2] = new Vector3 (10f, 2, ObstaclePrefabRef.position.z - 5);
+			path [1] = new Vector3 (5f, obstacle.position.y, obstacle.position.z);
+			path [2] = new Vector3 (10f, 2, obstacle.position.z - 5);
 		}
 		// Reparented before the tween so the path is followed outside the spawn point's movement.
-		ObstaclePrefabRef.parent = this.transform.parent;
-		iTween.ScaleTo (ObstaclePrefabRef.gameObject, iTween.Hash ("scale", new Vector3 (2, 2, 2), "time", 2f, "easetype", iTween.EaseType.easeInCirc));
+		obstacle.parent = this.transform.parent;
+		iTween.ScaleTo (obstacle.gameObject, iTween.Hash ("scale", new Vector3 (2, 2, 2), "time", 2f, "easetype", iTween.EaseType.easeInCirc));
 		
-		iTween.MoveTo (ObstaclePrefabRef.gameObject, iTween.Hash ("path", path, "time", 0.5f, "easetype", iTween.EaseType.easeInCirc));
+		iTween.MoveTo (obstacle.gameObject, iTween.Hash ("path", path, "time", 0.5f, "easetype", iTween.EaseType.easeInCirc));
 
 	}
 
@@ -153,17 +153,17 @@ public class ThrowObstacles : MonoBehaviour {
 
 		yield return new WaitForSeconds (0.5f);
 
-		Transform ObstaclePrefabRef = (Transform)Instantiate (bulletPrefabs[0], spawnPoint.transform.position, Quaternion.identity);
+		Transform bullet = Instantiate (bulletPrefabs[0], spawnPoint.transform.position, Quaternion.identity);
 		if(!GameManager.instance.gameOverFlag)
 			SoundManager.PlaySfx ("boss_object_leave");
-		ObstaclePrefabRef.transform.localScale = new Vector3 (1.5f, 1.5f, 1.5f);
-		ParticleSystem.MainModule startSizePart = ObstaclePrefabRef.transform.GetChild(0).GetComponent<ParticleSystem>().main;
+		bullet.transform.localScale = new Vector3 (1.5f, 1.5f, 1.5f);
+		ParticleSystem.MainModule startSizePart = bullet.transform.GetChild(0).GetComponent<ParticleSystem>().main;
 		startSizePart.startSize = 5f;
-		ObstaclePrefabRef.gameObject.AddComponent<Rigidbody> ();
+		bullet.gameObject.AddComponent<Rigidbody> ();
 		// The "dead" tag is what marks the bullet as lethal; it needs a child ParticleSystem at
 		// index 0.
-		ObstaclePrefabRef.gameObject.tag = "dead";
-		ObstaclePrefabRef.GetComponent<Rigidbody> ().AddForce (forceDir * 20000);
+		bullet.gameObject.tag = "dead";
+		bullet.GetComponent<Rigidbody> ().AddForce (forceDir * 20000);
 
 		yield return new WaitForSeconds (0.25f);
 
