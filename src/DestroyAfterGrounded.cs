@@ -13,7 +13,7 @@ public class DestroyAfterGrounded : MonoBehaviour {
 
 		yield return new WaitForSeconds (0.5f);
 
-		Transform obstacle = (Transform)Instantiate (obstaclePrefab, new Vector3 (transform.position.x, 5f, transform.position.z ), Quaternion.identity);
+		Transform obstacle = Instantiate (obstaclePrefab, new Vector3 (transform.position.x, 5f, transform.position.z ), Quaternion.identity);
 
 		// MoveFrom places the obstacle at y = -10 and eases it back to the spawn point at y = 5.
 		iTween.MoveFrom(obstacle.gameObject, iTween.Hash("position",new Vector3 (transform.position.x , -10f, transform.position.z),"time",obstacleDeployTime,"easetype",iTween.EaseType.easeInCirc)); 

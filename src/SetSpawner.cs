@@ -23,11 +23,11 @@ public class SetSpawner : MonoBehaviour
 
         for (int i = 0; i < noOfRoadsRequired; i++)
         {
-            GameObject g = roads[Random.Range(0, roads.Length)].gameObject;
+            GameObject roadPrefab = roads[Random.Range(0, roads.Length)].gameObject;
             // Each copy goes 487 units past the previous one; with curZ at -487 the first copy
             // lands at z 0.
-            GameObject j = Instantiate(g, oldSpawnPoint + new Vector3(0f, 0f, spawnDist), Quaternion.identity, RoadParent) as GameObject;
-            oldSpawnPoint = j.transform.position;
+            GameObject road = Instantiate(roadPrefab, oldSpawnPoint + new Vector3(0f, 0f, spawnDist), Quaternion.identity, RoadParent);
+            oldSpawnPoint = road.transform.position;
         }
     }
 
