@@ -59,7 +59,7 @@ public class BossFight : MonoBehaviour
         damageSlider.SetActive(false);
         finishSign.gameObject.SetActive(false);
         damageSliderImg.GetComponent<Image>().fillAmount = 1;
-        count_Die = 3;
+        count_Die = bossDieHits;
     }
 
     // Update is called once per frame
@@ -83,7 +83,7 @@ public class BossFight : MonoBehaviour
         }
     }
 
-    IEnumerator LerpTheFillAmount(float endTime, float hitNo)
+    IEnumerator LerpTheFillAmount(float endTime, float targetFill)
     {
         // Bar drain waits 0.6 s, then eases toward the target; the Lerp factor (endTime + 3) *
         // deltaTime nears but may not reach it.
@@ -91,7 +91,7 @@ public class BossFight : MonoBehaviour
         float startTime = Time.time;
         while (Time.time < startTime + endTime)
         {
-            damageSliderImg.gameObject.GetComponent<Image>().fillAmount = Mathf.Lerp(damageSliderImg.gameObject.GetComponent<Image>().fillAmount, hitNo, (endTime + 3) * Time.deltaTime);
+            damageSliderImg.gameObject.GetComponent<Image>().fillAmount = Mathf.Lerp(damageSliderImg.gameObject.GetComponent<Image>().fillAmount, targetFill, (endTime + 3) * Time.deltaTime);
             yield return null;
         }
     }
@@ -118,7 +118,7 @@ public class BossFight : MonoBehaviour
                     bossDiedFlag = true;
                     UIManager.instance.pauseButton.SetActive(false);
                     SoundManager.PlaySfx("bossDead");
-                    Rigidbody rig1 = BossHitEffect.instance.bikeRagdoll.gameObject.AddComponent<Rigidbody>();
+                    BossHitEffect.instance.bikeRagdoll.gameObject.AddComponent<Rigidbody>();
                     PlayerFacialExpressions.instance.playerPosText.text = "1st";
                     StartCoroutine(TurnOffBossDamageBar(2f));
                     StartCoroutine(LevelCompleteEffect(1.3f));
