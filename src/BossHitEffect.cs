@@ -61,28 +61,28 @@ public class BossHitEffect : MonoBehaviour
         {
             BossFight.instance.dirLeftFlag = false;
             StartCoroutine(FirstTransition());
-            StartCoroutine(wait_hereNow());
+            StartCoroutine(ReplayRollAfterLeftHit());
             BossFight.play_WhipAnimation = true;
         }
         if (BossFight.instance.dirRightFlag)
         {
             BossFight.instance.dirRightFlag = false;
             StartCoroutine(FirstTransition());
-            StartCoroutine(please_Wait());
+            StartCoroutine(ReplayRollAfterRightHit());
             BossFight.play_WhipAnimation = true;
         }
 
         if (BossFight.instance.dirLeftFlag2)
         {
             BossFight.instance.dirLeftFlag2 = false;
-            StartCoroutine(wait_hereNow());
+            StartCoroutine(ReplayRollAfterLeftHit());
             StartCoroutine(enemyRagdol());
             BossFight.play_WhipAnimation = true;
         }
         if (BossFight.instance.dirRightFlag2)
         {
             BossFight.instance.dirRightFlag2 = false;
-            StartCoroutine(please_Wait());
+            StartCoroutine(ReplayRollAfterRightHit());
             StartCoroutine(enemyRagdol());
             BossFight.play_WhipAnimation = true;
         }
@@ -132,7 +132,7 @@ public class BossHitEffect : MonoBehaviour
     {
         if (!addColliderFlag)
         {
-            SphereCollider col = bikeRagdoll.gameObject.AddComponent<SphereCollider>();
+            bikeRagdoll.gameObject.AddComponent<SphereCollider>();
             bikeRagdoll.gameObject.GetComponent<Rigidbody>().AddForce(new Vector3(0, 2, 5), ForceMode.Acceleration);
             addColliderFlag = true;
         }
@@ -159,13 +159,13 @@ public class BossHitEffect : MonoBehaviour
     }
 
 
-    IEnumerator wait_hereNow()
+    IEnumerator ReplayRollAfterLeftHit()
     {
         yield return new WaitForSeconds(0f);
         PlayerAnimation.only_Once = false;
     }
 
-    IEnumerator please_Wait()
+    IEnumerator ReplayRollAfterRightHit()
     {
         yield return new WaitForSeconds(0f);
         PlayerAnimation.only_Once = false;
@@ -204,9 +204,9 @@ public class BossHitEffect : MonoBehaviour
         // ragdoll.
         if (BossFight.instance.count_Die==2)
         {
-            GameObject particle2 = Instantiate(boss_smokeParticles, this.transform.position + new Vector3(0f, 2f, -3f), Quaternion.identity);
-            particle2.transform.parent = bikeRagdoll;
-            particle2.transform.localScale = new Vector3(3f, 3f, 3f);
+            GameObject smoke = Instantiate(boss_smokeParticles, this.transform.position + new Vector3(0f, 2f, -3f), Quaternion.identity);
+            smoke.transform.parent = bikeRagdoll;
+            smoke.transform.localScale = new Vector3(3f, 3f, 3f);
         }
     }
 
