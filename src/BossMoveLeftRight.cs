@@ -134,8 +134,8 @@ public class BossMoveLeftRight : MonoBehaviour {
         {
             if (BossFight.instance.count_Die > 0)
             {
-                float d = Mathf.Clamp(gameObject.transform.position.x, -restrictedX, restrictedX);
-                gameObject.transform.position = new Vector3(d, gameObject.transform.position.y, gameObject.transform.position.z);
+                float clampedX = Mathf.Clamp(gameObject.transform.position.x, -restrictedX, restrictedX);
+                gameObject.transform.position = new Vector3(clampedX, gameObject.transform.position.y, gameObject.transform.position.z);
             } 
         }
         

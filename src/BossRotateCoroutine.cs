@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class BossRotateCoroutine : MonoBehaviour
 {
-    private bool SecondFlag;
+    private bool phaseTwoStarted;
 
     public float rotateY = 130f;
 
@@ -16,7 +16,7 @@ public class BossRotateCoroutine : MonoBehaviour
     {
 		StartCoroutine(BossTurnAnim());
 
-        SecondFlag = false;
+        phaseTwoStarted = false;
 
 	}
 	
@@ -40,9 +40,9 @@ public class BossRotateCoroutine : MonoBehaviour
 
             yield return null;
 
-            if (Time.time > startTime + 3f && !SecondFlag)
+            if (Time.time > startTime + 3f && !phaseTwoStarted)
             { 
-                SecondFlag = true;
+                phaseTwoStarted = true;
                 StartCoroutine(BossTurnAnimPhaseII());
             }
             
