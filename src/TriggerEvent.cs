@@ -25,7 +25,7 @@ public class TriggerEvent : MonoBehaviour
 
     public float shakedelay;
 
-    private bool flag;
+    private bool triggered;
 
     public HideObject _hideObject;
 
@@ -55,11 +55,11 @@ public class TriggerEvent : MonoBehaviour
 
     private void OnTriggerEnter(Collider Other)
     {
-        if (!(Other.tag != "Player") && !flag)
+        if (!(Other.tag != "Player") && !triggered)
         {
             // Set before any coroutine starts so an overlapping second collider in the same frame
             // cannot start the effects twice.
-            flag = true;
+            triggered = true;
             if (selectFeature == SelectFeature.playAnimation)
             {
                 _animation.enabled = true;
@@ -72,7 +72,7 @@ public class TriggerEvent : MonoBehaviour
             }
             // Particles and camera shake are checked apart from the mode switch, so either can run
             // alongside any feature.
-            if ((bool)_particleEffect.particelEffect)
+            if (_particleEffect.particelEffect)
             {
                 StartCoroutine(EnableParticle());
             }
@@ -129,13 +129,13 @@ public class TriggerEvent : MonoBehaviour
     /// </summary>
     private void ResetOnce()
     {
-        flag = false;
+        triggered = false;
         if (selectFeature == SelectFeature.playAnimation)
         {
             _animation.Play("Take 001");
             _animation["Take 001"].speed = -1f;
         }
-        if ((bool)_particleEffect.particelEffect)
+        if (_particleEffect.particelEffect)
         {
             _particleEffect.particelEffect.gameObject.SetActive(false);
         }
