@@ -6,7 +6,7 @@ public class MeshOffInHeirarchy : MonoBehaviour {
 	/// Counts active transforms including the root, so the root keeps its renderer and every later
 	/// active child is hidden.
 	/// </summary>
-	int i;  
+	int activeCount;  
 
 	// Use this for initialization
 	void Start () {
@@ -14,8 +14,8 @@ public class MeshOffInHeirarchy : MonoBehaviour {
 		{
 			if (child.gameObject.activeSelf) 
 			{
-				i++;
-				if(i > 1)
+				activeCount++;
+				if(activeCount > 1)
 				{
 					// Each active child past the root needs a MeshRenderer or this throws.
 					child.gameObject.GetComponent<MeshRenderer>().enabled = false;

@@ -88,7 +88,7 @@ public class MoveCubeTriggerNew : MonoBehaviour {
         {
 
             shakeFlag = true;
-            StartCoroutine(WaitUtilItSpawn(camShakeDelay));
+            StartCoroutine(ShakeCameraAfter(camShakeDelay));
         }
     }
 
@@ -102,7 +102,7 @@ public class MoveCubeTriggerNew : MonoBehaviour {
         iTween.Stop(droppingCube.gameObject);
         droppingCube.position = oldPosition;
     }
-    IEnumerator WaitUtilItSpawn(float delayTime)
+    IEnumerator ShakeCameraAfter(float delayTime)
     {
         yield return new WaitForSeconds(delayTime);
 

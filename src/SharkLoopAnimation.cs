@@ -22,7 +22,7 @@ public class SharkLoopAnimation : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
 
         dolphin.transform.rotation = Quaternion.Euler (-15, -90, 0);
-        Quaternion targetRotation2 = Quaternion.Euler (0, 0, 65);
+        Quaternion targetRotation = Quaternion.Euler (0, 0, 65);
 
         float startTime = Time.time;
         // speed is used both as the run time in seconds and as the lerp rate.
@@ -30,7 +30,7 @@ public class SharkLoopAnimation : MonoBehaviour
 
         while (Time.time < startTime + endTime)
         {
-			transform.rotation = Quaternion.Lerp(transform.rotation, targetRotation2, speed * Time.deltaTime);
+			transform.rotation = Quaternion.Lerp(transform.rotation, targetRotation, speed * Time.deltaTime);
             yield return null;
         }
     }

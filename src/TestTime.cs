@@ -22,11 +22,11 @@ public class TestTime : MonoBehaviour
 	/// </summary>
 	IEnumerator NitroBoost()
 	{
-		float startTime = 0;
+		float elapsed = 0;
 
-		while (startTime < endTime) 
+		while (elapsed < endTime) 
 		{
-			startTime += Time.deltaTime;
+			elapsed += Time.deltaTime;
 			transform.Translate (0, 0, 5 * Time.deltaTime);
 
 			yield return null;

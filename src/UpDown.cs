@@ -24,21 +24,21 @@ public class UpDown : MonoBehaviour {
             transform.position = new Vector3(transform.position.x, transform.position.y + 2, transform.position.z);
             // A new coroutine starts each frame, so direction flips start 0.8 s after the phase
             // began and keep firing.
-            StartCoroutine(wait());
+            StartCoroutine(goDownLater());
         }
         if(down)
         {
             transform.position = new Vector3(transform.position.x, transform.position.y - 2, transform.position.z);
-            StartCoroutine(waitdown());
+            StartCoroutine(goUpLater());
         }
 	}
-    IEnumerator wait()
+    IEnumerator goDownLater()
     {
         yield return new WaitForSeconds(0.8f);
         up = false;
         down = true;
     }
-    IEnumerator waitdown()
+    IEnumerator goUpLater()
     {
         yield return new WaitForSeconds(0.8f);
         up = true;
