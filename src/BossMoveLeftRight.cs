@@ -101,7 +101,7 @@ public class BossMoveLeftRight : MonoBehaviour {
             // frame at 60 fps moves about 0.38 units along z.
             currSpeed = actualCurrSpeed * Time.deltaTime * 100f / 1.66f;
 
-            moveOpponents();
+            moveBoss();
         }
 
 
@@ -141,7 +141,7 @@ public class BossMoveLeftRight : MonoBehaviour {
         
     }
 
-    void moveOpponents()
+    void moveBoss()
     {
         gameObject.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z + currSpeed);
     }

@@ -94,7 +94,7 @@ public class BossMovement : MonoBehaviour {
         {
             if (!bossHit)
             {
-                moveOpponents();
+                moveBoss();
             }
             else
             {
@@ -118,7 +118,7 @@ public class BossMovement : MonoBehaviour {
         }
     }
 
-   void moveOpponents()
+   void moveBoss()
 	{
 		leftRightMovement ();
 		transform.position = Vector3.Lerp(transform.position, new Vector3(xPos, transform.position.y, player.position.z +  distanceBetween), bossSpeed * Time.deltaTime);

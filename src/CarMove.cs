@@ -40,7 +40,7 @@ public class CarMove : MonoBehaviour {
             // 100 / 1.66, roughly 1.1 units.
             currSpeed = actualCurrSpeed * Time.deltaTime * 100 / 1.66f;
 
-            moveOpponents();
+            moveCar();
         }
 
     }
@@ -57,7 +57,7 @@ public class CarMove : MonoBehaviour {
             vehicle.eulerAngles = new Vector3(1, 0, 0);
         }
     }
-    public void moveOpponents()
+    public void moveCar()
     {
 
 
