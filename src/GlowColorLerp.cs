@@ -4,7 +4,7 @@ using System.Collections;
 public class GlowColorLerp : MonoBehaviour {
 
 	Color currentColor;
-	Color actualCurrentColor;
+	Color originalColor;
 	public Color targetColor = Color.yellow;
 
 	/// <summary>
@@ -19,7 +19,7 @@ public class GlowColorLerp : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		currentColor = GetComponent<Renderer> ().material.GetColor ("_MKGlowTexColor");
-		actualCurrentColor = currentColor;
+		originalColor = currentColor;
 		StartCoroutine (ColorTransition());
 	}
 	
@@ -51,7 +51,7 @@ public class GlowColorLerp : MonoBehaviour {
 		currentColor = transform.GetComponent<Renderer> ().material.GetColor ("_MKGlowTexColor");
 		while (Time.time < startTime + endTime) 
 		{
-			currentColor = Color.Lerp(currentColor ,actualCurrentColor, lerpSpeed);
+			currentColor = Color.Lerp(currentColor ,originalColor, lerpSpeed);
 			transform.GetComponent<Renderer> ().material.SetColor ("_MKGlowTexColor" , currentColor);
 			yield return null;
 		}
