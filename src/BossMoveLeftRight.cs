@@ -101,7 +101,7 @@ public class BossMoveLeftRight : MonoBehaviour {
             // frame at 60 fps moves about 0.38 units along z.
             currSpeed = actualCurrSpeed * Time.deltaTime * 100f / 1.66f;
 
-            moveOpponents();
+            moveBoss();
         }
 
 
@@ -134,14 +134,14 @@ public class BossMoveLeftRight : MonoBehaviour {
         {
             if (BossFight.instance.count_Die > 0)
             {
-                float d = Mathf.Clamp(gameObject.transform.position.x, -restrictedX, restrictedX);
-                gameObject.transform.position = new Vector3(d, gameObject.transform.position.y, gameObject.transform.position.z);
+                float clampedX = Mathf.Clamp(gameObject.transform.position.x, -restrictedX, restrictedX);
+                gameObject.transform.position = new Vector3(clampedX, gameObject.transform.position.y, gameObject.transform.position.z);
             } 
         }
         
     }
 
-    void moveOpponents()
+    void moveBoss()
     {
         gameObject.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z + currSpeed);
     }
