@@ -55,7 +55,7 @@ public class TriggerEvent : MonoBehaviour
 
     private void OnTriggerEnter(Collider Other)
     {
-        if (!(Other.tag != "Player") && !triggered)
+        if (Other.tag == "Player" && !triggered)
         {
             // Set before any coroutine starts so an overlapping second collider in the same frame
             // cannot start the effects twice.
