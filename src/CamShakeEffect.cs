@@ -10,7 +10,7 @@ public class CamShakeEffect : MonoBehaviour {
 	private bool shakeFlag;
 	private bool LerpFlag;
 	private bool shakeAnimAchieved;
-	private int camMovingVelocity;
+	private int shakeCycles;
 	private float LeftRotateAngle; 
 	private float RightRotateAngle; 
 	public float time = 0.4f;
@@ -53,7 +53,7 @@ public class CamShakeEffect : MonoBehaviour {
 	/// camera holds still.
 	/// </summary>
 	IEnumerator ShakeCameraCoroutine(){
-		if(camMovingVelocity > 0)
+		if(shakeCycles > 0)
 		{
 			LeftRotateAngle += 0.05f;
 			RightRotateAngle -= 0.05f;
@@ -107,7 +107,7 @@ public class CamShakeEffect : MonoBehaviour {
 
 		if(!shakeAnimAchieved)
 		{
-			camMovingVelocity++;
+			shakeCycles++;
 		}
 
 	}

@@ -19,7 +19,7 @@ public class LattuFlickeringEffect : MonoBehaviour
     /// far past one revolution.
     /// </summary>
     private float rotationMultiplier = 90.0f;
-    private int lattuVelocity;
+    private int wobbleCycles;
     private bool speedAchieved;
 
     // Start is called before the first frame update
@@ -50,7 +50,7 @@ public class LattuFlickeringEffect : MonoBehaviour
     IEnumerator FirstTransition() {
         // Tilt shrinks by 1 degree per cycle after the first, so an opponent starting at 7 stops
         // after roughly 8 cycles.
-        if (lattuVelocity > 0) {
+        if (wobbleCycles > 0) {
             LeftRotateAngle += 1;
             RightRotateAngle -= 1;
         }
@@ -109,7 +109,7 @@ public class LattuFlickeringEffect : MonoBehaviour
         transform.rotation = Quaternion.Euler(0, -90f * rotationMultiplier, StartRotation);
 
         if (!speedAchieved) {
-            lattuVelocity += 1;
+            wobbleCycles += 1;
         }
 
         StartCoroutine(FirstTransition());

@@ -13,7 +13,7 @@ public class LattuPlayerDeathEffect : MonoBehaviour
     private float LeftRotateAngle;
     private float StartRotation;
     private float rotationMultiplier = 90.0f;
-    private int lattuVelocity;
+    private int wobbleCycles;
     private bool speedAchieved;
 
     // Start is called before the first frame update
@@ -82,7 +82,7 @@ public class LattuPlayerDeathEffect : MonoBehaviour
 
     IEnumerator PlayerFlickeringCoroutine() {
 
-        if (lattuVelocity > 0) {
+        if (wobbleCycles > 0) {
             LeftRotateAngle -= 1;
             RightRotateAngle += 1;
         }
@@ -145,7 +145,7 @@ public class LattuPlayerDeathEffect : MonoBehaviour
         // speedAchieved freezes the counter, but the tilt still changes each cycle because the
         // counter is already above 0.
         if (!speedAchieved) {
-            lattuVelocity += 1;
+            wobbleCycles += 1;
         }
 
         StartCoroutine(PlayerFlickeringCoroutine());
