@@ -11,7 +11,7 @@ public class GrayScaleTrigger : MonoBehaviour {
 	int oldMask;
 	LayerMask BossFocusAnimLayerMask;
 	bool triggerFlag;
-	Transform bossTemp;
+	Transform boss;
 
 	// Use this for initialization
 	void Start () {

@@ -98,7 +98,7 @@ public class MovementController : MonoBehaviour {
 	bool rotateFlag;																	//A flag to disable the rotations at the end of the game
 
 	Camera cameraComp;																	//Camera object to control the player/bike's environment
-	Transform bossTemp;																	//An object of Transform to handle the position of Boss at initialization.
+	Transform boss;																	//An object of Transform to handle the position of Boss at initialization.
 
 	int oldMask;																		//An integer variable to store the mask values for the environment so that the environment is not visible when unimportant 
 	//gameobjects are instatiated in the gameplay.
@@ -187,7 +187,7 @@ public class MovementController : MonoBehaviour {
 		cameraComp = cam.GetComponent <Camera>();
 
 		if (GameManager.instance.isBossLevel == true) {
-			bossTemp =  GameObject.FindGameObjectWithTag ("LattuBoss").gameObject.transform;
+			boss =  GameObject.FindGameObjectWithTag ("LattuBoss").gameObject.transform;
 		}
 
 		playerRig.velocity = Vector3.zero;
@@ -786,10 +786,10 @@ public class MovementController : MonoBehaviour {
 		while (Time.time < startTime + endTime) {
 			// The boss's first child eases back to zero local rotation over 5 s, then is set
 			// exactly.
-			bossTemp.transform.GetChild (0).localRotation = Quaternion.Lerp (bossTemp.transform.GetChild (0).localRotation, toRot, (0.9f) * Time.deltaTime);
+			boss.transform.GetChild (0).localRotation = Quaternion.Lerp (boss.transform.GetChild (0).localRotation, toRot, (0.9f) * Time.deltaTime);
 			yield return null;
 		}
-		bossTemp.transform.GetChild (0).localRotation = toRot;
+		boss.transform.GetChild (0).localRotation = toRot;
 	}
 
 	IEnumerator CameraWaitLerp() {
